@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DwrUtility;
+using Tool.Common;
+using Tool.Models;
+
+namespace Tool.MainForm
+{
+    internal class CharPanelController
+    {
+        /// <summary>
+        /// Handlers are attached before the initial checks and the model load, so those assignments
+        /// already refresh the code preview.
+        /// </summary>
+        internal static void Init(RuleEditForm self)
+        {
+            self.rbnCharSel1.CheckedChanged += (s, e) =>
+            {
+                self.MatchTypePanel.Visible = true;
+                self.CustomCharPanel.Visible = false;
+                self.AnyExceptNewlineRadio.Checked = true;
+                SetCode(self);
+            };
+            self.rbnCharSel2.CheckedChanged += (s, e) =>
+            {
+                self.MatchTypePanel.Visible = false;
+                self.CustomCharPanel.Visible = true;
+                // Switching to custom characters clears every check box and text box in the panel,
+                // so a fresh choice starts empty.
+                foreach (Control item in self.CustomCharPanel.Controls)
+                {
+                    {
+                        if (item is CheckBox cbx)
+                        {
+                            if (cbx.Checked) cbx.Checked = false;
+                            continue;
+                        }
+                    }
+                    {
+                        if (item is TextBox tb)
+                        {
+                            if (!string.IsNullOrEmpty(tb.Text)) tb.Text = "";
+                            continue;
+                        }
+                    }
+                }
+                SetCode(self);
+            };
+            // Checking the first option fires its handler, which selects the any-except-newline
+            // radio as the default.
+            self.rbnCharSel1.Checked = true;
+            var cbxes = new List<CheckBox>();
+            cbxes.Add(self.LowercaseCheck);
+            cbxes.Add(self.UppercaseCheck);
+            cbxes.Add(self.DigitsCheck);
+            cbxes.Add(self.ChineseCheck);
+            cbxes.Add(self.cbxCrBool);
+            var rbns = new List<RadioButton>() { self.AnyExceptNewlineRadio, self.WordCharRadio, self.NotWordCharRadio, self.WhitespaceRadio, self.NotWhitespaceRadio, self.DigitRadio, self.NotDigitRadio };
+            foreach (var item in cbxes)
+            {
+                item.CheckedChanged += (s, e) =>
+                {
+                    SetCode(self);
+                };
+            }
+            foreach (var item in rbns)
+            {
+                item.CheckedChanged += (s, e) =>
+                {
+                    SetCode(self);
+                };
+            }
+            self.OtherCharsBox.TextChanged += (s, e) =>
+            {
+                SetCode(self);
+            };
+
+            // Loading an existing model runs after the defaults so its choices override them.
+            if (self.Pattern.Model != null) Edit(self, self.Pattern.Model.Echar);
+
+            if (self.rbnCharSel1.Checked)
+            {
+                self.rbnCharSel1.Select();
+                self.rbnCharSel1.Focus();
+            }
+            else
+            {
+                self.rbnCharSel2.Select();
+                self.rbnCharSel2.Focus();
+            }
+        }
+
+        internal static void Edit(RuleEditForm self, Echar m)
+        {
+            self.tbxCrRes.Text = m.Code;
+            // Select 1 means a predefined class chosen by radio name; Select 2 means custom check
+            // boxes plus extra characters. Any other value only restores the code text.
+            if (m.Select == 1)
+            {
+                self.rbnCharSel1.Checked = true;
+                var pn1 = m.Pn as RadioSelection;
+                foreach (var item in self.MatchTypePanel.Controls)
+                {
+                    // Radios are matched by control name, so renaming a control breaks loading
+                    // saved rules.
+                    if (!(item is RadioButton rbn)) continue;
+
+                    if (rbn.Name.IsEquals(pn1.Name))
+                    {
+                        rbn.Checked = true;
+                        break;
+                    }
+                }
+                return;
+            }
+            if (m.Select == 2)
+            {
+                self.rbnCharSel2.Checked = true;
+                var pn2 = m.Pn as CheckSelection;
+                var cns = pn2.Cns.Select(p => p.Name).ToList();
+                self.LowercaseCheck.Checked = cns.Contains(self.LowercaseCheck.Name);
+                self.UppercaseCheck.Checked = cns.Contains(self.UppercaseCheck.Name);
+                self.DigitsCheck.Checked = cns.Contains(self.DigitsCheck.Name);
+                self.ChineseCheck.Checked = cns.Contains(self.ChineseCheck.Name);
+                self.OtherCharsBox.Text = pn2.Cs;
+                self.cbxCrBool.Checked = pn2.Cr;
+            }
+        }
+
+        private static void SetCode(RuleEditForm self)
+        {
+            // Only the description is shown; a failed validation leaves the code box empty without
+            // showing a message.
+            var charVal = GetCharValue(self, out string c3, out string c1, out string c4);
+            self.tbxCrRes.Text = charVal?.Code;
+            self.lblCharDesc.Text = $"{MessageTexts2.Di}{c1}";
+        }
+
+        internal static Echar GetCharValue(RuleEditForm self, out string msg, out string desc, out string sim)
+        {
+            if (self.rbnCharSel1.Checked) return GetCharValuePn1(self, out msg, out desc, out sim);
+            if (self.rbnCharSel2.Checked) return GetCharValuePn2(self, out msg, out desc, out sim);
+            msg = null;
+            desc = sim = null;
+            return null;
+        }
+
+        private static Echar GetCharValuePn1(RuleEditForm self, out string msg, out string desc, out string sim)
+        {
+            CharItem cnv = null;
+            foreach (Control item in self.MatchTypePanel.Controls)
+            {
+                if (!(item is RadioButton rbn)) continue;
+
+                if (rbn.Checked)
+                {
+                    // A checked radio whose name has no entry in Choices is skipped, which ends in
+                    // the Xy message.
+                    var cnv1 = self.Choices.Find(p => p.Name == rbn.Name);
+                    if (cnv1 != null)
+                    {
+                        cnv = cnv1;
+                        break;
+                    }
+                }
+            }
+
+            if (cnv == null)
+            {
+                msg = MessageTexts2.Xy;
+                desc = sim = null;
+                return null;
+            }
+            msg = null;
+            desc = $"{MessageTexts2.Tk}{cnv.Text}";
+            sim = cnv.Text.Replace($"{MessageTexts2.Nt}", "");
+
+            return new Echar()
+            {
+                Select = 1,
+                Pn = new RadioSelection()
+                {
+                    Name = cnv.Name
+                },
+                Code = cnv.Code
+            };
+        }
+
+        private static Echar GetCharValuePn2(RuleEditForm self, out string msg, out string desc, out string sim)
+        {
+            var names = new List<string>();
+            if (self.LowercaseCheck.Checked) names.Add(self.LowercaseCheck.Name);
+            if (self.UppercaseCheck.Checked) names.Add(self.UppercaseCheck.Name);
+            if (self.DigitsCheck.Checked) names.Add(self.DigitsCheck.Name);
+            if (self.ChineseCheck.Checked) names.Add(self.ChineseCheck.Name);
+            // Join keeps the order of Choices rather than the order checked, so the generated code
+            // is stable.
+            var items = self.Choices.Join(names, p => p.Name, p => p, (p, q) => p).ToList();
+
+            string cs = self.OtherCharsBox.Text;
+            var cr = self.cbxCrBool.Checked;
+
+            // At least one checked class or some extra characters are required; otherwise the Bp
+            // message is returned.
+            if (items.Count == 0 && string.IsNullOrEmpty(cs))
+            {
+                msg = MessageTexts2.Bp;
+                desc = sim = null;
+                return null;
+            }
+            msg = null;
+            var d = string.Join("、", items.Select(p => p.Text));
+            if (!string.IsNullOrEmpty(cs))
+            {
+                if (items.Count == 0)
+                {
+                    d = cs;
+                }
+                else
+                {
+                    d = $"{d}{MessageTexts2.Fj}{cs}";
+                }
+            }
+            desc = cr ? string.Format(MessageTexts2.Qd, d) : string.Format(MessageTexts2.Tr, d);
+            sim = cr ? string.Format(MessageTexts2.Sp, d) : d;
+
+            var c4 = string.Join("", items.Select(p => p.Code));
+            if (!string.IsNullOrEmpty(cs))
+            {
+                // The extra characters are passed through Re with the Gc pattern and rejoined
+                // before being added to the class.
+                var c5 = TextTools.Re(cs, RegexPatterns.Gc, false);
+                var c6 = string.Join("", c5);
+                c4 += c6;
+            }
+
+            // The Cr check box picks between the Hj and Vj formats for wrapping the combined
+            // character code.
+            c4 = cr ? string.Format(MessageTexts2.Hj, c4) : string.Format(MessageTexts2.Vj, c4);
+
+            return new Echar()
+            {
+                Select = 2,
+                Pn = new CheckSelection()
+                {
+                    Cns = items,
+                    Cs = cs,
+                    Cr = cr
+                },
+                Code = c4
+            };
+        }
+    }
+}

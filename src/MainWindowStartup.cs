@@ -1,0 +1,125 @@
+using DwrUtility;
+using Tool.Handler;
+using Tool.Models;
+using Tool.Common;
+using DwrUi.Forms;
+using System;
+using System.ComponentModel;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+namespace Tool.MainForm
+{
+    internal class MainWindowStartup
+    {
+        private static string LtText => MessageTexts2.Lt + " V" + AppPaths.E2;
+
+        private static string FullLtText => LtText + " " + StatusFormatter.A2();
+
+        /// <summary>
+        /// Starts two background workers and returns at once, without waiting for either.
+        /// </summary>
+        internal static void Init(MainForm2 self)
+        {
+            new StartupContext();
+            StartUpgradeCheck(self);
+            StartSpeedMonitor(self);
+        }
+
+        private static void StartUpgradeCheck(MainForm2 self)
+        {
+            // DoWork runs off the UI thread, so all UI changes go through ReportProgress codes: 10
+            // sets the title, 90 sets the full title, 80 carries upgrade info.
+            BackgroundWorker bgw = new BackgroundWorker() { WorkerReportsProgress = true };
+            bgw.DoWork += (s, e) =>
+            {
+                bgw.ReportProgress(10);
+                // Blocks this worker until every AppFlags.A12 task finishes. A faulted task throws
+                // here and ends DoWork.
+                Task.WaitAll(AppFlags.A12);
+                if (AppFlags.A19)
+                {
+                    bgw.ReportProgress(90);
+                }
+
+                if (new SiteCrawler().A1(out UpgradeInfo dup))
+                {
+                    bgw.ReportProgress(80, dup);
+                }
+
+                if (AppFlags.A19)
+                {
+                    new UsageReporter().A();
+                }
+
+            };
+            bgw.ProgressChanged += (s, e) =>
+            {
+                if (e.ProgressPercentage == 10)
+                {
+                    self.Text = LtText;
+                    Task.Run(() =>
+                    {
+                        BackgroundInitializer.A();
+                    });
+                }
+                if (e.ProgressPercentage == 90)
+                {
+                    self.Text = FullLtText;
+                }
+                // Code 80 is reported after 10 and 90, so the label it shows is not hidden again
+                // by those codes.
+                if (e.ProgressPercentage == 80)
+                {
+                    self.lblUpgrade.Text = ResourceMessages.Hz;
+                    self.lblUpgrade.Visible = true;
+                    FormHelper.Of(self, new UpgradeDialog(true));
+                }
+                else
+                {
+                    self.lblUpgrade.Visible = false;
+                }
+            };
+            bgw.RunWorkerAsync();
+        }
+
+        private static void StartSpeedMonitor(MainForm2 self)
+        {
+            BackgroundWorker bgw = new BackgroundWorker() { WorkerReportsProgress = true };
+            bgw.DoWork += (s, e) =>
+            {
+                DwrUtility.Nets.NetSpeed ns = new DwrUtility.Nets.NetSpeed();
+                StatusBarModel model = new StatusBarModel() { StatusText = ResourceMessages.Go };
+                // The loop never exits, so RunWorkerCompleted only runs if DoWork throws.
+                while (true)
+                {
+                    if (AppState.IsRn && ReceiveGate.G)
+                    {
+                        model.Progress = ns.GetReceivedSpeed();
+                        model.StatusText = CountTracker.Gt();
+                        bgw.ReportProgress(10, model);//更新网速                        
+                    }
+                    else
+                    {
+                        // While idle only the speed is zeroed. StatusText keeps its last value.
+                        model.Progress = 0;
+                        bgw.ReportProgress(10, model);//恢复默认显示
+                    }
+                    Thread.Sleep(1000);//1秒更新1次
+                }
+            };
+            bgw.ProgressChanged += (s, e) =>
+            {
+                StatusBarModel model = ((StatusBarModel)e.UserState);
+                self.tsslCount.Text = string.Format(ResourceMessages.Um, model.StatusText);
+                self.tsslSpeed.Text = string.Format(ResourceMessages.Mt, model.Progress);
+            };
+            bgw.RunWorkerCompleted += (s, e) =>
+            {
+                self.tsslSpeed.Text = ResourceMessages.Bv;
+            };
+            bgw.RunWorkerAsync();
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Tool.Common;
+using Tool.Handler;
+using Tool.Models;
+namespace Tool.MainForm
+{
+    internal static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        private static void Main()
+        {
+            // Runs on the UI thread before the background loading starts.
+            AppBootstrap.Rc();
+            // Loading runs alongside window creation. The task is kept in A12 so other code can
+            // wait for it. The steps run in this fixed order, and a failure skips the remaining
+            // steps.
+            AppFlags.A12 = Task.Run(() =>
+            {
+                try
+                {
+                    IndexLoader.A();
+                    ResourceLoader.A();
+                    ConfigValidator.Gv();
+                    IconCache.A();
+                    SessionStarter.A();
+                }
+                catch (Exception)
+                {
+                    Logger.Log(LogTags.Vg, null);
+                }
+            });
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MainForm2());
+        }
+    }
+}

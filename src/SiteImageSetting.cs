@@ -1,0 +1,258 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data.SqlTypes;
+using DwrUtility;
+using Tool.Models;
+using JWT;
+using Tool.Common;
+
+namespace Tool.MainForm
+{
+    [System.ComponentModel.ToolboxItem(false)]
+    internal partial class SiteImageSetting : UserControl
+    {
+        private const ActionMode Dt = ActionMode.Si;
+        private static ElapsedTimer Tm { get; set; }
+        private static bool Flag { get; set; }
+        internal SiteImageSetting(string url)
+        {
+            InitializeComponent();
+
+            #region 验证软件
+            // Each failed check returns before the URL is shown and before the controls are bound.
+            if (AppFlags.A19)
+            {
+                if (AppFlags.A15)
+                {
+                    Logger.Log(LogTags.Pg);
+                    return;
+                }
+                var current = new ClaimsToken { McId = AppFlags.A7, Ticks = AppFlags.A11 };
+                var keys = AppFlags.A8;
+                // Records are ordered by Id compared as SqlGuid, whose byte order differs from
+                // Guid's. The fixed indexes below rely on this order.
+                var records = AppFlags.A9.OrderBy(p => p.Id.ToSqlGuid()).ToList();
+                var token = records[IndexConstants.T].A;
+                var secret = keys[IndexConstants.Y + IndexConstants.P] + records[IndexConstants.O].B;
+                var payload = new JwtDecoder(new JsonSerializerAdapter(), new Base64UrlEncoder()).GetModel<TokenPayload>(token, secret);
+                // The token must carry this machine's McId and an End later than the current
+                // ticks, otherwise the panel stays unbound.
+                if (!(payload.McId == current.McId && payload.End > current.Ticks))
+                {
+                    Logger.Log(LogTags.Gc);
+                    return;
+                }
+            }
+            #endregion
+
+            tbUrl.Text = url;
+
+            Flag = false;
+            FormBinder.BindForm(Dt, new CrawlerSettings(this, tbUrl)
+            {
+                BtnBack = bntBack,
+                CreateDetailPanel = () => new SiteImagePanel(),
+                Domain = tbDomain,
+                Include = tbInclude,
+                ExpUrl = tbExpUrl,
+                Depth = tbDepth,
+                PageNumber = tbPn,
+                Cookie = tbCookie,
+                Simulation = cbSimulation,
+                UserAgent = tbUserAgent,
+                OutputTarget = cbTo,
+                DirPath = txtPath,
+                WidthFrom = tbxWf,
+                WidthTo = tbxWt,
+                HeightFrom = tbxHf,
+                HeightTo = tbxHt,
+                SizeFrom = tbxSf,
+                SizeTo = tbxSt,
+                DebugCheck = cbxDownBg,
+                BtnCu = btnCu,
+                BtnFoled = btnFoeld,
+                BtnDl = btnDownload,
+                DownloadAction = new Action(BtnClick)
+            });
+        }
+        private void BtnClick()
+        {
+            var path = txtPath.Text.Trim();
+            if (path.IsWhiteSpace())
+            {
+                FormHelper.Message<Form>(ParentForm, SaveMessages.Is, 1000);
+                txtPath.Focus();
+                return;
+            }
+            if (!Directory.Exists(path))
+            {
+                try
+                {
+                    Directory.CreateDirectory(path);
+                }
+                catch (Exception)
+                {
+                    FormHelper.Message<Form>(ParentForm, SaveMessages.Ph, 1000);
+                    txtPath.Focus();
+                    return;
+                }
+            }
+            // The button text doubles as the run state. While it reads Hv a click starts a crawl,
+            // otherwise the click asks the running crawl to stop.
+            if (btnDownload.Text == ConfigTexts.Hv)
+            {
+                if (string.IsNullOrWhiteSpace(tbDomain.Text))
+                {
+                    // An empty domain is filled with the URL's host and the click ends there, so
+                    // the user must confirm it and click again.
+                    var uri = new Uri(tbUrl.Text.Trim());
+                    tbDomain.Text = uri.Host;
+                    tbDomain.Focus();
+                    return;
+                }
+                try
+                {
+                    // Non-numeric and non-positive values are both rejected by focusing the box.
+                    if (int.Parse(tbDepth.Text.Trim()) <= 0)
+                    {
+                        tbDepth.Focus();
+                        return;
+                    }
+                }
+                catch (Exception)
+                {
+                    tbDepth.Focus(); return;
+                }
+                try
+                {
+                    if (int.Parse(tbPn.Text.Trim()) <= 0)
+                    {
+                        tbPn.Focus();
+                        return;
+                    }
+                }
+                catch (Exception)
+                {
+                    tbPn.Focus(); 
+                    return;
+                }
+                try
+                {
+                    // The timeout must parse as an integer, otherwise the box is reset to
+                    // AppConfig.Xr.
+                    int.Parse(cbTo.Text);
+                }
+                catch (Exception)
+                {
+                    cbTo.Text = AppConfig.Xr;
+                    cbTo.Focus(); 
+                    return;
+                }
+
+                var job = GetJob();
+                // These are copied from the job before the worker starts.
+                AppFlags.A13 = job.A9;
+                AppFlags.A14 = job.A11;
+
+                Bgw.RunWorkerAsync(job);
+
+                btnDownload.Text = ConfigTexts.Qv;
+                btnDownload.Font = new Font(FontFamily.GenericSansSerif, 10.5f);
+                bntBack.Enabled = false;
+                // Completion calls Tm.Stop, so the timer must be created on every start.
+                Tm = new ElapsedTimer(lbTime);
+                new Handler.SiteCrawler().A3(job.A1.FirstOrDefault(), (int)Dt);
+            }
+            else
+            {
+                AppPaths.E1 = true;
+                btnDownload.Enabled = false;
+            }
+        }
+        private void Bgw_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            AppState.R(p =>
+            {
+                var job = (DownloadJob)p.Argument;
+
+                Handler.JobPreparer.Scs(job);
+                // If B throws, the error is logged, Flag is left unassigned and Pl still runs.
+                try
+                {
+                    Flag = Handler.CrawlRunner.B(job.A1,
+                    (msg, step) => { Bgw.ReportProgress(step, msg.Message); });
+                }
+                catch (Exception ex)
+                {
+                    //写入日志
+                    Logger.Log(LogTags.Wb, ex);
+                }
+                Handler.CrawlRunner.Pl(job);
+            }, e, Dt);
+        }
+        private void Bgw_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
+        {
+            var step = e.ProgressPercentage;
+            // Step 0 maps to 0 and step n to n*20-10, so 1 gives 10, 3 gives 50 and 5 gives 90.
+            // Steps must stay within 0 to 5 to keep the value inside the bar's default 0 to 100
+            // range.
+            progressBar1.Value = step == 0 ? 0 : (step * 20 - 10);
+            txtMsg.Text = e.UserState.ToString();
+            // From step 2 on, stopping is no longer offered.
+            if (step >= 2)
+            {
+                btnDownload.Enabled = false;
+            }
+        }
+        private void Bgw_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            // Nothing here re-enables the button after a run.
+            btnDownload.Enabled = false;
+            bntBack.Enabled = true;
+            progressBar1.Value = 100;
+            Tm.Stop();
+            if (Flag)
+            {
+                // Wp must hold at least two '|'-separated parts, or parts[1] throws.
+                var parts = ConfigTexts.Wp.Split('|');
+                var dir = MessageTexts.GetSaveDirPath();
+                txtMsg.Text = parts[0] + Environment.NewLine + parts[1] + dir;
+                if (Directory.Exists(dir))
+                {
+                    System.Diagnostics.Process.Start(dir);
+                }
+            }
+            else
+            {
+                txtMsg.Text = SaveMessages.Ep;
+            }
+            Cleanup.A();
+        }
+        private DownloadJob GetJob()
+        {
+            return FormBinder.CollectSettings(Dt, new CrawlerSettings(this, tbUrl)
+            {
+                Domain = tbDomain,
+                Include = tbInclude,
+                ExpUrl = tbExpUrl,
+                Depth = tbDepth,
+                PageNumber = tbPn,
+                Cookie = tbCookie,
+                Simulation = cbSimulation,
+                UserAgent = tbUserAgent,
+                OutputTarget = cbTo,
+                DirPath = txtPath,
+                WidthFrom = tbxWf,
+                WidthTo = tbxWt,
+                HeightFrom = tbxHf,
+                HeightTo = tbxHt,
+                SizeFrom = tbxSf,
+                SizeTo = tbxSt,
+                DebugCheck = cbxDownBg
+            });
+        }
+    }
+}

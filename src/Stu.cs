@@ -1,0 +1,533 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DwrUtility;
+using Tool.Common;
+using Tool.Models;
+using Tool.Handler;
+
+namespace Tool.MainForm
+{
+    /// <summary>
+    /// Wires a request form's controls to cached settings and gathers them back; every control on
+    /// the form is optional and each step skips the ones left null.
+    /// </summary>
+    internal class FormBinder
+    {
+        internal static void BindForm(ActionMode dte, RequestForm m)
+        {
+            if (m.BtnBack != null)
+            {
+                m.BtnBack.Click += (a, b) =>
+                {
+                    // Ebb supplies the view to return to; with no factory set, the back button
+                    // does nothing.
+                    if (m.Ebb == null) return;
+                    m.Self.Controls.Clear();
+                    m.Self.Controls.Add(m.Ebb() as Control);
+                };
+            }
+            // Tooltips on the URL box are only attached when A19 is off, and only for the three
+            // modes listed; other modes get no tip.
+            if (!AppFlags.A19)
+            {
+                RichTextBox rtb = m.Urls as RichTextBox;
+                if (rtb != null)
+                {
+                    switch (dte)
+                    {
+                        case ActionMode.DmsStu:
+                            rtb.Tip(MessageTexts2.Zt + ArgTexts.He);
+                            break;
+                        case ActionMode.TypeStu:
+                            rtb.Tip(BatTexts.Pp);
+                            break;
+                        case ActionMode.BrdStu:
+                            rtb.Tip(MessageTexts2.Zt + ArgTexts.Ar);
+                            break;
+                    }
+                }
+            }
+            // Depth and Pn start read-only; the A19 branch further down unlocks them again, so
+            // this only matters if that block is removed.
+            if (m.Depth != null) m.Depth.ReadOnly = true;
+            if (m.Pn != null) m.Pn.ReadOnly = true;
+            if (m.Cds != null)
+            {
+                ComboBoxLinker.SetCds(m.Cds);
+            }
+            if (m.St != null)
+            {
+                ComboBoxLinker.SetSt(m.St);
+            }
+
+
+            if (m.Simulation != null)
+            {
+                ComboBoxLinker.SetCb(m.Simulation, m.UserAgent);
+            }
+            if (m.Encoding != null)
+            {
+                ComboBoxLinker.SetEncoding(m.Encoding);
+            }
+            if (m.To != null)
+            {
+                ComboBoxLinker.SetTo(m.To);
+            }
+            if (m.Bat != null)
+            {
+                ComboBoxLinker.SetBat(m.Bat);
+            }
+
+            // Default values are registered before the cached record is applied, so cached values
+            // below override them.
+            SettingsStore.Def(new Mod()
+            {
+                Depth = m.Depth,
+                Pn = m.Pn,
+
+                Cds = m.Cds,
+                St = m.St,
+
+                Encoding = m.Encoding,
+                To = m.To,
+                ToOutSite = m.ToOutSite,
+                IsDownFile = m.IsDownFile,
+                DirPath = m.DirPath,
+            });
+            // The cache key comes from the current URL text and mode, so the URL box must already
+            // hold its text here or the lookup misses.
+            PageRecord data = CacheStore.A2<PageRecord>(Key(m.Urls, dte));
+            if (m.Domain != null)
+            {
+                m.Domain.Tip(MessageTexts2.Zy);
+                if (data != null) m.Domain.Text = data.Domain;
+                // When neither the cache nor the form gave a domain, derive it from the first
+                // non-blank URL line; an all-blank URL box leaves the domain empty.
+                if (m.Domain.Text.IsWhiteSpace())
+                {
+                    var url = m.Urls.Multiline ? m.Urls.Lines.FirstOrDefault(p => !p.IsWhiteSpace()) : m.Urls.Text.Trim();
+                    if (url != null)
+                    {
+                        m.Domain.Text = UrlTools.Ghs(url);
+                    }
+                }
+            }
+            if (m.Include != null)
+            {
+                m.Include.Tip(MessageTexts2.Zy);
+                if (data != null) m.Include.Text = data.IncludeUrl;
+            }
+            if (m.ExpUrl != null)
+            {
+                m.ExpUrl.Tip(MessageTexts2.Zy);
+                if (data != null) m.ExpUrl.Text = data.ExpUrl;
+            }
+            if (m.Depth != null)
+            {
+                m.Depth.Tip(AppFlags.A19 ? AppConfig.Ir : AppConfig.Vc);
+                if (data != null) m.Depth.Text = data.Depth.ToString();
+            }
+            if (m.Pn != null)
+            {
+                m.Pn.Tip(AppFlags.A19 ? AppConfig.Ms : AppConfig.Nm);
+                if (data != null) m.Pn.Text = data.Pn.ToString();
+            }
+            if (m.Cds != null)
+            {
+                m.Cds.Tip(FieldTexts.Lw);
+                // Index 1 stands for true and index 0 for false, so the combo must list its two
+                // items in that order.
+                if (data != null) m.Cds.SelectedIndex = data.Cds ? 1 : 0;
+            }
+            if (m.St != null)
+            {
+                // The tip text is stored with ';' separators and shown one entry per line.
+                m.St.Tip(string.Join("\r\n", FieldTexts.Or.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)));
+                if (data != null) m.St.SelectedIndex = data.St ? 1 : 0;
+            }
+            if (m.Cookie != null)
+            {
+                m.Cookie.Tip(AppConfig.Gl);
+                if (data != null) m.Cookie.Text = data.Cookie;
+            }
+            if (m.Simulation != null)
+            {
+                m.Simulation.Tip(AppConfig.Jm);
+                if (data != null) m.Simulation.Text = data.UserAgentSelected;
+                if (m.UserAgent != null)
+                {
+                    // Picking a preset copies its real value into the user-agent box; an empty
+                    // value means a custom entry, so focus moves there for typing.
+                    m.Simulation.SelectedIndexChanged += (a, b) =>
+                    {
+                        var c = (ComboItem)(((ComboBox)a).SelectedItem);
+                        m.UserAgent.Text = c.RealValue;
+                        if (string.IsNullOrWhiteSpace(c.RealValue)) m.UserAgent.Focus();
+                    };
+                }
+            }
+            if (m.UserAgent != null)
+            {
+                m.UserAgent.Tip(AppConfig.Jm);
+                if (data != null) m.UserAgent.Text = data.UserAgent;
+            }
+            if (m.Encoding != null)
+            {
+                m.Encoding.Tip(AppConfig.Ik);
+                if (data != null)
+                {
+                    // Both SelectedValue and Text are set so that a value absent from the list
+                    // still shows as typed text.
+                    m.Encoding.SelectedValue = data.Encoding;
+                    m.Encoding.Text = data.Encoding;
+                }
+            }
+            if (m.ToOutSite != null)
+            {
+                m.ToOutSite.Tip(FieldTexts.Up + "\r\n" + FieldTexts.Lx);
+                if (data != null) m.ToOutSite.Checked = data.ToOutSite;
+            }
+            if (m.IsDownFile != null)
+            {
+                m.IsDownFile.Tip(FieldTexts.Ha);
+                if (data != null) m.IsDownFile.Checked = data.IsDf;
+            }
+            if (m.To != null)
+            {
+                m.To.Tip(FieldTexts.Bm);
+                if (data != null)
+                {
+                    m.To.SelectedValue = data.To.ToString();
+                    m.To.Text = data.To.ToString();
+                }
+            }
+            if (m.DirPath != null)
+            {
+                if (data != null) m.DirPath.Text = data.DirPath;
+            }
+            if (m.Bat != null)
+            {
+                m.Bat.Tip(string.Join("\r\n", BatTexts.Eh.Split('|')));
+                if (data != null) m.Bat.Text = data.Bat;
+            }
+            if (m.WidthFrom != null)
+            {
+                if (data != null) m.WidthFrom.Text = data.WidthFrom.ToString();
+            }
+            if (m.WidthTo != null)
+            {
+                // A stored upper bound of zero or less is shown as the Aw text instead of the
+                // number.
+                if (data != null) m.WidthTo.Text = data.WidthTo <= 0 ? SaveMessages.Aw : data.WidthTo.ToString();
+            }
+            if (m.HeightFrom != null)
+            {
+                if (data != null) m.HeightFrom.Text = data.HeightFrom.ToString();
+            }
+            if (m.HeightTo != null)
+            {
+                if (data != null) m.HeightTo.Text = data.HeightTo <= 0 ? SaveMessages.Aw : data.HeightTo.ToString();
+            }
+            if (m.SizeFrom != null)
+            {
+                if (data != null) m.SizeFrom.Text = data.SizeFrom.ToString();
+            }
+            if (m.SizeTo != null)
+            {
+                if (data != null) m.SizeTo.Text = data.SizeTo <= 0 ? SaveMessages.Jc : data.SizeTo.ToString();
+            }
+            if (m.Dbg != null)
+            {
+                if (data != null) m.Dbg.Checked = data.Dbg;
+            }
+
+            if (m.BtnCu != null)
+            {
+                m.BtnCu.Click += (a, b) =>
+                {
+                    // Only the first URL line is used; First throws if a multiline box has no
+                    // lines at all.
+                    var frm = new CookieFetchForm(m.Urls.Multiline ? m.Urls.Lines.First() : m.Urls.Text.Trim(), (cookie, ua) =>
+                    {
+                        // The fetched cookie and user agent come as a pair, so the preset selector
+                        // is switched to the Ao entry to match the manual user agent.
+                        if (m.Simulation != null) m.Simulation.Text = SaveMessages.Ao;
+                        if (m.Cookie != null) m.Cookie.Text = cookie;
+                        if (m.UserAgent != null) m.UserAgent.Text = ua;
+                    });
+                    FormHelper.Of(m.Self, frm);
+                };
+            }
+            if (m.BtnFoled != null)
+            {
+                m.BtnFoled.Click += (a, b) =>
+                {
+                    var user = m.DirPath;
+                    if (user == null) return;
+                    FormHelper.SelectFolder(user);
+                };
+            }
+            // Without A19, depth and page count are forced to the values in Nk and locked,
+            // overwriting any cached value loaded above; Nk must split into at least two entries
+            // or the indexing throws.
+            if (AppFlags.A19)
+            {
+                if (m.Depth != null) m.Depth.ReadOnly = false;
+                if (m.Pn != null) m.Pn.ReadOnly = false;
+            }
+            else
+            {
+                var tem = ConfigTexts.Nk.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+                if (m.Depth != null)
+                {
+                    m.Depth.Text = tem[0];
+                    m.Depth.ReadOnly = true;
+                }
+                if (m.Pn != null)
+                {
+                    m.Pn.Text = tem[1];
+                    m.Pn.ReadOnly = true;
+                }
+            }
+            // Without A19 the size and dimension filters are locked to fixed bounds, replacing
+            // cached values, so limited users cannot narrow them.
+            if (AppFlags.A19)
+            {
+                if (m.WidthFrom != null) m.WidthFrom.ReadOnly = false;
+                if (m.WidthTo != null) m.WidthTo.ReadOnly = false;
+                if (m.HeightFrom != null) m.HeightFrom.ReadOnly = false;
+                if (m.HeightTo != null) m.HeightTo.ReadOnly = false;
+                if (m.SizeFrom != null) m.SizeFrom.ReadOnly = false;
+                if (m.SizeTo != null) m.SizeTo.ReadOnly = false;
+            }
+            else
+            {
+                if (m.WidthFrom != null)
+                {
+                    m.WidthFrom.Tip(SaveMessages.Tg);
+                    m.WidthFrom.ReadOnly = true;
+                    m.WidthFrom.Text = SaveMessages.Ql;
+                }
+                if (m.WidthTo != null)
+                {
+                    m.WidthTo.Tip(SaveMessages.Tg);
+                    m.WidthTo.ReadOnly = true;
+                    m.WidthTo.Text = SaveMessages.Aw;
+                }
+                if (m.HeightFrom != null)
+                {
+                    m.HeightFrom.Tip(SaveMessages.Tg);
+                    m.HeightFrom.ReadOnly = true;
+                    m.HeightFrom.Text = SaveMessages.Ql;
+                }
+                if (m.HeightTo != null)
+                {
+                    m.HeightTo.Tip(SaveMessages.Tg);
+                    m.HeightTo.ReadOnly = true;
+                    m.HeightTo.Text = SaveMessages.Aw;
+                }
+                if (m.SizeFrom != null)
+                {
+                    m.SizeFrom.Tip(SaveMessages.Tg);
+                    m.SizeFrom.ReadOnly = true;
+                    m.SizeFrom.Text = SaveMessages.Ql;
+                }
+                if (m.SizeTo != null)
+                {
+                    m.SizeTo.Tip(SaveMessages.Tg);
+                    m.SizeTo.ReadOnly = true;
+                    m.SizeTo.Text = SaveMessages.Jc;
+                }
+            }
+            if (m.BtnDl != null)
+            {
+                m.BtnDl.Click += (a, b) =>
+                {
+                    m.Edl?.Invoke();
+                };
+            }
+        }
+
+        /// <summary>
+        /// Reads every present control into a record, caches it under the same key BindForm reads,
+        /// and converts it into the crawl setting.
+        /// </summary>
+        internal static Cfm CollectSettings(ActionMode dte, RequestForm m)
+        {
+            var su = new PageRecord();
+            if (m.Urls != null)
+            {
+                if (!m.Urls.Multiline)
+                {
+                    // A single-line box always yields one entry, even when it is empty.
+                    su.Url = new List<string>() { m.Urls.Text.Trim() };
+                }
+                else
+                {
+                    su.Url = m.Urls.Lines
+                                .Where(p => !p.IsWhiteSpace())
+                                .ToList();
+                }
+            }
+            if (m.Domain != null)
+            {
+                // An empty domain falls back to the first URL; this throws when the URL list is
+                // empty or the URL box is absent.
+                su.Domain = string.IsNullOrWhiteSpace(m.Domain.Text) ? UrlTools.Ghs(su.Url.First()) : m.Domain.Text.Trim();
+            }
+            if (m.Include != null)
+            {
+                su.IncludeUrl = m.Include.Text.Trim();
+            }
+            if (m.ExpUrl != null)
+            {
+                su.ExpUrl = m.ExpUrl.Text.Trim();
+            }
+            if (m.Depth != null)
+            {
+                su.Depth = m.Depth.Text.Trim().ToInt();
+            }
+            if (m.Pn != null)
+            {
+                su.Pn = m.Pn.Text.Trim().ToInt();
+            }
+            if (m.Cds != null)
+            {
+                // Any text other than the Same entry counts as true, matching the index 1 for true
+                // used when binding.
+                su.Cds = m.Cds.Text.Trim() != SettingHandler.Same;
+            }
+            if (m.St != null)
+            {
+                su.St = m.St.Text.Trim() != SettingHandler.Same;
+            }
+            if (m.Cookie != null)
+            {
+                su.Cookie = m.Cookie.Text.Trim();
+            }
+            if (m.Simulation != null)
+            {
+                su.UserAgentSelected = m.Simulation.Text;
+            }
+            if (m.UserAgent != null)
+            {
+                su.UserAgent = m.UserAgent.Text.Trim();
+            }
+            if (m.Encoding != null)
+            {
+                su.Encoding = string.IsNullOrWhiteSpace(m.Encoding.Text) ? DefaultTexts.Xy : m.Encoding.Text.Trim();
+            }
+            if (m.ToOutSite != null)
+            {
+                su.ToOutSite = m.ToOutSite.Checked;
+            }
+            if (m.IsDownFile != null)
+            {
+                su.IsDf = m.IsDownFile.Checked;
+            }
+            if (m.To != null)
+            {
+                su.To = m.To.Text.Trim().ToInt();
+            }
+            if (m.DirPath != null)
+            {
+                su.DirPath = m.DirPath.Text.Trim();
+            }
+            if (m.Bat != null)
+            {
+                su.Bat = m.Bat.Text.Trim();
+            }
+            if (m.WidthFrom != null)
+            {
+                su.WidthFrom = m.WidthFrom.Text.Trim().ToInt();
+            }
+            if (m.WidthTo != null)
+            {
+                su.WidthTo = m.WidthTo.Text.Trim().ToInt();
+            }
+            if (m.HeightFrom != null)
+            {
+                su.HeightFrom = m.HeightFrom.Text.Trim().ToInt();
+            }
+            if (m.HeightTo != null)
+            {
+                su.HeightTo = m.HeightTo.Text.Trim().ToInt();
+            }
+            if (m.SizeFrom != null)
+            {
+                su.SizeFrom = m.SizeFrom.Text.Trim().ToInt();
+            }
+            if (m.SizeTo != null)
+            {
+                su.SizeTo = m.SizeTo.Text.Trim().ToInt();
+            }
+            if (m.Dbg != null)
+            {
+                su.Dbg = m.Dbg.Checked;
+            }
+            // This also covers a form without an encoding control, so the record never carries a
+            // blank encoding.
+            if (su.Encoding.IsWhiteSpace())
+            {
+                su.Encoding = DefaultTexts.Xy;
+            }
+
+            // Caching happens before GetSetting, so entries are remembered even if the conversion
+            // rejects them.
+            var tem = Key(m.Urls, dte);
+            CacheStore.A1(su, tem);
+            return SettingHandler.GetSetting(su, dte);
+        }
+
+        /// <summary>
+        /// Builds the cache key as mode number, underscore, then URLs. Lines are sorted and blank
+        /// lines dropped, so the same URL set in any order gives one key; for example lines "b","a"
+        /// in mode 2 give 2_ followed by the JSON of ["a","b"].
+        /// </summary>
+        internal static string Key(TextBoxBase tbUrl, ActionMode dte)
+        {
+            if (tbUrl.Multiline)
+            {
+                var txt = JsonHelper.ToSerialize(tbUrl.Lines.Where(p => !p.IsWhiteSpace()).OrderBy(p => p));
+                return $"{(int)dte}_{txt}";
+            }
+            var url = tbUrl.Text.Trim();
+            return $"{(int)dte}_{url}";
+        }
+    }
+
+    /// <summary>
+    /// Shows time since construction in a label, refreshed every 200 ms on the UI thread.
+    /// </summary>
+    internal class ElapsedTimer
+    {
+        private Timer Tm { get; }
+
+        internal ElapsedTimer(Label lbl)
+        {
+            Tm = new Timer();
+            Tm.Tick += (a, b) =>
+            {
+                var se = DateTime.Now - (DateTime)((Timer)a).Tag;
+                // A TimeSpan's milliseconds times 10000 equals its ticks, so the elapsed time
+                // becomes a DateTime counted from year 1 and is formatted with Ut; for example 1.5
+                // s gives 15,000,000 ticks.
+                lbl.Text = new DateTime((long)(se.TotalMilliseconds * 10000)).ToString(DefaultTexts.Ut);
+            };
+            // The start time lives in Tag and is read back by the tick handler, so Tag must be set
+            // before the timer is enabled.
+            Tm.Tag = DateTime.Now;
+            Tm.Interval = 200;
+            Tm.Enabled = true;
+        }
+
+        internal void Stop()
+        {
+            Tm.Enabled = false;
+            // The timer is disposed, so an instance cannot be restarted after Stop.
+            Tm.Dispose();
+        }
+    }
+}

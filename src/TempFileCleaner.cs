@@ -1,0 +1,24 @@
+using Tool.Common;
+
+namespace Tool.MainForm
+{
+    internal class TempFileCleaner
+    {
+        /// <summary>
+        /// Deletes four fixed file names directly under AppPaths.D5. Add a name to the list to have
+        /// it cleaned as well.
+        /// </summary>
+        internal static void DeleteTempFiles()
+        {
+            var list = new System.Collections.Generic.List<string>();
+            list.Add(MessageTexts2.Bm);
+            list.Add(MessageTexts2.Na);
+            list.Add(MessageTexts2.Yz);
+            list.Add(MessageTexts2.Vv);
+            foreach (var t in list)
+            {
+                DwrUtility.FileHelper.DeleteFile(AppPaths.D5 + t, false);
+            }
+        }
+    }
+}
