@@ -15,7 +15,7 @@ namespace Tool.MainForm
         #region 页数
         internal static void Bind(ComboBox cbx, TextBox tbx, Label lbl, Label tip)
         {
-            ComboBoxLinker.SetLink(cbx);
+            ComboBoxPresets.SetLink(cbx);
 
             cbx.SelectedIndexChanged += (a, b) =>
             {

@@ -28,7 +28,7 @@ namespace Tool.MainForm
         internal ExtractLinkPanel()
         {
             this.InitializeComponent();
-            FormHelper.InitEui(this, new SearchFormControls()
+            SearchFormBinder.BindSearchForm(this, new SearchFormControls()
             {
                 DirectoryBox = this.txtPath,
                 BtnFolder = this.btnFoeld,

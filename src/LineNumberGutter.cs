@@ -14,12 +14,12 @@ namespace Tool.MainForm
         /// Keeps the line number box ln in step with the text box rtb as text changes, scrolls or
         /// resizes.
         /// </summary>
-        static internal void Init(LineNumberHost self)
+        static internal void Init(TitledTextBox self)
         {
             #region 行号
-            LineNumberSync.A(WdfLine, new RichTextBox[] { self.rtb, self.ln });
+            ParagraphSpacing.ApplyLineSpacingAll(WdfLine, new RichTextBox[] { self.ContentBox, self.LineNumbers });
             #region 文本变化：记录
-            self.rtb.TextChanged += (s, e) =>
+            self.ContentBox.TextChanged += (s, e) =>
             {
                 UpdateLineNumbers(self, true);
             };
@@ -27,28 +27,28 @@ namespace Tool.MainForm
 
             #region 垂直滚动：记录
             // Scrolling only moves the view, so the line map is reused and not rebuilt.
-            self.rtb.VScroll += (s, e) =>
+            self.ContentBox.VScroll += (s, e) =>
             {
                 UpdateLineNumbers(self, false);
             };
 
-            self.rtb.Resize += (s, e) =>
+            self.ContentBox.Resize += (s, e) =>
             {
                 UpdateLineNumbers(self, true);
             };
             #endregion
 
             #region 鼠标到记录框中
-            self.rtb.MouseEnter += (s, e) =>
+            self.ContentBox.MouseEnter += (s, e) =>
             {
-                self.Me(true);
+                self.SetMouseOver(true);
             };
             #endregion
 
             #region 鼠标离开记录框
-            self.rtb.MouseLeave += (s, e) =>
+            self.ContentBox.MouseLeave += (s, e) =>
             {
-                self.Me(false);
+                self.SetMouseOver(false);
             };
             #endregion
             #endregion
@@ -60,36 +60,36 @@ namespace Tool.MainForm
         /// update
         /// </summary>
         /// <param name="self"></param>
-        static private void UpdateLineNumbers(LineNumberHost self, bool b)
+        static private void UpdateLineNumbers(TitledTextBox self, bool b)
         {
                 #region 获得当前屏幕区域第0个字符
                 Point topRstPoint = new Point(0, 0);
-                int top = self.rtb.GetCharIndexFromPosition(topRstPoint);
-                int topLine = self.rtb.GetLineFromCharIndex(top);
+                int top = self.ContentBox.GetCharIndexFromPosition(topRstPoint);
+                int topLine = self.ContentBox.GetLineFromCharIndex(top);
                 #endregion
 
                 #region 获得当前屏幕区域最后一个字符
                 Point rightBottomRstPoint = new Point();
                 rightBottomRstPoint.X = self.ClientRectangle.Width;
                 rightBottomRstPoint.Y = self.ClientRectangle.Height;
-                int end = self.rtb.GetCharIndexFromPosition(rightBottomRstPoint);
-                int endLine = self.rtb.GetLineFromCharIndex(end);
+                int end = self.ContentBox.GetCharIndexFromPosition(rightBottomRstPoint);
+                int endLine = self.ContentBox.GetLineFromCharIndex(end);
                 #endregion
 
                 #region 最后一个字符相对于当前控件区域左上角的坐标
-                Point EndChar = self.rtb.GetPositionFromCharIndex(end);
+                Point EndChar = self.ContentBox.GetPositionFromCharIndex(end);
                 #endregion
 
                 #region 设置行号位置
                 // Shifts the number box up by part of a line, so numbers line up with a partly
                 // visible top line.
                 int offset = EndChar.Y % WdfLine;
-                self.ln.Location = new Point(0, offset > 0 ? offset - WdfLine : 0);//设置行号位置
+                self.LineNumbers.Location = new Point(0, offset > 0 ? offset - WdfLine : 0);//设置行号位置
                 // The number box is one line taller than the view, so the shift never leaves a gap
                 // at the bottom.
-                if (self.ln.Height != self.ClientRectangle.Height + WdfLine)
+                if (self.LineNumbers.Height != self.ClientRectangle.Height + WdfLine)
                 {
-                    self.ln.Height = self.ClientRectangle.Height + WdfLine;
+                    self.LineNumbers.Height = self.ClientRectangle.Height + WdfLine;
                 }
                 #endregion
 
@@ -119,49 +119,49 @@ namespace Tool.MainForm
                 }
 
                 // Assigns only on change to avoid needless relayout on every scroll.
-                if (self.sc.SplitterDistance != topDistance + 2)
+                if (self.InnerSplitter.SplitterDistance != topDistance + 2)
                 {
-                    self.sc.SplitterDistance = topDistance + 2;//设置分割线距离
+                    self.InnerSplitter.SplitterDistance = topDistance + 2;//设置分割线距离
                 }
 
                 #endregion
 
                 #region 设置高度+设置行号
-                if (self.ln.Width != topDistance)
+                if (self.LineNumbers.Width != topDistance)
                 {
-                    self.ln.Width = topDistance;
+                    self.LineNumbers.Width = topDistance;
                 }
 
                 // The map is built on first use and again on text or size changes only.
-                if (self.Ns == null)
+                if (self.IndexMap == null)
                 {
-                    self.Ns = GetShowLineNumbers(self);
+                    self.IndexMap = GetShowLineNumbers(self);
                 }
                 else if(b)
                 {
-                    self.Ns = GetShowLineNumbers(self);
+                    self.IndexMap = GetShowLineNumbers(self);
                 }
 
-                if (self.rtb.Lines.Length<2)
+                if (self.ContentBox.Lines.Length<2)
                 {
-                    self.ln.Text = 1 + "";
+                    self.LineNumbers.Text = 1 + "";
                 }
                 else
                 {
                     #region 设置行号
 
-                    self.ln.Text = "";//防止原有行号遗漏
+                    self.LineNumbers.Text = "";//防止原有行号遗漏
 
                     #region String.Format性能差，改用StringBuilder后性能提高
                     System.Text.StringBuilder ls = new System.Text.StringBuilder();
                     // A trailing newline adds an empty last line that still needs its own row.
-                    int t = self.rtb.Text.EndsWith("\n") ? 1 : 0;
+                    int t = self.ContentBox.Text.EndsWith("\n") ? 1 : 0;
                     for (int i = topLine; i <= endLine + t; i++)
                     {
                         int n;
                         // Screen rows with no number are left blank, as for continuation rows of a
                         // wrapped line.
-                        if (self.Ns.TryGetValue(i + 1, out n))
+                        if (self.IndexMap.TryGetValue(i + 1, out n))
                         {
                             ls.Append(string.Format("{0}\r\n", n));
                         }
@@ -170,7 +170,7 @@ namespace Tool.MainForm
                             ls.Append("\r\n");
                         }
                     }
-                    self.ln.Text = ls.ToString();//显示行号
+                    self.LineNumbers.Text = ls.ToString();//显示行号
                     #endregion
 
                     #endregion
@@ -180,7 +180,7 @@ namespace Tool.MainForm
 
                
 
-                self.lblRs.Text = string.Format(LabelTexts.Sb,self.rtb.Lines.Length);
+                self.ResultLabel.Text = string.Format(LabelTexts.Sb,self.ContentBox.Lines.Length);
         }
 
         /// <summary>
@@ -189,7 +189,7 @@ namespace Tool.MainForm
         /// 2.0版本将直接开始序号（默认就是开始序号）改为有内容开始序号
         /// </summary>
         /// <returns></returns>
-        static private System.Collections.Generic.Dictionary<int, int> GetShowLineNumbers(LineNumberHost self)
+        static private System.Collections.Generic.Dictionary<int, int> GetShowLineNumbers(TitledTextBox self)
         {
             // Maps each screen row, from 1, to the number of the text line it starts, so wrapped
             // lines are numbered once.
@@ -201,7 +201,7 @@ namespace Tool.MainForm
             bool f = true;
             int g = 1;
 
-            var lsrt = self.rtb.Text.Split('\n');
+            var lsrt = self.ContentBox.Text.Split('\n');
             var ls = new System.Collections.Generic.List<string>(lsrt);
 
             int sm = 0;
@@ -227,7 +227,7 @@ namespace Tool.MainForm
                 }
 
                 // Returns -1 past the last row, which ends the loop.
-                int inx = self.rtb.GetFirstCharIndexFromLine(r);
+                int inx = self.ContentBox.GetFirstCharIndexFromLine(r);
                 if (inx != -1)
                 {
                     // A row starting at one of those indexes begins a new text line and gets the

@@ -36,7 +36,7 @@ namespace Tool.MainForm
 
         /// <summary>
         /// Restores the last chosen mode. If the file is missing or cannot be decrypted or parsed,
-        /// the first menu mode is used. First() throws if Mms is empty.
+        /// the first menu mode is used. First() throws if ModuleMenus is empty.
         /// </summary>
         private void Init(MenuItems mf)
         {
@@ -49,10 +49,10 @@ namespace Tool.MainForm
                     // Any failure in decryption, deserialisation or the enum cast falls through to
                     // the catch below.
                     var c = (ActionMode)JsonHelper.ToDeserialize<SavedState>(EncryptionHelper.DecryptDes(datas, Key)).A;
-                    foreach (var item in mf.Mms)
+                    foreach (var item in mf.ModuleMenus)
                     {
                         // Stops at the first item whose mode matches the saved value.
-                        if (item.Dte == c)
+                        if (item.Task == c)
                         {
                             SwitchTab(item);
                             break;
@@ -61,12 +61,12 @@ namespace Tool.MainForm
                 }
                 catch (Exception)
                 {
-                    SwitchTab(mf.Mms.First());
+                    SwitchTab(mf.ModuleMenus.First());
                 }
             }
             else
             {
-                SwitchTab(mf.Mms.First());
+                SwitchTab(mf.ModuleMenus.First());
             }
         }
 
@@ -83,10 +83,10 @@ namespace Tool.MainForm
             }
             panel1.Controls.Clear();
             // The panel is cleared first, so only one mode control is shown at a time.
-            panel1.Controls.Add(mm.Uc());
+            panel1.Controls.Add(mm.PanelFactory());
             var datas = EncryptionHelper.EncryptDes(Tool.Common.JsonHelper.ToSerialize(new SavedState
             {
-                A = (int)mm.Dte
+                A = (int)mm.Task
             }), Key);
             // Creates the directory first, because WriteAllText fails when the directory does not
             // exist.
@@ -128,7 +128,7 @@ namespace Tool.MainForm
                 Process.Start(ArgTexts.Tn.AsAgu());
             };
 
-            foreach (var item in mf.Fms)
+            foreach (var item in mf.FormMenus)
             {
                 // Each lambda captures its own loop item, because C# 5 and later give a foreach
                 // variable a new binding per iteration.
@@ -137,7 +137,7 @@ namespace Tool.MainForm
                     FormHelper.Of(this, item.Form());
                 };
             }
-            foreach (var item in mf.Mms)
+            foreach (var item in mf.ModuleMenus)
             {
                 item.Item.Click += (s, e) =>
                 {
@@ -237,7 +237,7 @@ namespace Tool.MainForm
                     Notifications.NtfNone = null;
                 }
             };
-            FormHelper.Bgw(this);
+            MainWindowStartup.Init(this);
         }
 
         private void Tip()

@@ -52,11 +52,11 @@ namespace Tool.MainForm
                 new MenuFormItem(self.dlRegexGene,()=>new RegexGeneratorDialog(null))
             };
 
-            // Mms holds the panel entries and Fms the form entries.
+            // ModuleMenus holds the panel entries and FormMenus the form entries.
             return new MenuItems()
             {
-                Mms = ucs,
-                Fms = forms
+                ModuleMenus = ucs,
+                FormMenus = forms
             };
         }
         #endregion

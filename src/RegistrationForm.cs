@@ -46,11 +46,27 @@ namespace Tool.MainForm
             this.CopyButton = new System.Windows.Forms.Button();
             this.ContentBox = new System.Windows.Forms.TextBox();
             this.ContentLabel = new System.Windows.Forms.Label();
+            this.InputBox = new System.Windows.Forms.TextBox();
+            this.RegisterButton = new System.Windows.Forms.Button();
+            this.LabelStepOne = new System.Windows.Forms.Label();
+            this.LabelStepTwo = new System.Windows.Forms.Label();
+            this.LabelStepThree = new System.Windows.Forms.Label();
+            this.LabelStepFour = new System.Windows.Forms.Label();
+            this.HelpButton2 = new System.Windows.Forms.Button();
+            this.LoginButton = new System.Windows.Forms.Button();
             this.MainGroup.SuspendLayout();
             this.SuspendLayout();
             // 
             // MainGroup
             // 
+            this.MainGroup.Controls.Add(this.InputBox);
+            this.MainGroup.Controls.Add(this.RegisterButton);
+            this.MainGroup.Controls.Add(this.LabelStepOne);
+            this.MainGroup.Controls.Add(this.LabelStepTwo);
+            this.MainGroup.Controls.Add(this.LabelStepThree);
+            this.MainGroup.Controls.Add(this.LabelStepFour);
+            this.MainGroup.Controls.Add(this.HelpButton2);
+            this.MainGroup.Controls.Add(this.LoginButton);
             this.MainGroup.Controls.Add(this.HelpLink);
             this.MainGroup.Controls.Add(this.StatusLabel);
             this.MainGroup.Controls.Add(this.BrowseButton);
@@ -124,8 +140,47 @@ namespace Tool.MainForm
             this.ContentBox.Location = new System.Drawing.Point(9, 87);
             this.ContentBox.Multiline = true;
             this.ContentBox.Name = "F";
-            this.ContentBox.Size = new System.Drawing.Size(445, 176);
+            this.ContentBox.Size = new System.Drawing.Size(445, 56);
             this.ContentBox.TabIndex = 1;
+            // 
+            // InputBox
+            // 
+            this.InputBox.Location = new System.Drawing.Point(9, 150);
+            this.InputBox.Name = "J";
+            this.InputBox.Size = new System.Drawing.Size(350, 23);
+            this.InputBox.TabIndex = 9;
+            // 
+            // RegisterButton
+            // 
+            this.RegisterButton.Location = new System.Drawing.Point(365, 149);
+            this.RegisterButton.Name = "K";
+            this.RegisterButton.Size = new System.Drawing.Size(89, 25);
+            this.RegisterButton.TabIndex = 10;
+            this.RegisterButton.Text = "注册";
+            this.RegisterButton.UseVisualStyleBackColor = true;
+            // 
+            // LabelStepOne .. LabelStepFour, HelpButton2, LoginButton
+            // 
+            this.LabelStepOne.AutoSize = true;
+            this.LabelStepOne.Location = new System.Drawing.Point(7, 182);
+            this.LabelStepOne.Name = "L";
+            this.LabelStepTwo.AutoSize = true;
+            this.LabelStepTwo.Location = new System.Drawing.Point(7, 204);
+            this.LabelStepTwo.Name = "M";
+            this.LabelStepThree.AutoSize = true;
+            this.LabelStepThree.Location = new System.Drawing.Point(7, 226);
+            this.LabelStepThree.Name = "N";
+            this.LabelStepFour.AutoSize = true;
+            this.LabelStepFour.Location = new System.Drawing.Point(7, 248);
+            this.LabelStepFour.Name = "O";
+            this.HelpButton2.Location = new System.Drawing.Point(365, 200);
+            this.HelpButton2.Name = "P";
+            this.HelpButton2.Size = new System.Drawing.Size(89, 23);
+            this.HelpButton2.UseVisualStyleBackColor = true;
+            this.LoginButton.Location = new System.Drawing.Point(365, 222);
+            this.LoginButton.Name = "Q";
+            this.LoginButton.Size = new System.Drawing.Size(89, 23);
+            this.LoginButton.UseVisualStyleBackColor = true;
             // 
             // ContentLabel
             // 
@@ -152,7 +207,13 @@ namespace Tool.MainForm
             this.MainGroup.ResumeLayout(false);
             this.MainGroup.PerformLayout();
             this.ResumeLayout(false);
-            FormHelper.RegLayout(this);
+            RegisterFormBinder.Initialize(new RegisterFormControls
+            {
+                GroupPanel = this.MainGroup, StatusLabel = this.StatusLabel, ResultBox = this.ContentBox, InputBox = this.InputBox,
+                CopyButton = this.CopyButton, RegisterButton = this.RegisterButton, LabelStepOne = this.LabelStepOne,
+                LabelStepTwo = this.LabelStepTwo, HelpButton = this.HelpButton2, LabelStepThree = this.LabelStepThree,
+                LoginButton = this.LoginButton, LabelStepFour = this.LabelStepFour, RegisterDialog = this
+            });
         }
 
         private System.ComponentModel.IContainer components;
@@ -165,5 +226,13 @@ namespace Tool.MainForm
         internal System.Windows.Forms.Label ContentLabel;
         internal System.Windows.Forms.Label StatusLabel;
         internal System.Windows.Forms.LinkLabel HelpLink;
+        internal System.Windows.Forms.TextBox InputBox;
+        internal System.Windows.Forms.Button RegisterButton;
+        internal System.Windows.Forms.Label LabelStepOne;
+        internal System.Windows.Forms.Label LabelStepTwo;
+        internal System.Windows.Forms.Label LabelStepThree;
+        internal System.Windows.Forms.Label LabelStepFour;
+        internal System.Windows.Forms.Button HelpButton2;
+        internal System.Windows.Forms.Button LoginButton;
     }
 }

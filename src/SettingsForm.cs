@@ -23,7 +23,7 @@ namespace Tool.MainForm
         private Panel panel1;
         private Label label2;
 
-        public List<IConfigControl> ConfigControls { get; set; }
+        public List<ISettingsPanel> ConfigControls { get; set; }
         private TreeNode SelectedNode { get; set; }
 
         public TreeNode[] RootNodes { get; set; }
@@ -32,16 +32,16 @@ namespace Tool.MainForm
         {
             var uc1 = new GeneralSettingsPage();
             var uc2 = new LinkSettingsPage();
-            var uc3 = new LabelLinkPage();
+            var uc3 = new SysLinkPanel();
 
             var uc4 = new ExcludeFilesPage();
-            var uc5 = new DownloadSpeedPage();
+            var uc5 = new RateLimitPanel();
 
             var uc6 = new CodeEditPage();
             var uc7 = new FindInsertPage();
             var uc8 = new FindReplacePage();
             var uc9 = new InsertLinkPage();
-            var uc10 = new DeleteCodePage();
+            var uc10 = new CleanupRulesPanel();
 
             var uc11 = new Str();
             var uc12 = new EnglishChineseTranslatePage();
@@ -56,7 +56,7 @@ namespace Tool.MainForm
                     CreateItem(uc2, "标签链接"),
                     CreateItem(uc3, "识别链接"),
                 }),
-                CreateItem(uc2, "下载设置",new()
+                CreateItem(uc4, "下载设置",new()
                 {
                     CreateItem(uc4, "排除文件"),
                     CreateItem(uc5, "下载限速"),
@@ -287,7 +287,7 @@ namespace Tool.MainForm
 
         private static readonly SettingsDataAccess<AppSettings> SettingsData = new();
 
-        private static TreeItem CreateItem(IConfigControl uc, string text,List<TreeItem>? ns = null)
+        private static TreeItem CreateItem(ISettingsPanel uc, string text,List<TreeItem>? ns = null)
         {
             var uucc = (UserControl)uc;
             return new()

@@ -11,6 +11,7 @@ using Tool.Common;
 using Tool.Handler;
 using Tool.Models;
 using Tool.Service;
+using JWT;
 using DwrUtility;
 
 namespace Tool.MainForm

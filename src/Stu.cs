@@ -15,17 +15,17 @@ namespace Tool.MainForm
     /// </summary>
     internal class FormBinder
     {
-        internal static void BindForm(ActionMode dte, RequestForm m)
+        internal static void BindForm(ActionMode dte, CrawlerSettings m)
         {
             if (m.BtnBack != null)
             {
                 m.BtnBack.Click += (a, b) =>
                 {
-                    // Ebb supplies the view to return to; with no factory set, the back button
+                    // CreateDetailPanel supplies the view to return to; with no factory set, the back button
                     // does nothing.
-                    if (m.Ebb == null) return;
+                    if (m.CreateDetailPanel == null) return;
                     m.Self.Controls.Clear();
-                    m.Self.Controls.Add(m.Ebb() as Control);
+                    m.Self.Controls.Add(m.CreateDetailPanel() as Control);
                 };
             }
             // Tooltips on the URL box are only attached when A19 is off, and only for the three
@@ -52,32 +52,32 @@ namespace Tool.MainForm
             // Depth and Pn start read-only; the A19 branch further down unlocks them again, so
             // this only matters if that block is removed.
             if (m.Depth != null) m.Depth.ReadOnly = true;
-            if (m.Pn != null) m.Pn.ReadOnly = true;
-            if (m.Cds != null)
+            if (m.PageNumber != null) m.PageNumber.ReadOnly = true;
+            if (m.CrawlScope != null)
             {
-                ComboBoxLinker.SetCds(m.Cds);
+                ComboBoxPresets.SetCds(m.CrawlScope);
             }
-            if (m.St != null)
+            if (m.StartType != null)
             {
-                ComboBoxLinker.SetSt(m.St);
+                ComboBoxPresets.SetSt(m.StartType);
             }
 
 
             if (m.Simulation != null)
             {
-                ComboBoxLinker.SetCb(m.Simulation, m.UserAgent);
+                ComboBoxPresets.SetCb(m.Simulation, m.UserAgent);
             }
             if (m.Encoding != null)
             {
-                ComboBoxLinker.SetEncoding(m.Encoding);
+                ComboBoxPresets.SetEncoding(m.Encoding);
             }
-            if (m.To != null)
+            if (m.OutputTarget != null)
             {
-                ComboBoxLinker.SetTo(m.To);
+                ComboBoxPresets.SetTo(m.OutputTarget);
             }
-            if (m.Bat != null)
+            if (m.BatchMode != null)
             {
-                ComboBoxLinker.SetBat(m.Bat);
+                ComboBoxPresets.SetBat(m.BatchMode);
             }
 
             // Default values are registered before the cached record is applied, so cached values
@@ -85,13 +85,13 @@ namespace Tool.MainForm
             SettingsStore.Def(new Mod()
             {
                 Depth = m.Depth,
-                Pn = m.Pn,
+                Pn = m.PageNumber,
 
-                Cds = m.Cds,
-                St = m.St,
+                Cds = m.CrawlScope,
+                St = m.StartType,
 
                 Encoding = m.Encoding,
-                To = m.To,
+                To = m.OutputTarget,
                 ToOutSite = m.ToOutSite,
                 IsDownFile = m.IsDownFile,
                 DirPath = m.DirPath,
@@ -129,23 +129,23 @@ namespace Tool.MainForm
                 m.Depth.Tip(AppFlags.A19 ? AppConfig.Ir : AppConfig.Vc);
                 if (data != null) m.Depth.Text = data.Depth.ToString();
             }
-            if (m.Pn != null)
+            if (m.PageNumber != null)
             {
-                m.Pn.Tip(AppFlags.A19 ? AppConfig.Ms : AppConfig.Nm);
-                if (data != null) m.Pn.Text = data.Pn.ToString();
+                m.PageNumber.Tip(AppFlags.A19 ? AppConfig.Ms : AppConfig.Nm);
+                if (data != null) m.PageNumber.Text = data.Pn.ToString();
             }
-            if (m.Cds != null)
+            if (m.CrawlScope != null)
             {
-                m.Cds.Tip(FieldTexts.Lw);
+                m.CrawlScope.Tip(FieldTexts.Lw);
                 // Index 1 stands for true and index 0 for false, so the combo must list its two
                 // items in that order.
-                if (data != null) m.Cds.SelectedIndex = data.Cds ? 1 : 0;
+                if (data != null) m.CrawlScope.SelectedIndex = data.Cds ? 1 : 0;
             }
-            if (m.St != null)
+            if (m.StartType != null)
             {
                 // The tip text is stored with ';' separators and shown one entry per line.
-                m.St.Tip(string.Join("\r\n", FieldTexts.Or.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)));
-                if (data != null) m.St.SelectedIndex = data.St ? 1 : 0;
+                m.StartType.Tip(string.Join("\r\n", FieldTexts.Or.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)));
+                if (data != null) m.StartType.SelectedIndex = data.St ? 1 : 0;
             }
             if (m.Cookie != null)
             {
@@ -194,23 +194,23 @@ namespace Tool.MainForm
                 m.IsDownFile.Tip(FieldTexts.Ha);
                 if (data != null) m.IsDownFile.Checked = data.IsDf;
             }
-            if (m.To != null)
+            if (m.OutputTarget != null)
             {
-                m.To.Tip(FieldTexts.Bm);
+                m.OutputTarget.Tip(FieldTexts.Bm);
                 if (data != null)
                 {
-                    m.To.SelectedValue = data.To.ToString();
-                    m.To.Text = data.To.ToString();
+                    m.OutputTarget.SelectedValue = data.To.ToString();
+                    m.OutputTarget.Text = data.To.ToString();
                 }
             }
             if (m.DirPath != null)
             {
                 if (data != null) m.DirPath.Text = data.DirPath;
             }
-            if (m.Bat != null)
+            if (m.BatchMode != null)
             {
-                m.Bat.Tip(string.Join("\r\n", BatTexts.Eh.Split('|')));
-                if (data != null) m.Bat.Text = data.Bat;
+                m.BatchMode.Tip(string.Join("\r\n", BatTexts.Eh.Split('|')));
+                if (data != null) m.BatchMode.Text = data.Bat;
             }
             if (m.WidthFrom != null)
             {
@@ -238,9 +238,9 @@ namespace Tool.MainForm
             {
                 if (data != null) m.SizeTo.Text = data.SizeTo <= 0 ? SaveMessages.Jc : data.SizeTo.ToString();
             }
-            if (m.Dbg != null)
+            if (m.DebugCheck != null)
             {
-                if (data != null) m.Dbg.Checked = data.Dbg;
+                if (data != null) m.DebugCheck.Checked = data.Dbg;
             }
 
             if (m.BtnCu != null)
@@ -275,7 +275,7 @@ namespace Tool.MainForm
             if (AppFlags.A19)
             {
                 if (m.Depth != null) m.Depth.ReadOnly = false;
-                if (m.Pn != null) m.Pn.ReadOnly = false;
+                if (m.PageNumber != null) m.PageNumber.ReadOnly = false;
             }
             else
             {
@@ -285,10 +285,10 @@ namespace Tool.MainForm
                     m.Depth.Text = tem[0];
                     m.Depth.ReadOnly = true;
                 }
-                if (m.Pn != null)
+                if (m.PageNumber != null)
                 {
-                    m.Pn.Text = tem[1];
-                    m.Pn.ReadOnly = true;
+                    m.PageNumber.Text = tem[1];
+                    m.PageNumber.ReadOnly = true;
                 }
             }
             // Without A19 the size and dimension filters are locked to fixed bounds, replacing
@@ -345,7 +345,7 @@ namespace Tool.MainForm
             {
                 m.BtnDl.Click += (a, b) =>
                 {
-                    m.Edl?.Invoke();
+                    m.DownloadAction?.Invoke();
                 };
             }
         }
@@ -354,7 +354,7 @@ namespace Tool.MainForm
         /// Reads every present control into a record, caches it under the same key BindForm reads,
         /// and converts it into the crawl setting.
         /// </summary>
-        internal static Cfm CollectSettings(ActionMode dte, RequestForm m)
+        internal static DownloadJob CollectSettings(ActionMode dte, CrawlerSettings m)
         {
             var su = new PageRecord();
             if (m.Urls != null)
@@ -389,19 +389,19 @@ namespace Tool.MainForm
             {
                 su.Depth = m.Depth.Text.Trim().ToInt();
             }
-            if (m.Pn != null)
+            if (m.PageNumber != null)
             {
-                su.Pn = m.Pn.Text.Trim().ToInt();
+                su.Pn = m.PageNumber.Text.Trim().ToInt();
             }
-            if (m.Cds != null)
+            if (m.CrawlScope != null)
             {
                 // Any text other than the Same entry counts as true, matching the index 1 for true
                 // used when binding.
-                su.Cds = m.Cds.Text.Trim() != SettingHandler.Same;
+                su.Cds = m.CrawlScope.Text.Trim() != SettingHandler.Same;
             }
-            if (m.St != null)
+            if (m.StartType != null)
             {
-                su.St = m.St.Text.Trim() != SettingHandler.Same;
+                su.St = m.StartType.Text.Trim() != SettingHandler.Same;
             }
             if (m.Cookie != null)
             {
@@ -427,17 +427,17 @@ namespace Tool.MainForm
             {
                 su.IsDf = m.IsDownFile.Checked;
             }
-            if (m.To != null)
+            if (m.OutputTarget != null)
             {
-                su.To = m.To.Text.Trim().ToInt();
+                su.To = m.OutputTarget.Text.Trim().ToInt();
             }
             if (m.DirPath != null)
             {
                 su.DirPath = m.DirPath.Text.Trim();
             }
-            if (m.Bat != null)
+            if (m.BatchMode != null)
             {
-                su.Bat = m.Bat.Text.Trim();
+                su.Bat = m.BatchMode.Text.Trim();
             }
             if (m.WidthFrom != null)
             {
@@ -463,9 +463,9 @@ namespace Tool.MainForm
             {
                 su.SizeTo = m.SizeTo.Text.Trim().ToInt();
             }
-            if (m.Dbg != null)
+            if (m.DebugCheck != null)
             {
-                su.Dbg = m.Dbg.Checked;
+                su.Dbg = m.DebugCheck.Checked;
             }
             // This also covers a form without an encoding control, so the record never carries a
             // blank encoding.

@@ -23,11 +23,11 @@ namespace Tool.MainForm
 
             // Every call passes the combo, the pattern box, the label and the tip in the same
             // order.
-            FormHelper.SelCtl(cbxLink, tbxLink, lblLink, lblLinkTip);
-            FormHelper.SelCtl(cbxJs, tbxJs, lblJs, lblJsTip);
-            FormHelper.SelCtl(cbxCss, tbxCss, lblCss, lblCssTip);
-            FormHelper.SelCtl(cbxImg, tbxImg, lblImg, lblImgTip);
-            FormHelper.SelCtl(cbxFile, tbxFile, lblFile, lblFileTip);
+            ComboBoxVisibilityBinder.Bind(cbxLink, tbxLink, lblLink, lblLinkTip);
+            ComboBoxVisibilityBinder.Bind(cbxJs, tbxJs, lblJs, lblJsTip);
+            ComboBoxVisibilityBinder.Bind(cbxCss, tbxCss, lblCss, lblCssTip);
+            ComboBoxVisibilityBinder.Bind(cbxImg, tbxImg, lblImg, lblImgTip);
+            ComboBoxVisibilityBinder.Bind(cbxFile, tbxFile, lblFile, lblFileTip);
 
             FormHelper.AddTip(Controls);
         }

@@ -34,7 +34,7 @@ namespace Tool.MainForm
         {
             InitializeComponent();
 
-            FormHelper.SelRtb(this);
+            LineNumberGutter.Init(this);
 
             // Edits happen in ContentBox, so its event is passed on here. The sender is
             // ContentBox, not this control.

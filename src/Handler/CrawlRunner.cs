@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Tool.Common;
+using Tool.Models;
+using DwrUtility;
+
+namespace Tool.Handler
+{
+    /// <summary>Makes the job the current one before the engine runs it.</summary>
+    internal static class JobPreparer
+    {
+        internal static void Scs(DownloadJob job)
+        {
+            CrawlRunner.Current = job;
+            CountTracker.Reset();
+            ReceiveGate.G = true;
+            job.A9.CreateDir();
+        }
+    }
+
+    /// <summary>Runs the current job in its mode; steps 0 to 5 go to the report.</summary>
+    internal static class CrawlRunner
+    {
+        internal static DownloadJob Current { get; set; }
+
+        /// <summary>True when the job ran to its end, false when it was stopped or failed.</summary>
+        internal static bool B(List<string> urls, Action<CrawlMessage, int> report)
+        {
+            var job = Current;
+            var c = new Crawler(job.A2, SharedSettingsHolder.C, (m, s) => report(new CrawlMessage(m), s));
+            switch (job.A11)
+            {
+                case ActionMode.DmsStu: return c.Pages(urls, job.A9);
+                case ActionMode.BrdStu: return c.Sites(urls, job.A9);
+                case ActionMode.TypeStu: return c.Files(urls, job.A9);
+                case ActionMode.GenLinks: return c.UrlList(urls[0], job.A9);
+                case ActionMode.DealLinks: return c.DeadLinks(urls[0], job.A9);
+                case ActionMode.Si: return c.Images(urls[0], job.A9);
+                default: return c.Site(urls[0], job.A9);
+            }
+        }
+
+        /// <summary>After the job: announces its end while the window is minimised.</summary>
+        internal static void Pl(DownloadJob job)
+        {
+            ReceiveGate.G = false;
+            var ntf = Notifications.NtfNone;
+            if (ntf != null)
+            {
+                var text = ConfigTexts.Wp.Split('|');
+                StartupContext.Ui?.Post(_ => ntf(3000, text[0], text[1] + job.A9), null);
+            }
+        }
+    }
+}

@@ -1,0 +1,41 @@
+namespace Tool.Models
+{
+    /// <summary>The program's modes and steps; the number of the chosen mode is what gets saved.</summary>
+    public enum ActionMode
+    {
+        Main = 0,
+        SiteDownload = 1,
+        Si = 2,
+        SearchEngines = 3,
+        PageBats = 4,
+        SiteAllBat = 5,
+        SiteImages = 6,
+        GenLinks = 7,
+        DealLinks = 8,
+        ExtractLinks = 9,
+        DownFile = 10,
+        DmsStu = 11,
+        TypeStu = 12,
+        BrdStu = 13,
+    }
+
+    /// <summary>The state file's content: the number of the last chosen mode.</summary>
+    public class SavedState
+    {
+        public int A { get; set; }
+    }
+
+    /// <summary>One entry of an option combo box.</summary>
+    public class ComboItem
+    {
+        public ComboItem(string displayText, string realValue)
+        {
+            DisplayText = displayText;
+            RealValue = realValue;
+        }
+
+        public string DisplayText { get; set; }
+
+        public string RealValue { get; set; }
+    }
+}
