@@ -1,0 +1,33 @@
+using System.Linq;
+using System.Windows.Forms;
+using Tool.MainForm;
+using Xunit;
+
+namespace Tool.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void MainWindowOpensOnFirstModeAndRestoresTheChosenMode()
+        {
+            Ui.Run(dir =>
+            {
+                var first = new MainForm2();
+                var panel = Ui.Get<Panel>(first, "panel1");
+                Assert.IsType<SiteManagerPanel>(panel.Controls[0]);
+                first.menuSiteImage.PerformClick();
+                Assert.IsType<SiteImagePanel>(panel.Controls.Cast<Control>().Single());
+                first.Dispose();
+
+                var second = new MainForm2();
+                Assert.IsType<SiteImagePanel>(Ui.Get<Panel>(second, "panel1").Controls[0]);
+                second.Dispose();
+
+                System.IO.File.WriteAllText(dir + "data/state.dat", "not encrypted");
+                var third = new MainForm2();
+                Assert.IsType<SiteManagerPanel>(Ui.Get<Panel>(third, "panel1").Controls[0]);
+                third.Dispose();
+            });
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Tool.Common;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tool.Tests
+{
+    /// <summary>Runs a test on an STA thread with a message loop, in a fresh work folder.</summary>
+    internal static class Ui
+    {
+        internal static void Run(Action<string> body)
+        {
+            Exception err = null;
+            var dir = Path.Combine(Path.GetTempPath(), "tooltest_" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(dir);
+            AppPaths.D5 = AppPaths.D6 = dir;
+            var t = new Thread(() =>
+            {
+                try
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    body(dir);
+                }
+                catch (Exception e)
+                {
+                    err = e;
+                }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
+            if (err != null) ExceptionDispatchInfo.Capture(err).Throw();
+        }
+
+        /// <summary>Pumps messages until the condition holds.</summary>
+        internal static void WaitFor(Func<bool> cond, int seconds = 60)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!cond())
+            {
+                if (DateTime.Now > end) throw new TimeoutException();
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        internal static T Get<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+
+        /// <summary>Shows the panel in a form, as the main window's panel1 holds it.</summary>
+        internal static Form Host(Control panel)
+        {
+            var f = new Form { Size = new System.Drawing.Size(820, 600) };
+            f.Controls.Add(panel);
+            f.Show();
+            return f;
+        }
+    }
+
+    /// <summary>A small site served on 127.0.0.1: path to content; other paths answer 404.</summary>
+    internal class TestSite : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        internal readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+        internal readonly List<string> Requests = new List<string>();
+        internal string Root { get; }
+
+        internal TestSite()
+        {
+            var port = new Random().Next(20000, 40000);
+            Root = $"http://127.0.0.1:{port}/";
+            listener.Prefixes.Add(Root);
+            listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        internal TestSite Add(string path, string text) => Add(path, Encoding.UTF8.GetBytes(text));
+
+        internal TestSite Add(string path, byte[] data)
+        {
+            Files[path] = data;
+            return this;
+        }
+
+        private void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext c;
+                try
+                {
+                    c = listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                var path = c.Request.Url.PathAndQuery;
+                lock (Requests) Requests.Add(path);
+                if (Files.TryGetValue(path, out var data))
+                {
+                    var ext = Path.GetExtension(c.Request.Url.AbsolutePath);
+                    c.Response.ContentType = ext == ".css" ? "text/css" : ext == ".png" ? "image/png" : ext == ".js" ? "application/javascript" : ext == ".zip" ? "application/zip" : "text/html; charset=utf-8";
+                    c.Response.OutputStream.Write(data, 0, data.Length);
+                }
+                else
+                {
+                    c.Response.StatusCode = 404;
+                }
+                c.Response.Close();
+            }
+        }
+
+        public void Dispose() => listener.Close();
+    }
+}
