@@ -198,6 +198,7 @@ namespace Tool.MainForm
             bntBack.Enabled = true;
             progressBar1.Value = 100;
             clock.Stop();
+            Cleanup.A();
             if (flag)
             {
                 var st = ConfigTexts.Wp.Split('|');
@@ -209,7 +210,6 @@ namespace Tool.MainForm
             {
                 txtMsg.Text = SaveMessages.Ep;
             }
-            Cleanup.A();
         }
     }
 }

@@ -283,6 +283,8 @@ namespace Tool.MainForm
             progressBar1.Value = 100;
 
             ElapsedClock.Stop();
+            // The run state is reset before the folder is opened, since a host that cannot open it throws.
+            Cleanup.A();
 
             if (Flag)
             {
@@ -307,7 +309,6 @@ namespace Tool.MainForm
                 txtMsg.Text = SaveMessages.Ep;
             }
 
-            Cleanup.A();
         }
 
         private DownloadJob CollectJob()

@@ -214,6 +214,8 @@ namespace Tool.MainForm
             bntBack.Enabled = true;
             progressBar1.Value = 100;
             Tm.Stop();
+            // The run state is reset before the folder is opened, since a host that cannot open it throws.
+            Cleanup.A();
             if (Flag)
             {
                 // Wp must hold at least two '|'-separated parts, or parts[1] throws.
@@ -229,7 +231,6 @@ namespace Tool.MainForm
             {
                 txtMsg.Text = SaveMessages.Ep;
             }
-            Cleanup.A();
         }
         private DownloadJob GetJob()
         {

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Tool.Common;
+using Tool.Handler;
+using Tool.MainForm;
+using Tool.Models;
+using Xunit;
+
+namespace Tool.Tests
+{
+    public class SiteDownloadTests
+    {
+        private static TestSite Site() => new TestSite()
+            .Add("/", "<html><head><link rel=\"stylesheet\" href=\"/css/s.css\"></head><body><img src=\"/img/i.png\">" +
+                      "<a href=\"/a.html\">a</a><a href=\"/ex/x.html\">x</a><a href=\"http://offsite.invalid/p.html\">off</a></body></html>")
+            .Add("/a.html", "<a href=\"/b.html\">b</a>")
+            .Add("/b.html", "<a href=\"/c.html\">c</a>")
+            .Add("/c.html", "deep")
+            .Add("/ex/x.html", "excluded")
+            .Add("/css/s.css", "body{background:url(../img/bg.png)}")
+            .Add("/img/i.png", new byte[] { 1, 2, 3 })
+            .Add("/img/bg.png", new byte[] { 4, 5 });
+
+        /// <summary>Runs the panel's job to its end: the first step's button, then the second step's settings and button.</summary>
+        internal static Control RunJob(UrlStepPanel panel, string url, string saveDir, Action<Control> set = null) => RunJob(panel, panel.InputBox, panel.btnStart, url, saveDir, set);
+
+        internal static Control RunJob(Control panel, TextBoxBase input, Button start, string url, string saveDir, Action<Control> set = null)
+        {
+            Application.ThreadException += (s, e) => { };
+            var form = Ui.Host(panel);
+            Ui.WaitFor(() => start.Enabled);
+            input.Text = url;
+            start.PerformClick();
+            var step = panel.Controls[0];
+            Ui.Get<TextBox>(step, "txtPath").Text = saveDir;
+            set?.Invoke(step);
+            var btn = Ui.Get<Button>(step, "btnDownload");
+            btn.PerformClick();
+            Ui.WaitFor(() => AppState.IsRn);
+            Ui.WaitFor(() => !AppState.IsRn || Ui.Get<Button>(step, "bntBack").Enabled);
+            form.Close();
+            return step;
+        }
+
+        [Fact]
+        public void WholeSiteIsSavedWithinDepthAndExclusionsWithLocalLinks()
+        {
+            Ui.Run(dir =>
+            {
+                using (var site = Site())
+                {
+                    var save = dir + "site";
+                    var panel = new SiteManagerPanel();
+                    RunJob(panel, panel.tbxUrl, Ui.Get<Button>(panel, "btnStart"), site.Root, save, step =>
+                    {
+                        Ui.Get<TextBox>(step, "tbExpUrl").Text = "/ex/";
+                        Assert.Equal("3", Ui.Get<TextBox>(step, "tbDepth").Text);
+                    });
+                    var files = Directory.GetFiles(save, "*", SearchOption.AllDirectories).Select(p => p.Substring(save.Length + 1)).OrderBy(p => p).ToList();
+                    Assert.Equal(new[] { "a.html", "b.html", "index.html", "static/bg.png", "static/i.png", "static/s.css" }, files);
+                    var index = File.ReadAllText(Path.Combine(save, "index.html"));
+                    Assert.Contains("href=\"static/s.css\"", index);
+                    Assert.Contains("src=\"static/i.png\"", index);
+                    Assert.Contains("href=\"a.html\"", index);
+                    Assert.Contains("href=\"http://offsite.invalid/p.html\"", index);
+                    Assert.Contains("url(bg.png)", File.ReadAllText(Path.Combine(save, "static/s.css")));
+                    Assert.Contains("href=\"" + site.Root + "c.html\"", File.ReadAllText(Path.Combine(save, "b.html")));
+                    Assert.DoesNotContain("/ex/x.html", site.Requests);
+                }
+            });
+        }
+    }
+}
