@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -70,6 +71,63 @@ namespace Tool.Tests
                     Assert.DoesNotContain("/ex/x.html", site.Requests);
                 }
             });
+        }
+    }
+}
+
+namespace Tool.Tests
+{
+    public class CrawlerRuleTests
+    {
+        private static Crawler Crawler(PageRecord rec) => new Crawler(rec, new AppSettings(), (m, s) => { });
+
+        [Fact]
+        public void LinksFollowDomainIncludeAndExcludeRules()
+        {
+            var c = Crawler(new PageRecord { Domain = "a.com|b.org", IncludeUrl = "/news/", ExpUrl = "/ex/|.php" });
+            Assert.True(c.Allowed(new Uri("http://a.com/news/1.html")));
+            Assert.True(c.Allowed(new Uri("https://www.b.org/news/")));
+            Assert.False(c.Allowed(new Uri("http://c.net/news/1.html")));
+            Assert.False(c.Allowed(new Uri("http://nota.com/news/1.html")));
+            Assert.False(c.Allowed(new Uri("http://a.com/blog/1.html")));
+            Assert.False(c.Allowed(new Uri("http://a.com/news/ex/1.html")));
+            Assert.False(c.Allowed(new Uri("http://a.com/news/1.php")));
+        }
+
+        [Fact]
+        public void SavedLinksPointAtLocalCopiesAndOffSiteLinksFollowTheChoice()
+        {
+            var pages = new Dictionary<string, string> { ["http://a.com/d/p.html"] = "d_p.html", ["http://a.com/"] = "index.html" };
+            var files = new Dictionary<string, string> { ["http://a.com/img/x.png"] = "static/x.png" };
+            var html = "<a href=\"/d/p.html\">p</a><a href='../'>home</a><img src=\"/img/x.png\"><a href=\"http://z.net/\">z</a><a href=\"/more.html\">m</a><div style=\"background:url(/img/x.png)\">";
+            var blank = Crawler(new PageRecord { Domain = "a.com", ToOutSite = false, Cds = true, St = true });
+            var kept = blank.Rewrite(new Uri("http://a.com/sub/"), html, "sub_index.html", pages, files);
+            Assert.Contains("href=\"d_p.html\"", kept);
+            Assert.Contains("href='index.html'", kept);
+            Assert.Contains("src=\"static/x.png\"", kept);
+            Assert.Contains("href=\"javascript:;\"", kept);
+            Assert.Contains("href=\"http://a.com/more.html\"", kept);
+            Assert.Contains("url(static/x.png)", kept);
+            var keep = Crawler(new PageRecord { Domain = "a.com", ToOutSite = true });
+            Assert.Contains("href=\"http://z.net/\"", keep.Rewrite(new Uri("http://a.com/"), html, "index.html", pages, files));
+            Assert.Equal("../static/x.png", Tool.Handler.Crawler.Relative("d/p.html", "static/x.png"));
+        }
+
+        [Fact]
+        public void StopRequestEndsTheCrawlAndReportsItUnfinished()
+        {
+            using (var site = new TestSite())
+            {
+                for (var i = 0; i < 10; i++) site.Add($"/{i}.html", $"<a href=\"/{i + 1}.html\">next</a>");
+                site.OnRequest = path => { if (path == "/3.html") AppPaths.E1 = true; };
+                var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                AppPaths.E1 = false;
+                var done = Crawler(new PageRecord { Depth = 20, Pn = 20 }).Site(site.Root + "0.html", dir);
+                AppPaths.E1 = false;
+                Assert.False(done);
+                Assert.DoesNotContain("/5.html", site.Requests);
+                Assert.True(File.Exists(Path.Combine(dir, "0.html")));
+            }
         }
     }
 }

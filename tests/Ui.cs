@@ -72,6 +72,7 @@ namespace Tool.Tests
         private readonly HttpListener listener = new HttpListener();
         internal readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
         internal readonly List<string> Requests = new List<string>();
+        internal Action<string> OnRequest;
         internal string Root { get; }
 
         internal TestSite()
@@ -106,6 +107,7 @@ namespace Tool.Tests
                 }
                 var path = c.Request.Url.PathAndQuery;
                 lock (Requests) Requests.Add(path);
+                OnRequest?.Invoke(path);
                 if (Files.TryGetValue(path, out var data))
                 {
                     var ext = Path.GetExtension(c.Request.Url.AbsolutePath);

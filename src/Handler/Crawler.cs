@@ -27,13 +27,14 @@ namespace Tool.Handler
         private readonly PageRecord rec;
         private readonly AppSettings opt;
         private readonly Action<string, int> report;
-        private List<string> domains;
+        private readonly List<string> domains;
 
         internal Crawler(PageRecord rec, AppSettings opt, Action<string, int> report)
         {
             this.rec = rec;
             this.opt = opt ?? new AppSettings();
             this.report = report;
+            domains = Split(rec.Domain);
         }
 
         private static List<string> Split(string s) => (s ?? "").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Trim()).Where(p => p.Length > 0).ToList();
@@ -111,7 +112,7 @@ namespace Tool.Handler
         internal bool Allowed(Uri u)
         {
             if (u.Scheme != Uri.UriSchemeHttp && u.Scheme != Uri.UriSchemeHttps) return false;
-            if (!domains.Any(d => u.Host.IsEqual(d) || u.Host.EndsWith("." + d, StringComparison.OrdinalIgnoreCase))) return false;
+            if (!OnSite(u)) return false;
             var url = u.ToString();
             var inc = Split(rec.IncludeUrl);
             if (inc.Count > 0 && !inc.Any(p => url.IsContains(p))) return false;
@@ -259,7 +260,6 @@ namespace Tool.Handler
         {
             report("正在准备下载", 0);
             var start = new Uri(url.Trim());
-            domains = Split(rec.Domain);
             if (domains.Count == 0) domains.Add(start.Host);
             var pages = CrawlPages(start, Math.Max(1, rec.Depth), Math.Max(1, rec.Pn), null);
             return SavePages(pages, dir, p => LocalPath(p.Uri, true));

@@ -16,7 +16,7 @@ namespace Tool.Handler
         internal bool Pages(List<string> urls, string dir)
         {
             report("正在准备下载", 0);
-            domains = urls.Select(u => new Uri(u).Host).Distinct().ToList();
+            domains.AddRange(urls.Select(u => new Uri(u).Host).Distinct());
             var pages = new List<Page>();
             for (var i = 0; i < urls.Count && !Stopped; i++)
             {
@@ -57,7 +57,7 @@ namespace Tool.Handler
                 var host = new Uri(url).Host;
                 var keep = rec.Domain;
                 rec.Domain = host;
-                ok &= Site(url, Path.Combine(dir, host));
+                ok &= new Crawler(rec, opt, report).Site(url, Path.Combine(dir, host));
                 rec.Domain = keep;
             }
             return ok;
@@ -95,7 +95,6 @@ namespace Tool.Handler
         {
             report("正在准备", 0);
             var start = new Uri(url.Trim());
-            domains = Split(rec.Domain);
             if (domains.Count == 0) domains.Add(start.Host);
             var pages = CrawlPages(start, Math.Max(1, rec.Depth), Math.Max(1, rec.Pn), null);
             var stopped = Stopped;
@@ -110,7 +109,6 @@ namespace Tool.Handler
         {
             report("正在准备", 0);
             var start = new Uri(url.Trim());
-            domains = Split(rec.Domain);
             if (domains.Count == 0) domains.Add(start.Host);
             var found = new List<(Uri link, Uri page)>();
             CrawlPages(start, Math.Max(1, rec.Depth), Math.Max(1, rec.Pn), (p, links) =>
@@ -142,7 +140,6 @@ namespace Tool.Handler
         {
             report("正在准备", 0);
             var start = new Uri(url.Trim());
-            domains = Split(rec.Domain);
             if (domains.Count == 0) domains.Add(start.Host);
             var images = new List<Uri>();
             CrawlPages(start, Math.Max(1, rec.Depth), Math.Max(1, rec.Pn), (p, links) =>
