@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -17,27 +18,45 @@ namespace Tool.Tests
     /// <summary>Runs a test on an STA thread with a message loop, in a fresh work folder.</summary>
     internal static class Ui
     {
+        // Mono's WinForms posts every synchronization-context call to its first UI thread, so all
+        // tests share one STA thread.
+        private static readonly BlockingCollection<Action> Work = StartThread();
+
+        private static BlockingCollection<Action> StartThread()
+        {
+            var work = new BlockingCollection<Action>();
+            var t = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                foreach (var a in work.GetConsumingEnumerable()) a();
+            }) { IsBackground = true };
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            return work;
+        }
+
         internal static void Run(Action<string> body)
         {
             Exception err = null;
             var dir = Path.Combine(Path.GetTempPath(), "tooltest_" + Guid.NewGuid().ToString("N")) + "/";
             Directory.CreateDirectory(dir);
             AppPaths.D5 = AppPaths.D6 = dir;
-            var t = new Thread(() =>
+            using (var done = new ManualResetEventSlim())
             {
-                try
+                Work.Add(() =>
                 {
-                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                    body(dir);
-                }
-                catch (Exception e)
-                {
-                    err = e;
-                }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
+                    try
+                    {
+                        body(dir);
+                    }
+                    catch (Exception e)
+                    {
+                        err = e;
+                    }
+                    done.Set();
+                });
+                done.Wait();
+            }
             if (err != null) ExceptionDispatchInfo.Capture(err).Throw();
         }
 
