@@ -91,7 +91,7 @@ namespace Tool.MainForm
                 LogTags.Gc.Log();
                 return;
             }
-            tbUrl.Text = urls;
+            tbUrl.Text = list ? urls.Replace("\r\n", "\n") : urls;
             var m = Settings();
             m.BtnBack = bntBack;
             m.CreateDetailPanel = back;

@@ -58,3 +58,70 @@ namespace Tool.Tests
         }
     }
 }
+
+namespace Tool.Tests
+{
+    public class BatchTests
+    {
+        private static TestSite Pages() => new TestSite()
+            .Add("/p1.html", "<img src=/i.png><a href=/deep.html>d</a>").Add("/d/p2.html", "<img src=/i.png>").Add("/p3.html", "three")
+            .Add("/i.png", new byte[] { 1 }).Add("/deep.html", "deep");
+
+        private static string Files(string dir) =>
+            string.Join(",", Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Select(p => p.Substring(dir.Length + 1)).OrderBy(p => p));
+
+        [Fact]
+        public void PageListSavesEachPageWithItsFilesAsTheBatchModeSays()
+        {
+            Ui.Run(dir =>
+            {
+                using (var site = Pages())
+                {
+                    var list = $"{site.Root}p1.html\r\n\r\n{site.Root}d/p2.html\r\n{site.Root}p3.html";
+                    SiteDownloadTests.RunJob(new PageBatchPanel(), list, dir + "paths");
+                    Assert.Equal("d/p2.html,i.png,p1.html,p3.html", Files(dir + "paths"));
+                    SiteDownloadTests.RunJob(new PageBatchPanel(), list, dir + "own", step => Ui.Get<ComboBox>(step, "cbBat").SelectedIndex = 2);
+                    Assert.Equal("127.0.0.1_1/i.png,127.0.0.1_1/index.html,127.0.0.1_2/i.png,127.0.0.1_2/index.html,127.0.0.1_3/index.html", Files(dir + "own"));
+                    Assert.DoesNotContain("/deep.html", site.Requests);
+                }
+            });
+        }
+
+        [Fact]
+        public void SiteListCrawlsEachSiteIntoItsOwnFolder()
+        {
+            Ui.Run(dir =>
+            {
+                using (var a = new TestSite().Add("/", "<a href=/x.html>x</a>").Add("/x.html", "x"))
+                using (var b = new TestSite().Add("/", "<a href=/y.html>y</a>").Add("/y.html", "y"))
+                {
+                    SiteDownloadTests.RunJob(new SiteBatchPanel(), a.Root + "\r\n" + b.Root, dir + "sites");
+                    var fa = new System.Uri(a.Root).Authority.Replace(":", "_");
+                    var fb = new System.Uri(b.Root).Authority.Replace(":", "_");
+                    Assert.Equal(string.Join(",", new[] { $"{fa}/index.html", $"{fa}/x.html", $"{fb}/index.html", $"{fb}/y.html" }.OrderBy(p => p)), Files(dir + "sites"));
+                }
+            });
+        }
+
+        [Fact]
+        public void UrlListDropsBlankLinesAndRefusesNonHttpLines()
+        {
+            Ui.Run(dir =>
+            {
+                var panel = new PageBatchPanel();
+                var form = Ui.Host(panel);
+                Ui.WaitFor(() => panel.btnStart.Enabled);
+                panel.InputBox.Text = "http://127.0.0.1/a\r\n\r\nftp://127.0.0.1/b";
+                // The bad lines are shown in a file, which this host cannot open.
+                Assert.Throws<System.ComponentModel.Win32Exception>(() => panel.btnStart.PerformClick());
+                Assert.Same(panel.groupBox1, panel.Controls[0]);
+                Assert.Equal("ftp://127.0.0.1/b", File.ReadAllText(dir + "temp/无效网址.txt"));
+                panel.InputBox.Text = "http://127.0.0.1/a\r\n\r\nhttp://127.0.0.1/b";
+                panel.btnStart.PerformClick();
+                Assert.IsType<JobControl>(panel.Controls[0]);
+                Assert.Equal("http://127.0.0.1/a\nhttp://127.0.0.1/b", Ui.Get<TextBoxBase>(panel.Controls[0], "tbUrl").Text);
+                form.Close();
+            });
+        }
+    }
+}

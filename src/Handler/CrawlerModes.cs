@@ -34,7 +34,7 @@ namespace Tool.Handler
                 var ok = true;
                 foreach (var p in pages)
                 {
-                    var sub = (p.Uri.Host + "_" + (p.Depth + 1)).Replace(':', '_');
+                    var sub = p.Uri.Host + "_" + (p.Depth + 1);
                     ok &= SavePages(new List<Page> { p }, Path.Combine(dir, sub), q => "index.html");
                 }
                 rec.St = keepSt;
@@ -54,10 +54,9 @@ namespace Tool.Handler
             foreach (var url in urls)
             {
                 if (Stopped) return false;
-                var host = new Uri(url).Host;
                 var keep = rec.Domain;
-                rec.Domain = host;
-                ok &= new Crawler(rec, opt, report).Site(url, Path.Combine(dir, host));
+                rec.Domain = new Uri(url).Host;
+                ok &= new Crawler(rec, opt, report).Site(url, Path.Combine(dir, new Uri(url).Authority.Replace(":", "_")));
                 rec.Domain = keep;
             }
             return ok;
