@@ -203,7 +203,8 @@ namespace Tool.MainForm
             {
                 var st = ConfigTexts.Wp.Split('|');
                 var dir = MessageTexts.GetSaveDirPath();
-                txtMsg.Text = st[0] + Environment.NewLine + st[1] + dir;
+                // The engine's last report (counts, failed URLs) stays under the completion text.
+                txtMsg.Text = st[0] + Environment.NewLine + st[1] + dir + Environment.NewLine + txtMsg.Text;
                 if (Directory.Exists(dir)) Process.Start(dir);
             }
             else
