@@ -67,7 +67,7 @@ namespace Tool.Tests
                     Assert.Contains("href=\"a.html\"", index);
                     Assert.Contains("href=\"http://offsite.invalid/p.html\"", index);
                     Assert.Contains("url(bg.png)", File.ReadAllText(Path.Combine(save, "static/s.css")));
-                    Assert.Contains("href=\"" + site.Root + "c.html\"", File.ReadAllText(Path.Combine(save, "b.html")));
+                    Assert.Contains("href=\"javascript:;\"", File.ReadAllText(Path.Combine(save, "b.html")));
                     Assert.DoesNotContain("/ex/x.html", site.Requests);
                 }
             });
@@ -106,7 +106,7 @@ namespace Tool.Tests
             Assert.Contains("href='index.html'", kept);
             Assert.Contains("src=\"static/x.png\"", kept);
             Assert.Contains("href=\"javascript:;\"", kept);
-            Assert.Contains("href=\"http://a.com/more.html\"", kept);
+            Assert.Contains("href=\"javascript:;\">m", kept);
             Assert.Contains("url(static/x.png)", kept);
             var keep = Crawler(new PageRecord { Domain = "a.com", ToOutSite = true });
             Assert.Contains("href=\"http://z.net/\"", keep.Rewrite(new Uri("http://a.com/"), html, "index.html", pages, files));

@@ -43,10 +43,22 @@ namespace Tool.Handler
             }
         }
 
-        /// <summary>After the job: announces its end while the window is minimised.</summary>
+        /// <summary>After the job: starts the program of 运行程序 and announces the end while the window is minimised.</summary>
         internal static void Pl(DownloadJob job)
         {
             ReceiveGate.G = false;
+            var run = SharedSettingsHolder.C;
+            if (!run.X1.IsWhiteSpace())
+            {
+                try
+                {
+                    Process.Start(new ProcessStartInfo(run.X1, run.X2 ?? "") { UseShellExecute = false });
+                }
+                catch (Exception ex)
+                {
+                    LogTags.Wb.Log(ex);
+                }
+            }
             var ntf = Notifications.NtfNone;
             if (ntf != null)
             {

@@ -41,6 +41,15 @@ namespace Tool.Handler
 
         private static string Key(Uri u) => u.GetLeftPart(UriPartial.Query);
 
+        /// <summary>How URLs are compared, as 系统设置 says.</summary>
+        private StringComparer Cmp => opt.U1 == 1 ? StringComparer.Ordinal : StringComparer.OrdinalIgnoreCase;
+
+        /// <summary>Whether 排除文件 says the URL's file is never downloaded.</summary>
+        internal bool Excluded(Uri u) => Split(opt.E1).Any(e => Ext(u) == (e.StartsWith(".") ? e : "." + e).ToLowerInvariant());
+
+        /// <summary>Whether 排除文件 keeps the images of this page (depth 1 is the home page).</summary>
+        private bool ImagesOf(Page p) => opt.M1 == 0 || (opt.M1 == 1 && p.Depth > 1) || (opt.M1 == 2 && p.Depth == 1);
+
         private static bool Stopped => AppPaths.E1;
 
         #region fetch
@@ -66,6 +75,11 @@ namespace Tool.Handler
                 req.Timeout = req.ReadWriteTimeout = (rec.To > 0 ? rec.To : 30) * 1000;
                 if (!rec.UserAgent.IsWhiteSpace()) req.UserAgent = rec.UserAgent;
                 if (!rec.Cookie.IsWhiteSpace()) req.Headers[HttpRequestHeader.Cookie] = rec.Cookie;
+                if (opt.Q1 == 1)
+                {
+                    req.Proxy = new WebProxy(opt.Proxy.Host, opt.Proxy.Port.ToInt());
+                    if (!opt.Proxy.UserName.IsWhiteSpace()) req.Proxy.Credentials = new NetworkCredential(opt.Proxy.UserName, opt.Proxy.Password);
+                }
                 using (var res = (HttpWebResponse)req.GetResponse())
                 using (var ms = new MemoryStream())
                 {
@@ -147,6 +161,9 @@ namespace Tool.Handler
             return path.TrimStart('/');
         }
 
+        /// <summary>The link from one saved file to another: relative, or from the save folder's root as 系统设置 says.</summary>
+        internal string Link(string from, string to) => opt.P1 == 1 ? "/" + to : Relative(from, to);
+
         internal static string Relative(string from, string to)
         {
             var rel = new Uri("file:///r/" + from).MakeRelativeUri(new Uri("file:///r/" + to)).ToString();
@@ -163,13 +180,14 @@ namespace Tool.Handler
             public string Html;
             public Encoding Enc;
             public int Depth;
+            public int Index;
         }
 
         /// <summary>Follows links from the start URL within the limits; pages in the order found.</summary>
         private List<Page> CrawlPages(Uri start, int maxDepth, int maxPages, Action<Page, List<Uri>> onPage)
         {
             var pages = new List<Page>();
-            var seen = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { Key(start) };
+            var seen = new HashSet<string>(Cmp) { Key(start) };
             var queue = new Queue<(Uri, int)>();
             queue.Enqueue((start, 1));
             while (queue.Count > 0 && pages.Count < maxPages && !Stopped)
@@ -186,7 +204,7 @@ namespace Tool.Handler
                 if (depth >= maxDepth) continue;
                 foreach (var l in links)
                 {
-                    if (Allowed(l) && PageExts.Contains(Ext(l)) && seen.Add(Key(l))) queue.Enqueue((l, depth + 1));
+                    if (Allowed(l) && PageExts.Contains(Ext(l)) && !Excluded(l) && seen.Add(Key(l))) queue.Enqueue((l, depth + 1));
                 }
             }
             return pages;
@@ -236,7 +254,7 @@ namespace Tool.Handler
             {
                 var tag = m.Groups["tag"].Value.ToLowerInvariant();
                 var u = Resolve(p.Uri, m.Groups["v"].Value);
-                if (u == null) continue;
+                if (u == null || Excluded(u) || (!ImagesOf(p) && ImageExts.Contains(Ext(u)))) continue;
                 if (tag == "a" || tag == "area")
                 {
                     if (rec.IsDf && FileExts.Contains(Ext(u))) yield return u;
@@ -246,7 +264,7 @@ namespace Tool.Handler
             foreach (Match m in CssUrl.Matches(p.Html))
             {
                 var u = Resolve(p.Uri, m.Groups["v"].Value);
-                if (u != null) yield return u;
+                if (u != null && !Excluded(u) && (ImagesOf(p) || !ImageExts.Contains(Ext(u)))) yield return u;
             }
             var kinds = new[] { new[] { ".js" }, new[] { ".css" }, ImageExts, FileExts };
             for (var k = 1; k <= 4; k++)
@@ -268,12 +286,12 @@ namespace Tool.Handler
         private bool SavePages(List<Page> pages, string dir, Func<Page, string> pagePath)
         {
             var stopped = Stopped;
-            var map = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            var map = new Dictionary<string, string>(Cmp);
             foreach (var p in pages) map[Key(p.Uri)] = pagePath(p);
             var res = pages.SelectMany(p => Resources(p).Select(u => (u, page: p))).Where(r => !map.ContainsKey(Key(r.u))).ToList();
-            var resMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            var resMap = new Dictionary<string, string>(Cmp);
             var done = 0;
-            foreach (var group in res.GroupBy(r => Key(r.u)))
+            foreach (var group in res.GroupBy(r => Key(r.u), Cmp))
             {
                 var u = group.First().u;
                 report(string.Format("正在下载文件（{0}/{1}）：{2}", ++done, res.Select(r => Key(r.u)).Distinct().Count(), u), 2);
@@ -294,9 +312,10 @@ namespace Tool.Handler
                 var local = map[Key(p.Uri)];
                 var html = Rewrite(p, local, map, resMap);
                 report("正在保存页面：" + local, 4);
-                var enc = rec.Encoding.IsWhiteSpace() || rec.Encoding == SettingHandler.Same ? p.Enc : Encoding.GetEncoding(rec.Encoding);
+                var name = rec.Encoding.IsWhiteSpace() || rec.Encoding == SettingHandler.Same ? opt.K1 : rec.Encoding;
+                var enc = name.IsWhiteSpace() || name == SettingHandler.Same ? p.Enc : Encoding.GetEncoding(name);
                 if (enc != p.Enc) html = MetaCharset.Replace(html, m => m.Value.Substring(0, m.Groups["c"].Index - m.Index) + enc.WebName);
-                Write(Path.Combine(dir, local), enc.GetBytes(Clean(html)));
+                Write(Path.Combine(dir, local), enc.GetBytes(Modify(Clean(html), p.Depth == 1)));
             }
             report(string.Format("下载完成，共{0}个页面，{1}个文件", pages.Count, resMap.Count), 5);
             return !stopped;
@@ -308,12 +327,12 @@ namespace Tool.Handler
             return CssUrl.Replace(css, m =>
             {
                 var u = Resolve(cssUri, m.Groups["v"].Value);
-                if (u == null) return m.Value;
+                if (u == null || Excluded(u)) return m.Value;
                 var local = LocalPath(u, false);
                 var a = Fetch(u);
                 if (!a.Ok) return m.Value;
                 Write(Path.Combine(dir, local), a.Data);
-                return m.Value.Replace(m.Groups["v"].Value, Relative(cssLocal, local));
+                return m.Value.Replace(m.Groups["v"].Value, Link(cssLocal, local));
             });
         }
 
@@ -327,10 +346,10 @@ namespace Tool.Handler
             {
                 var u = Resolve(p.Uri, v);
                 if (u == null) return v;
-                if (pages.TryGetValue(Key(u), out var lp) || files.TryGetValue(Key(u), out lp)) return Relative(local, lp);
+                if (pages.TryGetValue(Key(u), out var lp) || files.TryGetValue(Key(u), out lp)) return Link(local, lp);
                 if (!anchor) return u.ToString();
                 if (!OnSite(u)) return rec.ToOutSite ? v : "javascript:;";
-                return u.ToString();
+                return opt.L1 == 0 ? "javascript:;" : opt.L1 == 1 ? "/" : v;
             }
             var html = TagAttr.Replace(p.Html, m =>
             {

@@ -25,7 +25,7 @@ namespace Tool.Handler
                 var a = Fetch(u);
                 if (!a.Ok) continue;
                 var enc = CharsetOf(a);
-                pages.Add(new Page { Uri = u, Html = enc.GetString(a.Data), Enc = enc, Depth = i });
+                pages.Add(new Page { Uri = u, Html = enc.GetString(a.Data), Enc = enc, Depth = 1, Index = i });
             }
             var keepSt = rec.St;
             rec.St = rec.Bat == BatchTexts.Bat1;
@@ -34,7 +34,7 @@ namespace Tool.Handler
                 var ok = true;
                 foreach (var p in pages)
                 {
-                    var sub = p.Uri.Host + "_" + (p.Depth + 1);
+                    var sub = p.Uri.Host + "_" + (p.Index + 1);
                     ok &= SavePages(new List<Page> { p }, Path.Combine(dir, sub), q => "index.html");
                 }
                 rec.St = keepSt;
@@ -115,7 +115,7 @@ namespace Tool.Handler
                 if (p != null) found.AddRange(links.Concat(Resources(p)).Select(l => (l, p.Uri)));
             });
             var stopped = Stopped;
-            var status = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+            var status = new Dictionary<string, int>(Cmp);
             var dead = new List<string>();
             var checkedCount = 0;
             foreach (var (link, page) in found)
@@ -154,7 +154,7 @@ namespace Tool.Handler
                         foreach (System.Text.RegularExpressions.Match m in CssUrl.Matches(Encoding.UTF8.GetString(css.Data)))
                         {
                             var img = Resolve(u, m.Groups["v"].Value);
-                            if (img != null && ImageExts.Contains(Ext(img))) images.Add(img);
+                            if (img != null && ImageExts.Contains(Ext(img)) && !Excluded(img)) images.Add(img);
                         }
                     }
                 }
@@ -162,7 +162,7 @@ namespace Tool.Handler
             var stopped = Stopped;
             var hashes = new HashSet<string>();
             var saved = 0;
-            var list = images.GroupBy(Key).Select(g => g.First()).ToList();
+            var list = images.GroupBy(Key, Cmp).Select(g => g.First()).ToList();
             for (var i = 0; i < list.Count; i++)
             {
                 report(string.Format("正在下载图片（{0}/{1}）：{2}", i + 1, list.Count, list[i]), 2);

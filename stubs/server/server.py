@@ -5,18 +5,28 @@ GET  /api/version   the latest version it holds, with its notes and download add
 POST /api/usage     usage report: accepted
 POST /api/register  licence registration: always refused
 POST /api/login     member sign-in: refused (sign-in services are not rebuilt)
+POST /api/translate English to Chinese, word by word from a small table (the translation service is not rebuilt)
 GET  /, /buy.html   plain home and buy pages
 
 usage: server.py [--port 8642] [--version 1.0.0]
 """
 import argparse
 import json
+import re
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
 parser = argparse.ArgumentParser()
 parser.add_argument("--port", type=int, default=8642)
 parser.add_argument("--version", default="1.0.0")
 args = parser.parse_args()
+
+
+WORDS = {"hello": "你好", "world": "世界", "home": "首页", "about": "关于", "news": "新闻", "contact": "联系",
+         "page": "页面", "welcome": "欢迎", "download": "下载", "site": "网站", "the": "", "us": "我们", "more": "更多"}
+
+
+def translate(text):
+    return re.sub(r"[A-Za-z]+", lambda m: WORDS.get(m.group(0).lower(), m.group(0)), text)
 
 
 class Handler(BaseHTTPRequestHandler):
@@ -39,7 +49,11 @@ class Handler(BaseHTTPRequestHandler):
             self.send_error(404)
 
     def do_POST(self):
-        self.rfile.read(int(self.headers.get("Content-Length", 0)))
+        body = self.rfile.read(int(self.headers.get("Content-Length", 0)))
+        if self.path == "/api/translate":
+            texts = json.loads(body or b"{}").get("Texts") or []
+            self.answer(json.dumps({"Texts": [translate(t) for t in texts]}, ensure_ascii=False))
+            return
         answers = {"/api/usage": {"Ok": True, "Msg": ""},
                    "/api/register": {"Ok": False, "Msg": "注册失败：注册码无效"},
                    "/api/login": {"Ok": False, "Msg": "登录失败：会员服务不可用"}}
