@@ -29,7 +29,6 @@ namespace Tool.Tests
 
         internal static Control RunJob(Control panel, TextBoxBase input, Button start, string url, string saveDir, Action<Control> set = null)
         {
-            Application.ThreadException += (s, e) => { };
             var form = Ui.Host(panel);
             Ui.WaitFor(() => start.Enabled);
             input.Text = url;

@@ -28,6 +28,9 @@ namespace Tool.Tests
             var t = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                // Failures of the host (opening a folder, a form's late worker report after it was
+                // closed) must not stop the shared thread with an exception dialog.
+                Application.ThreadException += (s, e) => { };
                 foreach (var a in work.GetConsumingEnumerable()) a();
             }) { IsBackground = true };
             t.SetApartmentState(ApartmentState.STA);
@@ -55,7 +58,7 @@ namespace Tool.Tests
                     }
                     done.Set();
                 });
-                done.Wait();
+                if (!done.Wait(TimeSpan.FromMinutes(5))) throw new TimeoutException("the UI thread is blocked");
             }
             if (err != null) ExceptionDispatchInfo.Capture(err).Throw();
         }
