@@ -19,7 +19,7 @@ namespace Tool.Tests
 
         internal StandInServer(string version)
         {
-            var port = new Random().Next(40000, 50000);
+            var port = TestSite.Ports.Next(40000, 50000);
             var script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/server/server.py"));
             process = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" --port {port} --version {version}") { UseShellExecute = false });
             AppPaths.Server = $"http://127.0.0.1:{port}/";

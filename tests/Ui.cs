@@ -97,9 +97,12 @@ namespace Tool.Tests
         internal Action<string> OnRequest;
         internal string Root { get; }
 
+        /// <summary>One generator for every port a test picks, so two picks in a row differ.</summary>
+        internal static readonly Random Ports = new Random();
+
         internal TestSite()
         {
-            var port = new Random().Next(20000, 40000);
+            var port = Ports.Next(20000, 40000);
             Root = $"http://127.0.0.1:{port}/";
             listener.Prefixes.Add(Root);
             listener.Start();
