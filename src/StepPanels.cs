@@ -56,6 +56,7 @@ namespace Tool.MainForm
                 Btn = btnStart,
                 InputBox = InputBox,
                 Clear = lbClear,
+                FinishAction = () => InputBox.Focus(),
                 Next = () =>
                 {
                     var text = InputBox.Text.Trim();
