@@ -19,7 +19,7 @@ namespace Tool.Tests
 
         internal StandInServer(string version)
         {
-            var port = TestSite.Ports.Next(40000, 50000);
+            var port = TestSite.FreePort();
             var script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/server/server.py"));
             process = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" --port {port} --version {version}") { UseShellExecute = false });
             AppPaths.Server = $"http://127.0.0.1:{port}/";
@@ -36,7 +36,10 @@ namespace Tool.Tests
             }
         }
 
-        public void Dispose() => process.Kill();
+        public void Dispose()
+        {
+            if (!process.HasExited) process.Kill();
+        }
     }
 
     public class DialogTests
@@ -85,10 +88,14 @@ namespace Tool.Tests
         [Fact]
         public void SignInIsRefused()
         {
-            using (new StandInServer("1.0.0"))
+            // Forms are touched on the shared UI thread only, so Mono's WinForms starts there.
+            Ui.Run(dir =>
             {
-                Assert.Equal("登录失败：会员服务不可用", UserCenterDialog.SignIn("user", "pass"));
-            }
+                using (new StandInServer("1.0.0"))
+                {
+                    Assert.Equal("登录失败：会员服务不可用", UserCenterDialog.SignIn("user", "pass"));
+                }
+            });
         }
 
         [Fact]

@@ -78,10 +78,13 @@ namespace Tool.Tests
         [Fact]
         public void RegexTestListsMatchesAndTheTextWithoutThem()
         {
-            var text = RegexTestForm.Run(new List<string> { "<b>", @"\d+" }, "a<b>12c3");
-            Assert.Contains("【<b>】匹配1处：\r\n<b>", text);
-            Assert.Contains("【\\d+】匹配2处：\r\n12\r\n3", text);
-            Assert.EndsWith("\r\nac", text);
+            Ui.Run(dir =>
+            {
+                var text = RegexTestForm.Run(new List<string> { "<b>", @"\d+" }, "a<b>12c3");
+                Assert.Contains("【<b>】匹配1处：\r\n<b>", text);
+                Assert.Contains("【\\d+】匹配2处：\r\n12\r\n3", text);
+                Assert.EndsWith("\r\nac", text);
+            });
         }
     }
 }

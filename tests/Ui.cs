@@ -22,15 +22,24 @@ namespace Tool.Tests
         // tests share one STA thread.
         private static readonly BlockingCollection<Action> Work = StartThread();
 
+        private static Exception startError;
+
         private static BlockingCollection<Action> StartThread()
         {
             var work = new BlockingCollection<Action>();
             var t = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                // Failures of the host (opening a folder, a form's late worker report after it was
-                // closed) must not stop the shared thread with an exception dialog.
-                Application.ThreadException += (s, e) => { };
+                try
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    // Failures of the host (opening a folder, a form's late worker report after it
+                    // was closed) must not stop the shared thread with an exception dialog.
+                    Application.ThreadException += (s, e) => { };
+                }
+                catch (Exception e)
+                {
+                    startError = e;
+                }
                 foreach (var a in work.GetConsumingEnumerable()) a();
             }) { IsBackground = true };
             t.SetApartmentState(ApartmentState.STA);
@@ -40,7 +49,7 @@ namespace Tool.Tests
 
         internal static void Run(Action<string> body)
         {
-            Exception err = null;
+            Exception err = startError;
             var dir = Path.Combine(Path.GetTempPath(), "tooltest_" + Guid.NewGuid().ToString("N")) + "/";
             Directory.CreateDirectory(dir);
             AppPaths.D5 = AppPaths.D6 = dir;
@@ -50,7 +59,7 @@ namespace Tool.Tests
                 {
                     try
                     {
-                        body(dir);
+                        if (err == null) body(dir);
                     }
                     catch (Exception e)
                     {
@@ -97,12 +106,19 @@ namespace Tool.Tests
         internal Action<string> OnRequest;
         internal string Root { get; }
 
-        /// <summary>One generator for every port a test picks, so two picks in a row differ.</summary>
-        internal static readonly Random Ports = new Random();
+        /// <summary>A port nothing on this machine listens on now.</summary>
+        internal static int FreePort()
+        {
+            var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            var port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
 
         internal TestSite()
         {
-            var port = Ports.Next(20000, 40000);
+            var port = FreePort();
             Root = $"http://127.0.0.1:{port}/";
             listener.Prefixes.Add(Root);
             listener.Start();
