@@ -24,6 +24,30 @@ namespace Tool.Tests
 
         private static Exception startError;
 
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(string name);
+
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>
+        /// Mono's WinForms opens the display once, in a type initializer that cannot run again, and
+        /// the X server now and then refuses a first connection: wait until one succeeds.
+        /// </summary>
+        private static void WaitForDisplay()
+        {
+            for (var i = 0; i < 100; i++)
+            {
+                var d = XOpenDisplay(null);
+                if (d != IntPtr.Zero)
+                {
+                    XCloseDisplay(d);
+                    return;
+                }
+                Thread.Sleep(100);
+            }
+        }
+
         private static BlockingCollection<Action> StartThread()
         {
             var work = new BlockingCollection<Action>();
@@ -31,6 +55,7 @@ namespace Tool.Tests
             {
                 try
                 {
+                    WaitForDisplay();
                     SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     // Failures of the host (opening a folder, a form's late worker report after it
                     // was closed) must not stop the shared thread with an exception dialog.
