@@ -54,7 +54,7 @@ namespace Tool.MainForm
             groupBox1.Text = title;
             Controls.Add(groupBox1);
             bool list = mode == ActionMode.DmsStu || mode == ActionMode.BrdStu || mode == ActionMode.TypeStu;
-            tbUrl = list ? (TextBoxBase)new RichTextBox { Height = 80, ReadOnly = true } : new TextBox { ReadOnly = true };
+            tbUrl = list ? (TextBoxBase)new RichTextBox { Height = 80, ReadOnly = true, WordWrap = false, DetectUrls = false } : new TextBox { ReadOnly = true };
             Row("下载网址", tbUrl, 660);
             if (fields.HasFlag(Fields.Limits))
             {
