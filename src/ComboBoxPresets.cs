@@ -304,7 +304,7 @@ namespace Tool.MainForm
                 { "300","300"},
                 { "600","600"},
             };
-            // AppConfig.Xr is used as an index into these ten entries, so it must lie in 0..9.
+            // AppConfig.Xr is the default timeout, selected by its value among these ten entries.
             Set(cb, dict, AppConfig.Xr);
         }
     }
