@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -28,6 +27,7 @@ namespace Tool.Handler
         private readonly AppSettings opt;
         private readonly Action<string, int> report;
         private readonly List<string> domains;
+        private readonly List<string> excludedExts;
 
         internal Crawler(PageRecord rec, AppSettings opt, Action<string, int> report)
         {
@@ -35,6 +35,7 @@ namespace Tool.Handler
             this.opt = opt ?? new AppSettings();
             this.report = report;
             domains = Split(rec.Domain);
+            excludedExts = Split(this.opt.E1).Select(e => (e.StartsWith(".") ? e : "." + e).ToLowerInvariant()).ToList();
         }
 
         private static List<string> Split(string s) => (s ?? "").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Trim()).Where(p => p.Length > 0).ToList();
@@ -45,7 +46,7 @@ namespace Tool.Handler
         private StringComparer Cmp => opt.U1 == 1 ? StringComparer.Ordinal : StringComparer.OrdinalIgnoreCase;
 
         /// <summary>Whether 排除文件 says the URL's file is never downloaded.</summary>
-        internal bool Excluded(Uri u) => Split(opt.E1).Any(e => Ext(u) == (e.StartsWith(".") ? e : "." + e).ToLowerInvariant());
+        internal bool Excluded(Uri u) => excludedExts.Contains(Ext(u));
 
         /// <summary>Whether 排除文件 keeps the images of this page (depth 1 is the home page).</summary>
         private bool ImagesOf(Page p) => opt.M1 == 0 || (opt.M1 == 1 && p.Depth > 1) || (opt.M1 == 2 && p.Depth == 1);
@@ -59,19 +60,17 @@ namespace Tool.Handler
             public int Status;
             public byte[] Data;
             public string Type = "";
-            public Uri Uri;
             public bool Ok => Status >= 200 && Status < 400 && Data != null;
         }
 
         /// <summary>Requests the URL with the form's cookie, user agent and timeout.</summary>
-        internal Answer Fetch(Uri u, bool head = false)
+        internal Answer Fetch(Uri u)
         {
             if (opt.N1 > 0) Thread.Sleep(opt.N1);
-            var a = new Answer { Uri = u };
+            var a = new Answer();
             try
             {
                 var req = (HttpWebRequest)WebRequest.Create(u);
-                req.Method = head ? "HEAD" : "GET";
                 req.Timeout = req.ReadWriteTimeout = (rec.To > 0 ? rec.To : 30) * 1000;
                 if (!rec.UserAgent.IsWhiteSpace()) req.UserAgent = rec.UserAgent;
                 if (!rec.Cookie.IsWhiteSpace()) req.Headers[HttpRequestHeader.Cookie] = rec.Cookie;
@@ -87,7 +86,6 @@ namespace Tool.Handler
                     a.Status = (int)res.StatusCode;
                     a.Type = res.ContentType ?? "";
                     a.Data = ms.ToArray();
-                    a.Uri = res.ResponseUri;
                 }
                 CountTracker.Add(a.Data.Length);
             }
@@ -157,8 +155,7 @@ namespace Tool.Handler
             if (!OnSite(u)) path = "/" + u.Host + path;
             if (page && rec.Cds) path = "/" + path.Trim('/').Replace('/', '_');
             if (!page && rec.St) path = "/static/" + (u.Query.Length > 1 || !OnSite(u) ? u.Host + "_" : "") + Path.GetFileName(path);
-            path = string.Concat(path.Select(ch => Path.GetInvalidFileNameChars().Contains(ch) && ch != '/' ? '_' : ch));
-            return path.TrimStart('/');
+            return SafeName(path, true).TrimStart('/');
         }
 
         /// <summary>The link from one saved file to another: relative, or from the save folder's root as 系统设置 says.</summary>
@@ -273,13 +270,19 @@ namespace Tool.Handler
             }
         }
 
+        /// <summary>Crawls from the URL within the form's depth and page limits; the domain limit defaults to the URL's host.</summary>
+        private List<Page> CrawlFrom(string url, out Uri start, Action<Page, List<Uri>> onPage = null)
+        {
+            start = new Uri(url.Trim());
+            if (domains.Count == 0) domains.Add(start.Host);
+            return CrawlPages(start, Math.Max(1, rec.Depth), Math.Max(1, rec.Pn), onPage);
+        }
+
         /// <summary>整站下载: crawls, saves pages and their files, and rewrites the links to the local copies.</summary>
         internal bool Site(string url, string dir)
         {
             report("正在准备下载", 0);
-            var start = new Uri(url.Trim());
-            if (domains.Count == 0) domains.Add(start.Host);
-            var pages = CrawlPages(start, Math.Max(1, rec.Depth), Math.Max(1, rec.Pn), null);
+            var pages = CrawlFrom(url, out _);
             return SavePages(pages, dir, p => LocalPath(p.Uri, true));
         }
 
@@ -288,13 +291,12 @@ namespace Tool.Handler
             var stopped = Stopped;
             var map = new Dictionary<string, string>(Cmp);
             foreach (var p in pages) map[Key(p.Uri)] = pagePath(p);
-            var res = pages.SelectMany(p => Resources(p).Select(u => (u, page: p))).Where(r => !map.ContainsKey(Key(r.u))).ToList();
+            var res = pages.SelectMany(Resources).Where(u => !map.ContainsKey(Key(u))).GroupBy(Key, Cmp).Select(g => g.First()).ToList();
             var resMap = new Dictionary<string, string>(Cmp);
             var done = 0;
-            foreach (var group in res.GroupBy(r => Key(r.u), Cmp))
+            foreach (var u in res)
             {
-                var u = group.First().u;
-                report(string.Format("正在下载文件（{0}/{1}）：{2}", ++done, res.Select(r => Key(r.u)).Distinct().Count(), u), 2);
+                report(string.Format("正在下载文件（{0}/{1}）：{2}", ++done, res.Count, u), 2);
                 var local = LocalPath(u, false);
                 if (resMap.ContainsValue(local)) local = Path.ChangeExtension(local, null) + "_" + Key(u).ToMd5().Substring(0, 6) + Ext(u);
                 var a = Fetch(u);
@@ -372,6 +374,18 @@ namespace Tool.Handler
             if (opt.G4) html = Regex.Replace(html, @"<meta[^>]+property\s*=\s*[""']og:[^>]*>", "", RegexOptions.IgnoreCase);
             if (opt.G5) html = Regex.Replace(html, @"<!--[\s\S]*?-->", "");
             return html;
+        }
+
+        /// <summary>The name with characters a file name cannot hold replaced by '_' ('/' kept when asked).</summary>
+        private static string SafeName(string name, bool keepSlash) =>
+            string.Concat(name.Select(ch => Path.GetInvalidFileNameChars().Contains(ch) && !(keepSlash && ch == '/') ? '_' : ch));
+
+        /// <summary>The path of the name in the folder, numbered "name(1).ext", "name(2).ext" ... when taken.</summary>
+        private static string FreePath(string dir, string name)
+        {
+            var path = Path.Combine(dir, name);
+            for (var n = 1; File.Exists(path); n++) path = Path.Combine(dir, $"{Path.GetFileNameWithoutExtension(name)}({n}){Path.GetExtension(name)}");
+            return path;
         }
 
         private static void Write(string path, byte[] data)

@@ -54,10 +54,10 @@ namespace Tool.Handler
             foreach (var url in urls)
             {
                 if (Stopped) return false;
-                var keep = rec.Domain;
-                rec.Domain = new Uri(url).Host;
-                ok &= new Crawler(rec, opt, report).Site(url, Path.Combine(dir, new Uri(url).Authority.Replace(":", "_")));
-                rec.Domain = keep;
+                var site = new Crawler(rec, opt, report);
+                site.domains.Clear();
+                site.domains.Add(new Uri(url).Host);
+                ok &= site.Site(url, Path.Combine(dir, new Uri(url).Authority.Replace(":", "_")));
             }
             return ok;
         }
@@ -80,10 +80,7 @@ namespace Tool.Handler
                 }
                 var name = Path.GetFileName(Uri.UnescapeDataString(u.AbsolutePath));
                 if (name.IsWhiteSpace()) name = u.Host + ".html";
-                name = string.Concat(name.Select(ch => Path.GetInvalidFileNameChars().Contains(ch) ? '_' : ch));
-                var path = Path.Combine(dir, name);
-                for (var n = 1; File.Exists(path); n++) path = Path.Combine(dir, $"{Path.GetFileNameWithoutExtension(name)}({n}){Path.GetExtension(name)}");
-                Write(path, a.Data);
+                Write(FreePath(dir, SafeName(name, false)), a.Data);
             }
             report(failed.Count == 0 ? "下载完成" : "下载完成，以下网址失败：" + Environment.NewLine + string.Join(Environment.NewLine, failed), 5);
             return true;
@@ -93,9 +90,7 @@ namespace Tool.Handler
         internal bool UrlList(string url, string dir)
         {
             report("正在准备", 0);
-            var start = new Uri(url.Trim());
-            if (domains.Count == 0) domains.Add(start.Host);
-            var pages = CrawlPages(start, Math.Max(1, rec.Depth), Math.Max(1, rec.Pn), null);
+            var pages = CrawlFrom(url, out var start);
             var stopped = Stopped;
             var file = Path.Combine(dir, start.Host + "_网址.txt");
             Write(file, Encoding.UTF8.GetBytes(string.Join("\r\n", pages.Select(p => p.Uri.ToString()).Distinct())));
@@ -107,10 +102,8 @@ namespace Tool.Handler
         internal bool DeadLinks(string url, string dir)
         {
             report("正在准备", 0);
-            var start = new Uri(url.Trim());
-            if (domains.Count == 0) domains.Add(start.Host);
             var found = new List<(Uri link, Uri page)>();
-            CrawlPages(start, Math.Max(1, rec.Depth), Math.Max(1, rec.Pn), (p, links) =>
+            CrawlFrom(url, out var start, (p, links) =>
             {
                 if (p != null) found.AddRange(links.Concat(Resources(p)).Select(l => (l, p.Uri)));
             });
@@ -129,8 +122,9 @@ namespace Tool.Handler
                 if (st == 0 || st >= 400) dead.Add($"{(st == 0 ? "超时" : st.ToString())}\t{link}\t{page}");
             }
             var file = Path.Combine(dir, start.Host + "_死链接.txt");
-            Write(file, Encoding.UTF8.GetBytes(string.Join("\r\n", dead.Distinct())));
-            report(string.Format("共检查{0}个链接，{1}个死链接，已保存到：{2}", status.Count, dead.Distinct().Count(), file), 5);
+            var lines = dead.Distinct().ToList();
+            Write(file, Encoding.UTF8.GetBytes(string.Join("\r\n", lines)));
+            report(string.Format("共检查{0}个链接，{1}个死链接，已保存到：{2}", status.Count, lines.Count, file), 5);
             return !stopped;
         }
 
@@ -138,16 +132,16 @@ namespace Tool.Handler
         internal bool Images(string url, string dir)
         {
             report("正在准备", 0);
-            var start = new Uri(url.Trim());
-            if (domains.Count == 0) domains.Add(start.Host);
             var images = new List<Uri>();
-            CrawlPages(start, Math.Max(1, rec.Depth), Math.Max(1, rec.Pn), (p, links) =>
+            // A style sheet that several pages use is read once.
+            var sheets = new HashSet<string>(Cmp);
+            CrawlFrom(url, out _, (p, links) =>
             {
                 if (p == null) return;
                 foreach (var u in Resources(p))
                 {
                     if (ImageExts.Contains(Ext(u))) images.Add(u);
-                    else if (rec.Dbg && Ext(u) == ".css")
+                    else if (rec.Dbg && Ext(u) == ".css" && sheets.Add(Key(u)))
                     {
                         var css = Fetch(u);
                         if (!css.Ok) continue;
@@ -172,10 +166,7 @@ namespace Tool.Handler
                 {
                     if (!hashes.Add(Convert.ToBase64String(md5.ComputeHash(a.Data)))) continue;
                 }
-                var name = Path.GetFileName(list[i].AbsolutePath);
-                var path = Path.Combine(dir, name);
-                for (var n = 1; File.Exists(path); n++) path = Path.Combine(dir, $"{Path.GetFileNameWithoutExtension(name)}({n}){Path.GetExtension(name)}");
-                Write(path, a.Data);
+                Write(FreePath(dir, Path.GetFileName(list[i].AbsolutePath)), a.Data);
                 saved++;
             }
             report(string.Format("下载完成，共{0}张图片", saved), 5);

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using DwrUtility;
@@ -95,11 +94,7 @@ namespace Tool.Handler
     {
         internal static string MachineCode()
         {
-            using (var md5 = MD5.Create())
-            {
-                var h = md5.ComputeHash(Encoding.UTF8.GetBytes(Environment.MachineName + "|" + Environment.UserName + "|" + Environment.ProcessorCount));
-                return string.Concat(h.Take(8).Select(b => b.ToString("X2")));
-            }
+            return (Environment.MachineName + "|" + Environment.UserName + "|" + Environment.ProcessorCount).ToMd5().Substring(0, 16).ToUpperInvariant();
         }
 
         /// <summary>Whether the stored licence is valid for this machine now.</summary>
