@@ -105,7 +105,7 @@ namespace Tool.Tests
             {
                 foreach (var f in new[] { MessageTexts2.Bm, MessageTexts2.Na, MessageTexts2.Vv })
                 {
-                    (dir + f).CreateDirByFilePathForTest();
+                    DwrUtility.ObjectExt.CreateDirByFilePath(dir + f);
                     File.WriteAllText(dir + f, "x");
                 }
                 CacheStore.A1(new PageRecord(), "1_http://a/");
@@ -121,10 +121,5 @@ namespace Tool.Tests
                 d.Close();
             });
         }
-    }
-
-    internal static class PathExt
-    {
-        internal static void CreateDirByFilePathForTest(this string path) => Directory.CreateDirectory(Path.GetDirectoryName(path));
     }
 }
