@@ -228,10 +228,8 @@ namespace Tool.MainForm
                 {
                     return;
                 }
-                if (m.Next())
-                {
-                    SaveInput(m);
-                }
+                // The same URL check as the Next button, which also saves the input.
+                m.Btn.PerformClick();
             };
         }
 

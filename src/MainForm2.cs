@@ -292,7 +292,6 @@ namespace Tool.MainForm
             this.dlRegexGene = new System.Windows.Forms.ToolStripMenuItem();
             this.tsslSpeed = new System.Windows.Forms.ToolStripStatusLabel();
             this.tsslCount = new System.Windows.Forms.ToolStripStatusLabel();
-            this.menuStrip1.SuspendLayout();
             this.rightMenu.SuspendLayout();
             this.statusStrip1.SuspendLayout();
             this.SuspendLayout();
@@ -594,7 +593,6 @@ namespace Tool.MainForm
             this.Name = "MainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "galnefen";
-            this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.rightMenu.ResumeLayout(false);
             this.statusStrip1.ResumeLayout(false);

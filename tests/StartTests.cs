@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Tool.MainForm;
 using Xunit;
@@ -27,6 +28,22 @@ namespace Tool.Tests
                 var third = new MainForm2();
                 Assert.IsType<SiteManagerPanel>(Ui.Get<Panel>(third, "panel1").Controls[0]);
                 third.Dispose();
+            });
+        }
+
+        [Fact]
+        public void EnterOnAFirstStepChecksTheUrlAsNextDoes()
+        {
+            Ui.Run(dir =>
+            {
+                var panel = new SiteImagePanel();
+                var form = Ui.Host(panel);
+                Ui.WaitFor(() => panel.btnStart.Enabled);
+                panel.InputBox.Text = "abc";
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel.InputBox, new object[] { new KeyEventArgs(Keys.Enter) });
+                Assert.Same(panel.groupBox1, panel.Controls[0]);
+                Assert.Contains(Application.OpenForms.OfType<DwrUi.Forms.Toast>(), t => t.Controls[0].Text == Tool.Common.SaveMessages.Mh);
+                form.Close();
             });
         }
     }
