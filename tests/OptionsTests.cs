@@ -58,16 +58,18 @@ namespace Tool.Tests
         }
 
         [Fact]
-        public void FindReplaceAndExcludedExtensionsChangeADownload()
+        public void FindReplaceExcludedExtensionsAndTheImageSettingChangeADownload()
         {
             Ui.Run(dir =>
             {
-                using (var site = new TestSite().Add("/", "<p>old text</p><a href=/f.zip>z</a><img src=/i.png>").Add("/f.zip", "z").Add("/i.png", new byte[] { 1 }))
+                using (var site = new TestSite().Add("/", "<link rel=stylesheet href=/s.css><p>old text</p><a href=/f.zip>z</a><img src=/i.png>").Add("/f.zip", "z").Add("/i.png", new byte[] { 1 })
+                    .Add("/s.css", "p{background:url(bg.jpg)}").Add("/bg.jpg", new byte[] { 2 }))
                 {
                     var f = new SettingsForm();
                     f.Show();
                     Page<FindReplacePage>(f).tbxPairs.Text = "old|new";
                     Page<ExcludeFilesPage>(f).tbxExts.Text = ".png";
+                    Page<ExcludeFilesPage>(f).cbxImg.SelectedValue = "3";
                     Ui.Get<Button>(f, "btnOk").PerformClick();
                     f.Close();
                     var panel = new SiteManagerPanel();
@@ -76,6 +78,8 @@ namespace Tool.Tests
                     Assert.Contains("<p>new text</p>", File.ReadAllText(dir + "out/index.html"));
                     Assert.True(File.Exists(dir + "out/static/f.zip"));
                     Assert.DoesNotContain("/i.png", site.Requests);
+                    Assert.True(File.Exists(dir + "out/static/s.css"));
+                    Assert.DoesNotContain("/bg.jpg", site.Requests);
                 }
             });
         }

@@ -110,6 +110,9 @@ namespace Tool.Tests
             var keep = Crawler(new PageRecord { Domain = "a.com", ToOutSite = true });
             Assert.Contains("href=\"http://z.net/\"", keep.Rewrite(new Uri("http://a.com/"), html, "index.html", pages, files));
             Assert.Equal("../static/x.png", Tool.Handler.Crawler.Relative("d/p.html", "static/x.png"));
+            var recognised = new Crawler(new PageRecord { Domain = "a.com" }, new AppSettings { C2 = 1, C8 = 1 }, (m, s) => { });
+            Assert.Equal("<a onclick=\"go('d_p.html', 'static/x.png', '/not-saved.html')\">", recognised.Rewrite(new Uri("http://a.com/"),
+                "<a onclick=\"go('/d/p.html', '/img/x.png', '/not-saved.html')\">", "index.html", pages, files));
         }
 
         [Fact]

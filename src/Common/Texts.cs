@@ -30,7 +30,7 @@ namespace Tool.Common
         internal const string Fr = "{0}/{1}.txt";
         internal const string Xv = "共找到{0}个链接，已保存到：{1}";
         internal const string Qw = "/1.txt";
-        internal const string Kt = "开始查找";
+        internal const string Kt = "开始搜索";
         internal const string Ce = "查找中……";
         internal const string Gn = "请至少选择一种文件类型";
         internal const string Vb = "文件夹不存在";

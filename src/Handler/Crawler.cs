@@ -22,6 +22,8 @@ namespace Tool.Handler
         private static readonly string[] PageExts = { "", ".html", ".htm", ".shtml", ".php", ".asp", ".aspx", ".jsp" };
         private static readonly string[] ImageExts = { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp", ".svg", ".ico" };
         private static readonly string[] FileExts = { ".zip", ".rar", ".7z", ".gz", ".pdf", ".doc", ".docx", ".xls", ".xlsx", ".ppt", ".pptx", ".txt", ".exe", ".apk", ".mp3", ".mp4", ".swf", ".psd" };
+        /// <summary>The extensions of the 识别链接 kinds: link, js, css, image, file.</summary>
+        private static readonly string[][] RecognizedExts = { PageExts, new[] { ".js" }, new[] { ".css" }, ImageExts, FileExts };
 
         private readonly PageRecord rec;
         private readonly AppSettings opt;
@@ -218,34 +220,35 @@ namespace Tool.Handler
                     if (u != null) yield return u;
                 }
             }
-            foreach (var u in Recognized(p, 0, PageExts)) yield return u;
+            foreach (var (_, u) in Recognized(p.Uri, p.Html, 0)) yield return u;
         }
 
-        /// <summary>Links found outside normal tags for one kind (link, js, css, image, file), as the 识别链接 options say.</summary>
-        private IEnumerable<Uri> Recognized(Page p, int kind, string[] exts)
+        /// <summary>Links found outside normal tags for one kind (link, js, css, image, file), as the 识别链接 options say: the text of each and its URL.</summary>
+        private IEnumerable<(Group, Uri)> Recognized(Uri page, string html, int kind)
         {
             var modes = new[] { opt.C2, opt.C4, opt.C6, opt.C8, opt.C10 };
             var patterns = new[] { opt.C3, opt.C5, opt.C7, opt.C9, opt.C11 };
             if (modes[kind] == 1)
             {
-                foreach (Match m in Regex.Matches(p.Html, @"[""'](?<v>(?:https?:)?//[^""'\s<>]+|/[^""'\s<>/][^""'\s<>]*)[""']"))
+                foreach (Match m in Regex.Matches(html, @"[""'](?<v>(?:https?:)?//[^""'\s<>]+|/[^""'\s<>/][^""'\s<>]*)[""']"))
                 {
-                    var u = Resolve(p.Uri, m.Groups["v"].Value.Replace("\\/", "/"));
-                    if (u != null && exts.Contains(Ext(u)) && (kind != 0 || Ext(u).Length > 0)) yield return u;
+                    var u = Resolve(page, m.Groups["v"].Value.Replace("\\/", "/"));
+                    if (u != null && RecognizedExts[kind].Contains(Ext(u)) && (kind != 0 || Ext(u).Length > 0)) yield return (m.Groups["v"], u);
                 }
             }
             else if (modes[kind] == 2 && !patterns[kind].IsWhiteSpace())
             {
-                foreach (Match m in Regex.Matches(p.Html, patterns[kind]))
+                foreach (Match m in Regex.Matches(html, patterns[kind]))
                 {
-                    var u = Resolve(p.Uri, m.Groups.Count > 1 ? m.Groups[1].Value : m.Value);
-                    if (u != null) yield return u;
+                    var g = m.Groups.Count > 1 ? m.Groups[1] : m.Groups[0];
+                    var u = Resolve(page, g.Value);
+                    if (u != null) yield return (g, u);
                 }
             }
         }
 
-        /// <summary>The CSS, JS, images (and attachments when 下载超链接附件 is ticked) the page uses.</summary>
-        private IEnumerable<Uri> Resources(Page p)
+        /// <summary>The CSS, JS, images (and attachments when 下载超链接附件 is ticked) the page uses; its own styles' url() unless left out.</summary>
+        private IEnumerable<Uri> Resources(Page p, bool styles = true)
         {
             foreach (Match m in TagAttr.Matches(p.Html))
             {
@@ -261,12 +264,11 @@ namespace Tool.Handler
             foreach (Match m in CssUrl.Matches(p.Html))
             {
                 var u = Resolve(p.Uri, m.Groups["v"].Value);
-                if (u != null && !Excluded(u) && (ImagesOf(p) || !ImageExts.Contains(Ext(u)))) yield return u;
+                if (styles && u != null && !Excluded(u) && (ImagesOf(p) || !ImageExts.Contains(Ext(u)))) yield return u;
             }
-            var kinds = new[] { new[] { ".js" }, new[] { ".css" }, ImageExts, FileExts };
             for (var k = 1; k <= 4; k++)
             {
-                foreach (var u in Recognized(p, k, kinds[k - 1])) yield return u;
+                foreach (var (_, u) in Recognized(p.Uri, p.Html, k)) yield return u;
             }
         }
 
@@ -291,7 +293,7 @@ namespace Tool.Handler
             var stopped = Stopped;
             var map = new Dictionary<string, string>(Cmp);
             foreach (var p in pages) map[Key(p.Uri)] = pagePath(p);
-            var res = pages.SelectMany(Resources).Where(u => !map.ContainsKey(Key(u))).GroupBy(Key, Cmp).Select(g => g.First()).ToList();
+            var res = pages.SelectMany(p => Resources(p)).Where(u => !map.ContainsKey(Key(u))).GroupBy(Key, Cmp).Select(g => g.First()).ToList();
             var resMap = new Dictionary<string, string>(Cmp);
             var done = 0;
             foreach (var u in res)
@@ -304,7 +306,7 @@ namespace Tool.Handler
                 resMap[Key(u)] = local;
                 if (Ext(u) == ".css" || a.Type.IsContains("text/css"))
                 {
-                    a.Data = Encoding.UTF8.GetBytes(SaveCss(u, Encoding.UTF8.GetString(a.Data), local, dir));
+                    a.Data = Encoding.UTF8.GetBytes(SaveCss(u, Encoding.UTF8.GetString(a.Data), local, dir, pages.Any(ImagesOf)));
                 }
                 Write(Path.Combine(dir, local), a.Data);
             }
@@ -323,13 +325,13 @@ namespace Tool.Handler
             return !stopped;
         }
 
-        /// <summary>Saves the images and imports a CSS file uses and points its url() at them.</summary>
-        private string SaveCss(Uri cssUri, string css, string cssLocal, string dir)
+        /// <summary>Saves the imports a CSS file uses, and its images when the image setting keeps any, and points its url() at them.</summary>
+        private string SaveCss(Uri cssUri, string css, string cssLocal, string dir, bool images)
         {
             return CssUrl.Replace(css, m =>
             {
                 var u = Resolve(cssUri, m.Groups["v"].Value);
-                if (u == null || Excluded(u)) return m.Value;
+                if (u == null || Excluded(u) || (!images && ImageExts.Contains(Ext(u)))) return m.Value;
                 var local = LocalPath(u, false);
                 var a = Fetch(u);
                 if (!a.Ok) return m.Value;
@@ -359,7 +361,16 @@ namespace Tool.Handler
                 var tag = m.Groups["tag"].Value.ToLowerInvariant();
                 return m.Value.Substring(0, g.Index - m.Index) + Map(g.Value, tag == "a" || tag == "area") + m.Value.Substring(g.Index - m.Index + g.Length);
             });
-            return CssUrl.Replace(html, m => m.Value.Replace(m.Groups["v"].Value, Map(m.Groups["v"].Value, false)));
+            html = CssUrl.Replace(html, m => m.Value.Replace(m.Groups["v"].Value, Map(m.Groups["v"].Value, false)));
+            // A recognised link that was saved points at its local copy; the others stay as they are.
+            for (var k = 0; k < RecognizedExts.Length; k++)
+            {
+                foreach (var (g, u) in Recognized(p.Uri, html, k).Reverse())
+                {
+                    if (pages.TryGetValue(Key(u), out var lp) || files.TryGetValue(Key(u), out lp)) html = html.Remove(g.Index, g.Length).Insert(g.Index, Link(local, lp));
+                }
+            }
+            return html;
         }
 
         /// <summary>Removes code from a saved page as 删除代码 says.</summary>

@@ -138,7 +138,7 @@ namespace Tool.Handler
             CrawlFrom(url, out _, (p, links) =>
             {
                 if (p == null) return;
-                foreach (var u in Resources(p))
+                foreach (var u in Resources(p, rec.Dbg))
                 {
                     if (ImageExts.Contains(Ext(u))) images.Add(u);
                     else if (rec.Dbg && Ext(u) == ".css" && sheets.Add(Key(u)))

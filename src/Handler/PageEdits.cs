@@ -22,9 +22,9 @@ namespace Tool.Handler
                 if (i > 0) html = html.Replace(line.Substring(0, i), line.Substring(i + 1));
             }
             html = InsertLinks(html);
+            if (opt.Y1 > 0) html = Translate(html);
             // 简繁互译: 1 and 2 to traditional, 3 and 4 to simplified; 1 and 3 the home page only.
             if (opt.T1 > 0 && (home || opt.T1 == 2 || opt.T1 == 4)) html = StrConvStandIn.ChineseConversion.Convert(html, opt.T1 <= 2);
-            if (opt.Y1 > 0) html = Translate(html);
             return html;
         }
 

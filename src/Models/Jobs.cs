@@ -18,7 +18,8 @@ namespace Tool.Models
         public string UserAgentSelected { get; set; }
         public string UserAgent { get; set; }
         public string Encoding { get; set; }
-        public bool ToOutSite { get; set; }
+        /// <summary>保留站外超链接; a form without that box keeps them, as the box does by default.</summary>
+        public bool ToOutSite { get; set; } = true;
         public bool IsDf { get; set; }
         public int To { get; set; }
         public string DirPath { get; set; }
