@@ -41,6 +41,7 @@ namespace Tool.MainForm
             md.Code = val.Code;
             md.CharDesc = val.CharDesc;
             md.LongDesc = val.LongDesc;
+            md.SimDesc = val.SimDesc;
             md.Echar = val.Echar;
             md.Elong = val.Elong;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Tool.Common;
 using Tool.Models;
 
 namespace Tool.MainForm
@@ -24,14 +25,22 @@ namespace Tool.MainForm
             btnEdit = Add(new Button { Text = "修改规则" }, 442, 46, 106, 28);
             btnDel = Add(new Button { Text = "删除规则" }, 442, 80, 106, 28);
             var y = 114;
-            foreach (var (text, code, desc) in new[] { ("数字", @"\d+", "数字1次或多次"), ("字母", "[a-zA-Z]+", "字母1次或多次"), ("汉字", @"[\u4e00-\u9fa5]+", "汉字1次或多次") })
+            // Each template holds the character and length choices the part editor opens on: a built-in class or a custom set, once or more.
+            var once = new Elong { Select = 2, Code = "+" };
+            Echar CustomSet(string code, params CharItem[] items) => new Echar { Select = 2, Pn = new CheckSelection { Cns = items.ToList(), Cs = "" }, Code = string.Format(MessageTexts2.Vj, code) };
+            foreach (var (text, echar, desc) in new[]
+            {
+                ("数字", new Echar { Select = 1, Pn = new RadioSelection { Name = "DigitRadio" }, Code = LabelTexts.Bt }, "数字1次或多次"),
+                ("字母", CustomSet(LabelTexts.Hv + LabelTexts.Dd, new CharItem("LowercaseCheck", "小写字母", LabelTexts.Hv), new CharItem("UppercaseCheck", "大写字母", LabelTexts.Dd)), "字母1次或多次"),
+                ("汉字", CustomSet(LabelTexts.Te, new CharItem("ChineseCheck", "中文", LabelTexts.Te)), "汉字1次或多次")
+            })
             {
                 var tab = new TemplateTab
                 {
                     Btn = Add(new Button { Text = "+" + text }, 442, y, 106, 28),
-                    Template = new PatternModel { Model = new CombinedValue { Type = Models.ValueType.Template, Code = code, SimDesc = desc } }
+                    Template = new PatternModel { Model = new CombinedValue { Type = Models.ValueType.Template, Code = echar.Code + once.Code, SimDesc = desc, Echar = echar, Elong = once } }
                 };
-                tab.Btn.Click += (s, e) => AddPart(new CombinedValue { Guid = Guid.NewGuid(), Type = tab.Template.Model.Type, Code = tab.Template.Model.Code, SimDesc = tab.Template.Model.SimDesc });
+                tab.Btn.Click += (s, e) => AddPart(new CombinedValue { Guid = Guid.NewGuid(), Type = tab.Template.Model.Type, Code = tab.Template.Model.Code, SimDesc = tab.Template.Model.SimDesc, Echar = tab.Template.Model.Echar, Elong = tab.Template.Model.Elong });
                 Templates.Add(tab);
                 y += 34;
             }

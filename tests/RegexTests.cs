@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Tool.MainForm;
 using Tool.Models;
 using Xunit;
@@ -43,6 +45,35 @@ namespace Tool.Tests
                 fromOptions.AddPart(dlg.Parts[1]);
                 fromOptions.btnUse.PerformClick();
                 Assert.Equal(@"\d+", tested);
+                dlg.Close();
+            });
+        }
+
+        [Fact]
+        public void TemplatePartOpensInTheEditorAndTheEditedPartShowsItsNewDescription()
+        {
+            Ui.Run(dir =>
+            {
+                var dlg = new RegexGeneratorDialog(null);
+                dlg.Show();
+                dlg.Templates[1].Btn.PerformClick();
+                dlg.lbxParts.SelectedIndex = 0;
+                var opened = false;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var f = Application.OpenForms.OfType<RuleEditForm>().FirstOrDefault();
+                    if (f == null) return;
+                    timer.Stop();
+                    opened = f.LowercaseCheck.Checked && f.UppercaseCheck.Checked && f.rbnLong2.Checked;
+                    f.UppercaseCheck.Checked = false;
+                    f.btnSave.PerformClick();
+                };
+                timer.Start();
+                dlg.btnEdit.PerformClick();
+                Assert.True(opened);
+                Assert.Equal("[a-z]+    小写字母(1次或多次)", dlg.lbxParts.Items[0]);
+                Assert.Equal("[a-z]+", dlg.txtPattern.Text);
                 dlg.Close();
             });
         }
