@@ -68,8 +68,8 @@ namespace Tool.MainForm
             ChooseFileIntoTextBox(tbx, FileDialogTexts.Nb, FileDialogTexts.Xn);
         }
         /// <summary>
-        /// Starts in the folder typed in the box, or the default folder when the box is blank;
-        /// cancelling leaves the box unchanged.
+        /// Starts in the folder typed in the box, or the folder of the file in it, else the default
+        /// folder; cancelling leaves the box unchanged.
         /// </summary>
         static internal void ChooseFileIntoTextBox(TextBox tbx,string t,string e)
         {
@@ -78,8 +78,7 @@ namespace Tool.MainForm
             using (OpenFileDialog dig = new OpenFileDialog())
             {
                 dig.Title = t;
-                // GetFullPath throws if the box holds text that is not a valid path, so the dialog
-                // never opens then.
+                // GetStartPath gives a folder that exists, so GetFullPath does not throw.
                 dig.InitialDirectory = Path.GetFullPath(p);
                 dig.Filter = e;
                 dig.FilterIndex = 1;
@@ -125,7 +124,9 @@ namespace Tool.MainForm
             {
                 return AppPaths.D5;
             }
-            return tbx.Text.Trim();
+            // A chosen file starts in its own folder; text that is no folder starts in the default.
+            var p = tbx.Text.Trim();
+            return Directory.Exists(p) ? p : File.Exists(p) ? Path.GetDirectoryName(p) : AppPaths.D5;
         }
 
         #endregion

@@ -51,7 +51,7 @@ namespace Tool.MainForm
 
         [Category("外观")]
         [Description("获得或设置控件的边框颜色")]
-        [DefaultValue(typeof(Color), "#A7A6AA")]
+        [DefaultValue(typeof(Color), "200, 200, 200")]
         public Color BorderColor
         {
             get
@@ -67,7 +67,7 @@ namespace Tool.MainForm
 
         [Category("外观")]
         [Description("获得或设置当鼠标经过控件时控件的边框颜色。只在控件的BorderStyle为FixedSingle时有效")]
-        [DefaultValue(typeof(Color), "#335EA8")]
+        [DefaultValue(typeof(Color), "170, 185, 205")]
         public Color HotColor
         {
             get
@@ -152,6 +152,7 @@ namespace Tool.MainForm
                 // Width-1 and Height-1 keep the 1px outline inside the window, e.g. a width of 430
                 // puts the right edge at x=429.
                 g.DrawRectangle(p, 0, 0, Width - 1, Height - 1);
+                g.Dispose();
                 p.Dispose();
                 m.Result = IntPtr.Zero;
                 // Every GetWindowDC must be paired with ReleaseDC on the same window.

@@ -51,13 +51,15 @@ namespace Tool.MainForm
                     var c = (ActionMode)JsonHelper.ToDeserialize<SavedState>(EncryptionHelper.DecryptDes(datas, Key)).A;
                     foreach (var item in mf.ModuleMenus)
                     {
-                        // Stops at the first item whose mode matches the saved value.
+                        // Stops at the first item whose mode matches the saved value; with no such
+                        // item the first mode is shown.
                         if (item.Task == c)
                         {
                             SwitchTab(item);
-                            break;
+                            return;
                         }
                     }
+                    SwitchTab(mf.ModuleMenus.First());
                 }
                 catch (Exception)
                 {
@@ -209,7 +211,8 @@ namespace Tool.MainForm
                     if (MessageBox.Show(ResourceMessages.Vy, ResourceMessages.Cn, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     {
                         this.Close();
-                        this.Dispose();
+                        // FormClosing may have cancelled the close; the window then stays.
+                        if (!this.Visible) this.Dispose();
                     }
                     return;
                 }

@@ -91,20 +91,21 @@ namespace Tool.MainForm
             {
                 DwrUtility.Nets.NetSpeed ns = new DwrUtility.Nets.NetSpeed();
                 StatusBarModel model = new StatusBarModel() { StatusText = ResourceMessages.Go };
-                // The loop never exits, so RunWorkerCompleted only runs if DoWork throws.
+                // The loop never exits, so RunWorkerCompleted only runs if DoWork throws. Each
+                // report carries its own copy of the model, as the UI reads it later.
                 while (true)
                 {
                     if (AppState.IsRn && ReceiveGate.G)
                     {
                         model.Progress = ns.GetReceivedSpeed();
                         model.StatusText = CountTracker.Gt();
-                        bgw.ReportProgress(10, model);//更新网速                        
+                        bgw.ReportProgress(10, new StatusBarModel { StatusText = model.StatusText, Progress = model.Progress });//更新网速                        
                     }
                     else
                     {
                         // While idle only the speed is zeroed. StatusText keeps its last value.
                         model.Progress = 0;
-                        bgw.ReportProgress(10, model);//恢复默认显示
+                        bgw.ReportProgress(10, new StatusBarModel { StatusText = model.StatusText, Progress = model.Progress });//恢复默认显示
                     }
                     Thread.Sleep(1000);//1秒更新1次
                 }

@@ -29,9 +29,9 @@ namespace Tool.MainForm
                     IconCache.A();
                     SessionStarter.A();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    Logger.Log(LogTags.Vg, null);
+                    Logger.Log(LogTags.Vg, ex);
                 }
             });
             Application.EnableVisualStyles();

@@ -159,6 +159,8 @@ namespace Tool.MainForm
             {
                 m.BtnSearch.Enabled = true;
                 m.BtnSearch.Text = MessageTexts2.Kt;
+                // A worker failure is shown under the last status.
+                if (b.Error != null) m.MessageBox.Text += "\r\n" + b.Error.Message;
             };
 
             m.BtnSearch.Click += (a, b) =>

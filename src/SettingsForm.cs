@@ -228,8 +228,12 @@ namespace Tool.MainForm
                 }
             }
 
-            // The save result is ignored here, and success is shown regardless.
-            SettingsData.Upone(sv);
+            // A failed save shows a message and keeps the pages as they are.
+            if (!SettingsData.Upone(sv))
+            {
+                this.Message(SaveMessages.Sf, 2500);
+                return;
+            }
             this.Success(SaveMessages.Tx, 500);
             // Pages are reloaded from storage so they show exactly what was saved, and the shared
             // copy is refreshed.

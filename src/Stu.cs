@@ -247,9 +247,8 @@ namespace Tool.MainForm
             {
                 m.BtnCu.Click += (a, b) =>
                 {
-                    // Only the first URL line is used; First throws if a multiline box has no
-                    // lines at all.
-                    var frm = new CookieFetchForm(m.Urls.Multiline ? m.Urls.Lines.First() : m.Urls.Text.Trim(), (cookie, ua) =>
+                    // Only the first URL line is used; an empty multiline box gives an empty URL.
+                    var frm = new CookieFetchForm(m.Urls.Multiline ? m.Urls.Lines.FirstOrDefault() ?? "" : m.Urls.Text.Trim(), (cookie, ua) =>
                     {
                         // The fetched cookie and user agent come as a pair, so the preset selector
                         // is switched to the Ao entry to match the manual user agent.
@@ -373,9 +372,9 @@ namespace Tool.MainForm
             }
             if (m.Domain != null)
             {
-                // An empty domain falls back to the first URL; this throws when the URL list is
-                // empty or the URL box is absent.
-                su.Domain = string.IsNullOrWhiteSpace(m.Domain.Text) ? UrlTools.Ghs(su.Url.First()) : m.Domain.Text.Trim();
+                // An empty domain falls back to the first URL's host, or to empty when the URL list
+                // is empty; this throws when the URL box is absent.
+                su.Domain = string.IsNullOrWhiteSpace(m.Domain.Text) ? UrlTools.Ghs(su.Url.FirstOrDefault()) : m.Domain.Text.Trim();
             }
             if (m.Include != null)
             {

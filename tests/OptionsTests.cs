@@ -42,6 +42,16 @@ namespace Tool.Tests
                 again.Close();
                 Assert.Equal("old|new", new SettingsForm().ConfigControls.OfType<FindReplacePage>().Single().tbxPairs.Text);
 
+                File.Move(dir + "data/AppSettings.json", dir + "data/saved.json");
+                Directory.CreateDirectory(dir + "data/AppSettings.json");
+                var unwritable = new SettingsForm();
+                unwritable.Show();
+                Ui.Get<Button>(unwritable, "btnOk").PerformClick();
+                Assert.Equal(new[] { SaveMessages.Sf }, Application.OpenForms.OfType<DwrUi.Forms.Toast>().Where(t => t.Owner == unwritable).Select(t => t.Controls[0].Text));
+                unwritable.Close();
+                Directory.Delete(dir + "data/AppSettings.json");
+                File.Move(dir + "data/saved.json", dir + "data/AppSettings.json");
+
                 var port = new SettingsForm();
                 port.Show();
                 Page<ProxySettingsPage>(port).cbxProxy.SelectedIndex = 1;

@@ -78,6 +78,13 @@ namespace Tool.Tests
                 Ui.Get<CheckBox>(panel, "cbxOther").Checked = false;
                 search.PerformClick();
                 Ui.WaitFor(() => search.Enabled);
+
+                // A second search whose result folder cannot be made says why.
+                File.WriteAllText(dir + "提取链接结果_1", "");
+                var error = Assert.ThrowsAny<IOException>(() => Directory.CreateDirectory(dir + "提取链接结果_1")).Message;
+                search.PerformClick();
+                Ui.WaitFor(() => search.Enabled);
+                Assert.EndsWith(error, Ui.Get<TextBox>(panel, "txtResult").Text);
                 form.Close();
                 var result = File.ReadAllLines(Directory.GetFiles(dir + "提取链接结果").Single()).OrderBy(p => p);
                 Assert.Equal(new[] { "../i/a.jpg", "/i/a.jpg", "http://h.test/z.jpg", "s.css", "t.css" }, result);

@@ -28,6 +28,25 @@ namespace Tool.Tests
                 var third = new MainForm2();
                 Assert.IsType<SiteManagerPanel>(Ui.Get<Panel>(third, "panel1").Controls[0]);
                 third.Dispose();
+
+                // Exit during a job, OK, then Cancel in the window's own closing prompt: it stays.
+                var running = new MainForm2();
+                running.Show();
+                Tool.Common.AppState.R(e => { }, null, Tool.Models.ActionMode.Main);
+                var answers = new System.Collections.Generic.Queue<DialogResult>(new[] { DialogResult.OK, DialogResult.Cancel });
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None);
+                    if (box != null && answers.Count > 0) box.DialogResult = answers.Dequeue();
+                };
+                timer.Start();
+                Ui.Get<ToolStripMenuItem>(running, "rmExit").PerformClick();
+                timer.Dispose();
+                Tool.Common.AppState.Stop();
+                Assert.Empty(answers);
+                Assert.False(running.IsDisposed);
+                running.Dispose();
             });
         }
 

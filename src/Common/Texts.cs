@@ -67,6 +67,7 @@ namespace Tool.Common
         internal const string Ph = "保存地址无法创建";
         internal const string Ep = "下载未完成";
         internal const string Tx = "保存成功";
+        internal const string Sf = "保存失败";
         internal const string Ao = "自定义UserAgent";
         internal const string Aw = "不限";
         internal const string Jc = "不限";
