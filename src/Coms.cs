@@ -78,7 +78,7 @@ namespace Tool.MainForm
             using (OpenFileDialog dig = new OpenFileDialog())
             {
                 dig.Title = t;
-                // GetStartPath gives a folder that exists, so GetFullPath does not throw.
+                // GetStartPath gives an existing folder or the default one, so GetFullPath does not throw.
                 dig.InitialDirectory = Path.GetFullPath(p);
                 dig.Filter = e;
                 dig.FilterIndex = 1;
