@@ -100,7 +100,7 @@ namespace Tool.MainForm
             using (OpenFileDialog dig = new OpenFileDialog())
             {
                 dig.Title = FileDialogTexts.Nb;
-                dig.InitialDirectory = AppPaths.D5;
+                dig.InitialDirectory = AppPaths.WorkDir;
                 dig.Filter = FileDialogTexts.Xn;
                 dig.FilterIndex = 1;
                 dig.RestoreDirectory = true;
@@ -122,11 +122,11 @@ namespace Tool.MainForm
         {
             if (tbx.Text.IsWhiteSpace())
             {
-                return AppPaths.D5;
+                return AppPaths.WorkDir;
             }
             // A chosen file starts in its own folder; text that is no folder starts in the default.
             var p = tbx.Text.Trim();
-            return Directory.Exists(p) ? p : File.Exists(p) ? Path.GetDirectoryName(p) : AppPaths.D5;
+            return Directory.Exists(p) ? p : File.Exists(p) ? Path.GetDirectoryName(p) : AppPaths.WorkDir;
         }
 
         #endregion
@@ -148,7 +148,7 @@ namespace Tool.MainForm
             var rust = fchs.Where(p => p.ToUri() == null).ToList();
             if (rust.Count > 0)
             {
-                string fp = AppPaths.D5 + ResourceMessages.Ui;
+                string fp = AppPaths.WorkDir + ResourceMessages.Ui;
                 // Creates the parent folder first so WriteAllText does not fail on a missing
                 // directory.
                 fp.CreateDirByFilePath();

@@ -56,9 +56,9 @@ namespace Tool.MainForm
         {
             if (new SiteCrawler().A1(out var info))
             {
-                return $"发现新版本 V{info.Version}（当前版本 V{AppPaths.E2}）\r\n{info.Notes}\r\n下载地址：{info.Url}";
+                return $"发现新版本 V{info.Version}（当前版本 V{AppPaths.Version}）\r\n{info.Notes}\r\n下载地址：{info.Url}";
             }
-            return info == null ? "无法连接升级服务器，请稍后再试" : $"已是最新版本 V{AppPaths.E2}";
+            return info == null ? "无法连接升级服务器，请稍后再试" : $"已是最新版本 V{AppPaths.Version}";
         }
     }
 

@@ -29,7 +29,7 @@ namespace Tool.MainForm
             BackgroundWorker bgw = new BackgroundWorker() { WorkerReportsProgress = true };
             bgw.DoWork += (a, b) =>
             {
-                Task.WaitAll(AppFlags.A12);
+                Task.WaitAll(AppFlags.Loading);
                 // FinishAction is routed through ProgressChanged so it runs on the UI thread. It
                 // is skipped when null.
                 if (((WizardStep)b.Argument).FinishAction != null)
@@ -45,9 +45,9 @@ namespace Tool.MainForm
             bgw.RunWorkerCompleted += (a, b) =>
             {
                 WizardStep step = (WizardStep)b.Result;
-                // Tip and RestoreInput always run. Input is enabled unless A16 is set and A10
+                // Tip and RestoreInput always run. Input is enabled unless UpgradeRequired is set and A10
                 // differs from IndexConstants.I, in which case only the upgrade path is offered.
-                bool isgd = AppFlags.A16;
+                bool isgd = AppFlags.UpgradeRequired;
                 bool isgld = AppFlags.A10 == IndexConstants.I;
                 Tip(step);
                 RestoreInput(step);
@@ -79,7 +79,7 @@ namespace Tool.MainForm
         /// </summary>
         private static void RequireUpgrade(WizardStep m)
         {
-            m.Btn.Text = AppFlags.A18;
+            m.Btn.Text = AppFlags.UpgradeCaption;
             m.Btn.Enabled = true;
             m.Btn.Click += (a, b) =>
             {
@@ -147,7 +147,7 @@ namespace Tool.MainForm
                 try
                 {
                     Uri uri = new Uri(clipText);
-                    if (FilterConfig.Us.Exists(p => { return uri.Host.IsContains(p); }))
+                    if (FilterConfig.BlockedHosts.Exists(p => { return uri.Host.IsContains(p); }))
                     {
                         m.InputBox.Text = "";
                         m.InputBox.Focus();
@@ -205,7 +205,7 @@ namespace Tool.MainForm
         /// </summary>
         static void OpenInvalidLines(string txt)
         {
-            string tmp_file = AppPaths.D5 + BatTexts.Ft + "/" + MessageTexts2.Qg + MessageTexts2.Uk;
+            string tmp_file = AppPaths.WorkDir + BatTexts.Ft + "/" + MessageTexts2.Qg + MessageTexts2.Uk;
             tmp_file.CreateDirByFilePath();
             File.WriteAllText(tmp_file, txt, Encoding.UTF8);
             if (File.Exists(tmp_file))
@@ -239,7 +239,7 @@ namespace Tool.MainForm
         /// </summary>
         static string GetSavePath(WizardStep m)
         {
-            string dsv_file = AppPaths.D6 + DirectoryConfig.Dr + MessageTexts2.Ow + m.Panel.Name.ToMd5() + MessageTexts2.Io;
+            string dsv_file = AppPaths.DataDir + DirectoryConfig.Dr + MessageTexts2.Ow + m.Panel.Name.ToMd5() + MessageTexts2.Io;
             dsv_file.CreateDirByFilePath();
             return dsv_file;
         }

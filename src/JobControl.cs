@@ -139,7 +139,7 @@ namespace Tool.MainForm
             }
             if (btnDownload.Text != ConfigTexts.Hv)
             {
-                AppPaths.E1 = true;
+                AppPaths.StopRequested = true;
                 btnDownload.Enabled = false;
                 return;
             }
@@ -158,8 +158,8 @@ namespace Tool.MainForm
                 return;
             }
             var job = FormBinder.CollectSettings(mode, Settings());
-            AppFlags.A13 = job.A9;
-            AppFlags.A14 = job.A11;
+            AppFlags.SaveDir = job.A9;
+            AppFlags.RunningMode = job.A11;
             Bgw.RunWorkerAsync(job);
             btnDownload.Text = ConfigTexts.Qv;
             bntBack.Enabled = false;
@@ -169,7 +169,7 @@ namespace Tool.MainForm
 
         private void Bgw_DoWork(object sender, DoWorkEventArgs e)
         {
-            AppState.R(p =>
+            AppState.Run(p =>
             {
                 var job = (DownloadJob)p.Argument;
                 JobPreparer.Scs(job);
@@ -198,7 +198,7 @@ namespace Tool.MainForm
             bntBack.Enabled = true;
             progressBar1.Value = 100;
             clock.Stop();
-            Cleanup.A();
+            Cleanup.Reset();
             if (flag)
             {
                 var st = ConfigTexts.Wp.Split('|');

@@ -31,7 +31,7 @@ namespace Tool.MainForm
         /// The file holding the last chosen download mode. It is read at startup and rewritten on
         /// every successful tab switch.
         /// </summary>
-        private static readonly string Path = AppPaths.D6 + DirectoryConfig.Dr + AppConfig.To;
+        private static readonly string Path = AppPaths.DataDir + DirectoryConfig.Dr + AppConfig.To;
         private static readonly string Key = AppConfig.Ru;
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace Tool.MainForm
         /// </summary>
         private void SwitchTab(MenuTabItem mm)
         {
-            if (AppState.IsRn)
+            if (AppState.IsRunning)
             {
                 FormHelper.Message<MainForm2>(this, ResourceMessages.Vq, 1000);
                 return;
@@ -186,7 +186,7 @@ namespace Tool.MainForm
             // While a job runs, choosing Cancel in the prompt keeps the window open.
             this.FormClosing += (s, e) =>
             {
-                if (AppState.IsRn)
+                if (AppState.IsRunning)
                 {
                     if (MessageBox.Show(ResourceMessages.Vy, ResourceMessages.Cn, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                     {
@@ -206,7 +206,7 @@ namespace Tool.MainForm
             rmExit.Click += (s, e) =>
             {
                 // While a job runs, the window closes only after the user confirms with OK.
-                if (AppState.IsRn)
+                if (AppState.IsRunning)
                 {
                     if (MessageBox.Show(ResourceMessages.Vy, ResourceMessages.Cn, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     {

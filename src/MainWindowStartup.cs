@@ -13,7 +13,7 @@ namespace Tool.MainForm
 {
     internal class MainWindowStartup
     {
-        private static string LtText => MessageTexts2.Lt + " V" + AppPaths.E2;
+        private static string LtText => MessageTexts2.Lt + " V" + AppPaths.Version;
 
         private static string FullLtText => LtText + " " + StatusFormatter.A2();
 
@@ -35,9 +35,9 @@ namespace Tool.MainForm
             bgw.DoWork += (s, e) =>
             {
                 bgw.ReportProgress(10);
-                // Blocks this worker until every AppFlags.A12 task finishes. A faulted task throws
+                // Blocks this worker until every AppFlags.Loading task finishes. A faulted task throws
                 // here and ends DoWork.
-                Task.WaitAll(AppFlags.A12);
+                Task.WaitAll(AppFlags.Loading);
                 if (AppFlags.A19)
                 {
                     bgw.ReportProgress(90);
@@ -95,10 +95,10 @@ namespace Tool.MainForm
                 // report carries its own copy of the model, as the UI reads it later.
                 while (true)
                 {
-                    if (AppState.IsRn && ReceiveGate.G)
+                    if (AppState.IsRunning && ReceiveGate.Receiving)
                     {
                         model.Progress = ns.GetReceivedSpeed();
-                        model.StatusText = CountTracker.Gt();
+                        model.StatusText = CountTracker.Total();
                         bgw.ReportProgress(10, new StatusBarModel { StatusText = model.StatusText, Progress = model.Progress });//更新网速                        
                     }
                     else

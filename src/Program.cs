@@ -16,10 +16,10 @@ namespace Tool.MainForm
         {
             // Runs on the UI thread before the background loading starts.
             AppBootstrap.Rc();
-            // Loading runs alongside window creation. The task is kept in A12 so other code can
+            // Loading runs alongside window creation. The task is kept in AppFlags.Loading so other code can
             // wait for it. The steps run in this fixed order, and a failure skips the remaining
             // steps.
-            AppFlags.A12 = Task.Run(() =>
+            AppFlags.Loading = Task.Run(() =>
             {
                 try
                 {

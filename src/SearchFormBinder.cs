@@ -84,7 +84,7 @@ namespace Tool.MainForm
                     }
 
                     //去除已有的词
-                    var tmp = us.Except(oks, StringComparers.Sc).ToList();
+                    var tmp = us.Except(oks, StringComparers.IgnoreCase).ToList();
                     // Only matches not seen before are added and reported, so each word appears
                     // once in the result.
                     if (tmp.Count != 0)
@@ -96,7 +96,7 @@ namespace Tool.MainForm
                 #endregion
 
                 #region 写入文件
-                string dir = AppPaths.D5 + MessageTexts2.Js + LabelTexts.Mf,
+                string dir = AppPaths.WorkDir + MessageTexts2.Js + LabelTexts.Mf,
                         fd = dir;
 
                 int r = 0;
@@ -109,7 +109,7 @@ namespace Tool.MainForm
                 }
                 fd.CreateDir();
 
-                var oked = oks.Distinct(StringComparers.Sc).ToList();
+                var oked = oks.Distinct(StringComparers.IgnoreCase).ToList();
 
                 int n = 0;
                 // Writes at most 5000 words per file; 12000 words give three files numbered 1 to

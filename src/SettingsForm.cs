@@ -282,7 +282,7 @@ namespace Tool.MainForm
             }
             // The shared holder is updated only after every page has loaded the same object, so
             // other code sees the stored settings.
-            SharedSettingsHolder.C = sv;
+            SharedSettingsHolder.Current = sv;
         }
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {

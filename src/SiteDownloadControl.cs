@@ -144,7 +144,7 @@ namespace Tool.MainForm
             }
 
             // The button text doubles as run state: text Hv starts a run; any other text asks the
-            // running job to stop through AppPaths.E1.
+            // running job to stop through AppPaths.StopRequested.
             if (btnDownload.Text == ConfigTexts.Hv)
             {
                 // Unless the Si choice is selected, the text must name an encoding the runtime
@@ -217,8 +217,8 @@ namespace Tool.MainForm
 
                 var rs = CollectJob();
                 // Set before the worker starts so both values are in place when DoWork runs.
-                AppFlags.A13 = rs.A9;
-                AppFlags.A14 = rs.A11;
+                AppFlags.SaveDir = rs.A9;
+                AppFlags.RunningMode = rs.A11;
                 Bgw.RunWorkerAsync(rs);
                 btnDownload.Text = ConfigTexts.Qv;
                 btnDownload.Font = new Font(FontFamily.GenericSansSerif, 10.5f);
@@ -230,14 +230,14 @@ namespace Tool.MainForm
             }
             else
             {
-                AppPaths.E1 = true;
+                AppPaths.StopRequested = true;
                 btnDownload.Enabled = false;
             }
         }
 
         private void Bgw_DoWork(object sender, DoWorkEventArgs e)
         {
-            AppState.R(p =>
+            AppState.Run(p =>
             {
                 var rst = (DownloadJob)p.Argument;
                 JobPreparer.Scs(rst);
@@ -284,7 +284,7 @@ namespace Tool.MainForm
 
             ElapsedClock.Stop();
             // The run state is reset before the folder is opened, since a host that cannot open it throws.
-            Cleanup.A();
+            Cleanup.Reset();
 
             if (Flag)
             {

@@ -154,8 +154,8 @@ namespace Tool.MainForm
 
                 var job = GetJob();
                 // These are copied from the job before the worker starts.
-                AppFlags.A13 = job.A9;
-                AppFlags.A14 = job.A11;
+                AppFlags.SaveDir = job.A9;
+                AppFlags.RunningMode = job.A11;
 
                 Bgw.RunWorkerAsync(job);
 
@@ -168,13 +168,13 @@ namespace Tool.MainForm
             }
             else
             {
-                AppPaths.E1 = true;
+                AppPaths.StopRequested = true;
                 btnDownload.Enabled = false;
             }
         }
         private void Bgw_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            AppState.R(p =>
+            AppState.Run(p =>
             {
                 var job = (DownloadJob)p.Argument;
 
@@ -215,7 +215,7 @@ namespace Tool.MainForm
             progressBar1.Value = 100;
             Tm.Stop();
             // The run state is reset before the folder is opened, since a host that cannot open it throws.
-            Cleanup.A();
+            Cleanup.Reset();
             if (Flag)
             {
                 // Wp must hold at least two '|'-separated parts, or parts[1] throws.

@@ -5,7 +5,7 @@ namespace Tool.MainForm
     internal class TempFileCleaner
     {
         /// <summary>
-        /// Deletes four fixed file names directly under AppPaths.D5. Add a name to the list to have
+        /// Deletes four fixed file names directly under AppPaths.WorkDir. Add a name to the list to have
         /// it cleaned as well.
         /// </summary>
         internal static void DeleteTempFiles()
@@ -17,7 +17,7 @@ namespace Tool.MainForm
             list.Add(MessageTexts2.Vv);
             foreach (var t in list)
             {
-                DwrUtility.FileHelper.DeleteFile(AppPaths.D5 + t, false);
+                DwrUtility.FileHelper.DeleteFile(AppPaths.WorkDir + t, false);
             }
         }
     }

@@ -80,7 +80,7 @@ namespace Tool.Tests
                     return d.txtResult.Text;
                 }
                 using (new StandInServer("2.0.0")) Assert.StartsWith("发现新版本 V2.0.0", Check());
-                using (new StandInServer(AppPaths.E2)) Assert.StartsWith("已是最新版本", Check());
+                using (new StandInServer(AppPaths.Version)) Assert.StartsWith("已是最新版本", Check());
                 Assert.StartsWith("无法连接", Check());
             });
         }

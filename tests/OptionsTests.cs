@@ -28,7 +28,7 @@ namespace Tool.Tests
                 Page<ProxySettingsPage>(f).cbxProxy.SelectedIndex = 0;
                 Ui.Get<Button>(f, "btnOk").PerformClick();
                 f.Close();
-                Assert.Equal("old|new", SharedSettingsHolder.C.R1);
+                Assert.Equal("old|new", SharedSettingsHolder.Current.R1);
 
                 var again = new SettingsForm();
                 again.Show();
@@ -62,7 +62,7 @@ namespace Tool.Tests
                 Ui.Get<LinkLabel>(port, "lblReset").Select();
                 port.GetType().GetMethod("lblReset_LinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(port, new object[] { null, null });
                 Assert.Equal("", Page<FindReplacePage>(port).tbxPairs.Text);
-                Assert.Equal("", SharedSettingsHolder.C.R1);
+                Assert.Equal("", SharedSettingsHolder.Current.R1);
                 port.Close();
             });
         }

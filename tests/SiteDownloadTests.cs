@@ -38,8 +38,8 @@ namespace Tool.Tests
             set?.Invoke(step);
             var btn = Ui.Get<Button>(step, "btnDownload");
             btn.PerformClick();
-            Ui.WaitFor(() => AppState.IsRn);
-            Ui.WaitFor(() => !AppState.IsRn || Ui.Get<Button>(step, "bntBack").Enabled);
+            Ui.WaitFor(() => AppState.IsRunning);
+            Ui.WaitFor(() => !AppState.IsRunning || Ui.Get<Button>(step, "bntBack").Enabled);
             form.Close();
             return step;
         }
@@ -121,11 +121,11 @@ namespace Tool.Tests
             using (var site = new TestSite())
             {
                 for (var i = 0; i < 10; i++) site.Add($"/{i}.html", $"<a href=\"/{i + 1}.html\">next</a>");
-                site.OnRequest = path => { if (path == "/3.html") AppPaths.E1 = true; };
+                site.OnRequest = path => { if (path == "/3.html") AppPaths.StopRequested = true; };
                 var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-                AppPaths.E1 = false;
+                AppPaths.StopRequested = false;
                 var done = Crawler(new PageRecord { Depth = 20, Pn = 20 }).Site(site.Root + "0.html", dir);
-                AppPaths.E1 = false;
+                AppPaths.StopRequested = false;
                 Assert.False(done);
                 Assert.DoesNotContain("/5.html", site.Requests);
                 Assert.True(File.Exists(Path.Combine(dir, "0.html")));

@@ -32,7 +32,7 @@ namespace Tool.Tests
                 // Exit during a job, OK, then Cancel in the window's own closing prompt: it stays.
                 var running = new MainForm2();
                 running.Show();
-                Tool.Common.AppState.R(e => { }, null, Tool.Models.ActionMode.Main);
+                Tool.Common.AppState.Run(e => { }, null, Tool.Models.ActionMode.Main);
                 var answers = new System.Collections.Generic.Queue<DialogResult>(new[] { DialogResult.OK, DialogResult.Cancel });
                 var timer = new Timer { Interval = 50 };
                 timer.Tick += (s, e) =>

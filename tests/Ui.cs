@@ -77,7 +77,7 @@ namespace Tool.Tests
             Exception err = startError;
             var dir = Path.Combine(Path.GetTempPath(), "tooltest_" + Guid.NewGuid().ToString("N")) + "/";
             Directory.CreateDirectory(dir);
-            AppPaths.D5 = AppPaths.D6 = dir;
+            AppPaths.WorkDir = AppPaths.DataDir = dir;
             using (var done = new ManualResetEventSlim())
             {
                 Work.Add(() =>

@@ -28,22 +28,22 @@ namespace Tool.Common
         internal static long A11 { get; set; }
 
         /// <summary>The background loading that starts with the program.</summary>
-        internal static Task A12 { get; set; } = Task.CompletedTask;
+        internal static Task Loading { get; set; } = Task.CompletedTask;
 
         /// <summary>The running job's save folder.</summary>
-        internal static string A13 { get; set; }
+        internal static string SaveDir { get; set; }
 
         /// <summary>The running job's mode.</summary>
-        internal static ActionMode A14 { get; set; }
+        internal static ActionMode RunningMode { get; set; }
 
         /// <summary>The stored licence was revoked.</summary>
         internal static bool A15 { get; set; }
 
         /// <summary>The update check found a build this one must be upgraded to.</summary>
-        internal static bool A16 { get; set; }
+        internal static bool UpgradeRequired { get; set; }
 
         /// <summary>The start button's caption when an upgrade is required.</summary>
-        internal static string A18 { get; set; } = "请先升级软件";
+        internal static string UpgradeCaption { get; set; } = "请先升级软件";
 
         /// <summary>Registered: set only by a valid licence (LicenseChecker).</summary>
         internal static bool A19 { get; set; }
@@ -62,45 +62,45 @@ namespace Tool.Common
     internal static class AppPaths
     {
         /// <summary>The work folder: temporary files and results.</summary>
-        internal static string D5 { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
+        internal static string WorkDir { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
 
         /// <summary>The data folder's parent: saved state, settings and cached form values.</summary>
-        internal static string D6 { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
+        internal static string DataDir { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
 
         /// <summary>A request to stop the running job.</summary>
-        internal static bool E1 { get; set; }
+        internal static bool StopRequested { get; set; }
 
         /// <summary>The program's version.</summary>
-        internal const string E2 = "1.0.0";
+        internal const string Version = "1.0.0";
 
         /// <summary>The vendor server's address, from the setting Server in the program's .config file.</summary>
         internal static string Server { get; set; } = ConfigurationManager.AppSettings["Server"] ?? "http://localhost:8642/";
     }
 
-    /// <summary>Whether a job is running; the form's worker runs the job through R.</summary>
+    /// <summary>Whether a job is running; the form's worker runs the job through Run.</summary>
     internal static class AppState
     {
-        internal static bool IsRn { get; private set; }
+        internal static bool IsRunning { get; private set; }
 
-        internal static void R(Action<DoWorkEventArgs> job, DoWorkEventArgs e, ActionMode mode)
+        internal static void Run(Action<DoWorkEventArgs> job, DoWorkEventArgs e, ActionMode mode)
         {
-            AppPaths.E1 = false;
-            AppFlags.A14 = mode;
-            IsRn = true;
+            AppPaths.StopRequested = false;
+            AppFlags.RunningMode = mode;
+            IsRunning = true;
             job(e);
         }
 
-        internal static void Stop() => IsRn = false;
+        internal static void Stop() => IsRunning = false;
     }
 
     /// <summary>Resets the run state once a job's form has taken its result.</summary>
     internal static class Cleanup
     {
-        internal static void A()
+        internal static void Reset()
         {
             AppState.Stop();
-            AppPaths.E1 = false;
-            ReceiveGate.G = false;
+            AppPaths.StopRequested = false;
+            ReceiveGate.Receiving = false;
             CountTracker.Reset();
         }
     }
@@ -108,7 +108,7 @@ namespace Tool.Common
     /// <summary>Set while the running job receives data, so the status bar measures it.</summary>
     internal static class ReceiveGate
     {
-        internal static bool G { get; set; }
+        internal static bool Receiving { get; set; }
     }
 
     /// <summary>The bytes the running job has downloaded.</summary>
@@ -120,7 +120,7 @@ namespace Tool.Common
 
         internal static void Reset() => Interlocked.Exchange(ref total, 0);
 
-        internal static string Gt()
+        internal static string Total()
         {
             double b = Interlocked.Read(ref total);
             var units = new[] { "B", "K", "M", "G" };
@@ -142,7 +142,7 @@ namespace Tool.Common
 
     internal static class SharedSettingsHolder
     {
-        internal static AppSettings C { get; set; } = new AppSettings();
+        internal static AppSettings Current { get; set; } = new AppSettings();
     }
 
     internal static class StatusFormatter
@@ -153,12 +153,12 @@ namespace Tool.Common
     internal static class FilterConfig
     {
         /// <summary>Hosts the program refuses to download.</summary>
-        internal static List<string> Us { get; } = new List<string>();
+        internal static List<string> BlockedHosts { get; } = new List<string>();
     }
 
     internal static class StringComparers
     {
-        internal static StringComparer Sc => StringComparer.OrdinalIgnoreCase;
+        internal static StringComparer IgnoreCase => StringComparer.OrdinalIgnoreCase;
     }
 
     internal static class Logger
@@ -171,7 +171,7 @@ namespace Tool.Common
             {
                 lock (Sync)
                 {
-                    File.AppendAllText(AppPaths.D5 + MessageTexts2.Yz, $"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {tag} {ex}{Environment.NewLine}");
+                    File.AppendAllText(AppPaths.WorkDir + MessageTexts2.Yz, $"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {tag} {ex}{Environment.NewLine}");
                 }
             }
             catch (Exception)

@@ -54,7 +54,7 @@ namespace Tool.Common
         internal static string Dei => Handler.LicenseChecker.MachineCode();
 
         /// <summary>The save folder of the job that ran last.</summary>
-        internal static string GetSaveDirPath() => AppFlags.A13;
+        internal static string GetSaveDirPath() => AppFlags.SaveDir;
     }
 
     internal static class SaveMessages

@@ -16,7 +16,7 @@ namespace Tool.Handler
         {
             CrawlRunner.Current = job;
             CountTracker.Reset();
-            ReceiveGate.G = true;
+            ReceiveGate.Receiving = true;
             job.A9.CreateDir();
         }
     }
@@ -30,7 +30,7 @@ namespace Tool.Handler
         internal static bool B(List<string> urls, Action<CrawlMessage, int> report)
         {
             var job = Current;
-            var c = new Crawler(job.A2, SharedSettingsHolder.C, (m, s) => report(new CrawlMessage(m), s));
+            var c = new Crawler(job.A2, SharedSettingsHolder.Current, (m, s) => report(new CrawlMessage(m), s));
             switch (job.A11)
             {
                 case ActionMode.DmsStu: return c.Pages(urls, job.A9);
@@ -46,8 +46,8 @@ namespace Tool.Handler
         /// <summary>After the job: starts the program of 运行程序 and announces the end while the window is minimised.</summary>
         internal static void Pl(DownloadJob job)
         {
-            ReceiveGate.G = false;
-            var run = SharedSettingsHolder.C;
+            ReceiveGate.Receiving = false;
+            var run = SharedSettingsHolder.Current;
             if (!run.X1.IsWhiteSpace())
             {
                 try

@@ -53,7 +53,7 @@ namespace Tool.Handler
         /// <summary>Whether 排除文件 keeps the images of this page (depth 1 is the home page).</summary>
         private bool ImagesOf(Page p) => opt.M1 == 0 || (opt.M1 == 1 && p.Depth > 1) || (opt.M1 == 2 && p.Depth == 1);
 
-        private static bool Stopped => AppPaths.E1;
+        private static bool Stopped => AppPaths.StopRequested;
 
         #region fetch
 

@@ -50,7 +50,7 @@ namespace Tool.Handler
             try
             {
                 info = JsonHelper.ToDeserialize<UpgradeInfo>(ServerClient.Post("api/version", null));
-                return info != null && Version.Parse(info.Version) > Version.Parse(AppPaths.E2);
+                return info != null && Version.Parse(info.Version) > Version.Parse(AppPaths.Version);
             }
             catch (Exception)
             {
@@ -65,7 +65,7 @@ namespace Tool.Handler
             {
                 try
                 {
-                    ServerClient.Post("api/usage", new { Url = url, Mode = mode, Version = AppPaths.E2 });
+                    ServerClient.Post("api/usage", new { Url = url, Mode = mode, Version = AppPaths.Version });
                 }
                 catch (Exception)
                 {

@@ -25,7 +25,7 @@ namespace Tool.Handler
     /// <summary>The form values cached per URL and mode, one JSON file a key.</summary>
     internal static class CacheStore
     {
-        internal static string Dir => AppPaths.D6 + DirectoryConfig.Dr + "cache/";
+        internal static string Dir => AppPaths.DataDir + DirectoryConfig.Dr + "cache/";
 
         private static string FilePath(string key) => Dir + key.ToMd5() + ".json";
 
@@ -59,7 +59,7 @@ namespace Tool.Handler
         {
             if (m.Depth != null && m.Depth.Text.IsWhiteSpace()) m.Depth.Text = "3";
             if (m.Pn != null && m.Pn.Text.IsWhiteSpace()) m.Pn.Text = "500";
-            if (m.DirPath != null && m.DirPath.Text.IsWhiteSpace()) m.DirPath.Text = Path.GetFullPath(AppPaths.D5 + "download");
+            if (m.DirPath != null && m.DirPath.Text.IsWhiteSpace()) m.DirPath.Text = Path.GetFullPath(AppPaths.WorkDir + "download");
             if (m.ToOutSite != null) m.ToOutSite.Checked = true;
         }
     }

@@ -25,13 +25,13 @@ namespace Tool.Handler
     /// <summary>Loads the stored options so jobs use them without the dialog being opened.</summary>
     internal static class IndexLoader
     {
-        internal static void A() => SharedSettingsHolder.C = new SettingsDataAccess<AppSettings>().Get();
+        internal static void A() => SharedSettingsHolder.Current = new SettingsDataAccess<AppSettings>().Get();
     }
 
     /// <summary>Loads the licence store, when this machine has one.</summary>
     internal static class ResourceLoader
     {
-        internal static string StorePath => AppPaths.D6 + DirectoryConfig.Dr + "license.json";
+        internal static string StorePath => AppPaths.DataDir + DirectoryConfig.Dr + "license.json";
 
         internal static void A()
         {
@@ -76,7 +76,7 @@ namespace Tool.Handler
     /// <summary>Creates the work folders once the window shows.</summary>
     internal static class BackgroundInitializer
     {
-        internal static void A() => (AppPaths.D5 + BatTexts.Ft).CreateDir();
+        internal static void A() => (AppPaths.WorkDir + BatTexts.Ft).CreateDir();
     }
 
     /// <summary>Keeps the UI thread's context, so a job's end can be announced from the worker.</summary>
