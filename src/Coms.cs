@@ -143,7 +143,7 @@ namespace Tool.MainForm
                 return;
             }
 
-            var fchs = FileImportReader.Rtl(path)
+            var fchs = FileImportReader.ReadLines(path)
                     .ToList();
             var rust = fchs.Where(p => p.ToUri() == null).ToList();
             if (rust.Count > 0)

@@ -54,7 +54,7 @@ namespace Tool.MainForm
 
         internal static string Check()
         {
-            if (new SiteCrawler().A1(out var info))
+            if (new SiteCrawler().CheckUpdate(out var info))
             {
                 return $"发现新版本 V{info.Version}（当前版本 V{AppPaths.Version}）\r\n{info.Notes}\r\n下载地址：{info.Url}";
             }

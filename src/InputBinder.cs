@@ -254,7 +254,7 @@ namespace Tool.MainForm
                 m.Clear.Visible = false;
                 m.Clear.Click += (a, b) =>
                 {
-                    CacheStore.A3(FormBinder.Key(m.InputBox, m.Task));
+                    CacheStore.Delete(FormBinder.Key(m.InputBox, m.Task));
                     DwrUtility.FileHelper.DeleteFile(ksf, false);
                     m.InputBox.Text = "";
                     m.Clear.Visible = false;

@@ -158,13 +158,13 @@ namespace Tool.MainForm
                 return;
             }
             var job = FormBinder.CollectSettings(mode, Settings());
-            AppFlags.SaveDir = job.A9;
-            AppFlags.RunningMode = job.A11;
+            AppFlags.SaveDir = job.SaveDir;
+            AppFlags.RunningMode = job.Mode;
             Bgw.RunWorkerAsync(job);
             btnDownload.Text = ConfigTexts.Qv;
             bntBack.Enabled = false;
             clock = new ElapsedTimer(lbTime);
-            new SiteCrawler().A3(job.A1.FirstOrDefault(), (int)mode);
+            new SiteCrawler().ReportUsage(job.Urls.FirstOrDefault(), (int)mode);
         }
 
         private void Bgw_DoWork(object sender, DoWorkEventArgs e)
@@ -172,16 +172,16 @@ namespace Tool.MainForm
             AppState.Run(p =>
             {
                 var job = (DownloadJob)p.Argument;
-                JobPreparer.Scs(job);
+                JobPreparer.Prepare(job);
                 try
                 {
-                    flag = CrawlRunner.B(job.A1, (msg, step) => Bgw.ReportProgress(step, msg.Message));
+                    flag = CrawlRunner.Run(job.Urls, (msg, step) => Bgw.ReportProgress(step, msg.Message));
                 }
                 catch (Exception ex)
                 {
                     LogTags.Wb.Log(ex);
                 }
-                CrawlRunner.Pl(job);
+                CrawlRunner.Finish(job);
             }, e, mode);
         }
 

@@ -43,14 +43,14 @@ namespace Tool.MainForm
                     bgw.ReportProgress(90);
                 }
 
-                if (new SiteCrawler().A1(out UpgradeInfo dup))
+                if (new SiteCrawler().CheckUpdate(out UpgradeInfo dup))
                 {
                     bgw.ReportProgress(80, dup);
                 }
 
                 if (AppFlags.A19)
                 {
-                    new UsageReporter().A();
+                    new UsageReporter().Report();
                 }
 
             };
@@ -61,7 +61,7 @@ namespace Tool.MainForm
                     self.Text = LtText;
                     Task.Run(() =>
                     {
-                        BackgroundInitializer.A();
+                        BackgroundInitializer.CreateWorkFolders();
                     });
                 }
                 if (e.ProgressPercentage == 90)

@@ -15,7 +15,7 @@ namespace Tool.MainForm
         private static void Main()
         {
             // Runs on the UI thread before the background loading starts.
-            AppBootstrap.Rc();
+            AppBootstrap.ConfigureNetwork();
             // Loading runs alongside window creation. The task is kept in AppFlags.Loading so other code can
             // wait for it. The steps run in this fixed order, and a failure skips the remaining
             // steps.
@@ -23,10 +23,10 @@ namespace Tool.MainForm
             {
                 try
                 {
-                    IndexLoader.A();
+                    IndexLoader.Load();
                     ResourceLoader.A();
                     ConfigValidator.Gv();
-                    IconCache.A();
+                    IconCache.Load();
                     SessionStarter.A();
                 }
                 catch (Exception ex)

@@ -74,10 +74,10 @@ namespace Tool.MainForm
                     var doc = FileHelper.ReadText(f);
                     var opt = new SearchOptions()
                     {
-                        Ai = false,
+                        CaseSensitive = false,
                         List = ws
                     };
-                    var us = FileContentSearcher.A(doc, opt, SearchMode.OnlyKey);
+                    var us = FileContentSearcher.FindLinks(doc, opt, SearchMode.OnlyKey);
                     if (us == null || us.Count == 0)
                     {
                         continue;

@@ -229,7 +229,7 @@ namespace Tool.MainForm
             }
 
             // A failed save shows a message and keeps the pages as they are.
-            if (!SettingsData.Upone(sv))
+            if (!SettingsData.Save(sv))
             {
                 this.Message(SaveMessages.Sf, 2500);
                 return;
@@ -265,7 +265,7 @@ namespace Tool.MainForm
         {
             // A new AppSettings carries the default values. On success, pages reload from storage
             // to show those defaults.
-            var res = SettingsData.Upone(new());
+            var res = SettingsData.Save(new());
             if (res)
             {
                 this.Success(FileDialogTexts.Jc, 500);

@@ -217,8 +217,8 @@ namespace Tool.MainForm
 
                 var rs = CollectJob();
                 // Set before the worker starts so both values are in place when DoWork runs.
-                AppFlags.SaveDir = rs.A9;
-                AppFlags.RunningMode = rs.A11;
+                AppFlags.SaveDir = rs.SaveDir;
+                AppFlags.RunningMode = rs.Mode;
                 Bgw.RunWorkerAsync(rs);
                 btnDownload.Text = ConfigTexts.Qv;
                 btnDownload.Font = new Font(FontFamily.GenericSansSerif, 10.5f);
@@ -226,7 +226,7 @@ namespace Tool.MainForm
                 // Safe to create after RunWorkerAsync: RunWorkerCompleted is raised on the UI
                 // thread, so it cannot run before this handler returns.
                 ElapsedClock = new ElapsedTimer(lbTime);
-                new SiteCrawler().A3(rs.A1.FirstOrDefault(), 1);
+                new SiteCrawler().ReportUsage(rs.Urls.FirstOrDefault(), 1);
             }
             else
             {
@@ -240,12 +240,12 @@ namespace Tool.MainForm
             AppState.Run(p =>
             {
                 var rst = (DownloadJob)p.Argument;
-                JobPreparer.Scs(rst);
+                JobPreparer.Prepare(rst);
                 try
                 {
                     // An exception is logged and swallowed, leaving Flag as it was, so completion
                     // reports failure rather than crashing.
-                    Flag = CrawlRunner.B(rst.A1, (msg, step) =>
+                    Flag = CrawlRunner.Run(rst.Urls, (msg, step) =>
                     {
                         Bgw.ReportProgress(step, msg.Message);
                     });
@@ -256,7 +256,7 @@ namespace Tool.MainForm
                 }
 
                 // Runs whether or not the crawl threw.
-                CrawlRunner.Pl(rst);
+                CrawlRunner.Finish(rst);
             }, e, Dt);
         }
 

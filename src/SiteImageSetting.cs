@@ -154,8 +154,8 @@ namespace Tool.MainForm
 
                 var job = GetJob();
                 // These are copied from the job before the worker starts.
-                AppFlags.SaveDir = job.A9;
-                AppFlags.RunningMode = job.A11;
+                AppFlags.SaveDir = job.SaveDir;
+                AppFlags.RunningMode = job.Mode;
 
                 Bgw.RunWorkerAsync(job);
 
@@ -164,7 +164,7 @@ namespace Tool.MainForm
                 bntBack.Enabled = false;
                 // Completion calls Tm.Stop, so the timer must be created on every start.
                 Tm = new ElapsedTimer(lbTime);
-                new Handler.SiteCrawler().A3(job.A1.FirstOrDefault(), (int)Dt);
+                new Handler.SiteCrawler().ReportUsage(job.Urls.FirstOrDefault(), (int)Dt);
             }
             else
             {
@@ -178,11 +178,11 @@ namespace Tool.MainForm
             {
                 var job = (DownloadJob)p.Argument;
 
-                Handler.JobPreparer.Scs(job);
+                Handler.JobPreparer.Prepare(job);
                 // If B throws, the error is logged, Flag is left unassigned and Pl still runs.
                 try
                 {
-                    Flag = Handler.CrawlRunner.B(job.A1,
+                    Flag = Handler.CrawlRunner.Run(job.Urls,
                     (msg, step) => { Bgw.ReportProgress(step, msg.Message); });
                 }
                 catch (Exception ex)
@@ -190,7 +190,7 @@ namespace Tool.MainForm
                     //写入日志
                     Logger.Log(LogTags.Wb, ex);
                 }
-                Handler.CrawlRunner.Pl(job);
+                Handler.CrawlRunner.Finish(job);
             }, e, Dt);
         }
         private void Bgw_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)

@@ -98,7 +98,7 @@ namespace Tool.MainForm
             });
             // The cache key comes from the current URL text and mode, so the URL box must already
             // hold its text here or the lookup misses.
-            PageRecord data = CacheStore.A2<PageRecord>(Key(m.Urls, dte));
+            PageRecord data = CacheStore.Get<PageRecord>(Key(m.Urls, dte));
             if (m.Domain != null)
             {
                 m.Domain.Tip(MessageTexts2.Zy);
@@ -110,7 +110,7 @@ namespace Tool.MainForm
                     var url = m.Urls.Multiline ? m.Urls.Lines.FirstOrDefault(p => !p.IsWhiteSpace()) : m.Urls.Text.Trim();
                     if (url != null)
                     {
-                        m.Domain.Text = UrlTools.Ghs(url);
+                        m.Domain.Text = UrlTools.GetHost(url);
                     }
                 }
             }
@@ -374,7 +374,7 @@ namespace Tool.MainForm
             {
                 // An empty domain falls back to the first URL's host, or to empty when the URL list
                 // is empty; this throws when the URL box is absent.
-                su.Domain = string.IsNullOrWhiteSpace(m.Domain.Text) ? UrlTools.Ghs(su.Url.FirstOrDefault()) : m.Domain.Text.Trim();
+                su.Domain = string.IsNullOrWhiteSpace(m.Domain.Text) ? UrlTools.GetHost(su.Url.FirstOrDefault()) : m.Domain.Text.Trim();
             }
             if (m.Include != null)
             {
@@ -476,7 +476,7 @@ namespace Tool.MainForm
             // Caching happens before GetSetting, so entries are remembered even if the conversion
             // rejects them.
             var tem = Key(m.Urls, dte);
-            CacheStore.A1(su, tem);
+            CacheStore.Save(su, tem);
             return SettingHandler.GetSetting(su, dte);
         }
 

@@ -108,16 +108,16 @@ namespace Tool.Tests
                     DwrUtility.ObjectExt.CreateDirByFilePath(dir + f);
                     File.WriteAllText(dir + f, "x");
                 }
-                CacheStore.A1(new PageRecord(), "1_http://a/");
+                CacheStore.Save(new PageRecord(), "1_http://a/");
                 var d = new CleanDialog();
                 d.Show();
                 d.cbxCache.Checked = false;
                 d.btnClean.PerformClick();
                 Assert.False(File.Exists(dir + MessageTexts2.Bm) || File.Exists(dir + MessageTexts2.Vv));
-                Assert.NotNull(CacheStore.A2<PageRecord>("1_http://a/"));
+                Assert.NotNull(CacheStore.Get<PageRecord>("1_http://a/"));
                 d.cbxCache.Checked = true;
                 d.btnClean.PerformClick();
-                Assert.Null(CacheStore.A2<PageRecord>("1_http://a/"));
+                Assert.Null(CacheStore.Get<PageRecord>("1_http://a/"));
                 d.Close();
             });
         }

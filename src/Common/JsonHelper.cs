@@ -27,7 +27,7 @@ namespace Tool.Common
     internal static class UrlTools
     {
         /// <summary>The host of the URL, or empty when it is not one.</summary>
-        internal static string Ghs(string url) => Uri.TryCreate(url?.Trim(), UriKind.Absolute, out var u) ? u.Host : "";
+        internal static string GetHost(string url) => Uri.TryCreate(url?.Trim(), UriKind.Absolute, out var u) ? u.Host : "";
     }
 
     internal static class RegexPatterns

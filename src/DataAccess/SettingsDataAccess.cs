@@ -26,7 +26,7 @@ namespace Tool.DataAccess
         }
 
         /// <summary>Writes the settings; false when they could not be written.</summary>
-        internal bool Upone(T t)
+        internal bool Save(T t)
         {
             try
             {

@@ -12,12 +12,12 @@ namespace Tool.Handler
     /// <summary>Makes the job the current one before the engine runs it.</summary>
     internal static class JobPreparer
     {
-        internal static void Scs(DownloadJob job)
+        internal static void Prepare(DownloadJob job)
         {
             CrawlRunner.Current = job;
             CountTracker.Reset();
             ReceiveGate.Receiving = true;
-            job.A9.CreateDir();
+            job.SaveDir.CreateDir();
         }
     }
 
@@ -27,24 +27,24 @@ namespace Tool.Handler
         internal static DownloadJob Current { get; set; }
 
         /// <summary>True when the job ran to its end, false when it was stopped or failed.</summary>
-        internal static bool B(List<string> urls, Action<CrawlMessage, int> report)
+        internal static bool Run(List<string> urls, Action<CrawlMessage, int> report)
         {
             var job = Current;
-            var c = new Crawler(job.A2, SharedSettingsHolder.Current, (m, s) => report(new CrawlMessage(m), s));
-            switch (job.A11)
+            var c = new Crawler(job.Record, SharedSettingsHolder.Current, (m, s) => report(new CrawlMessage(m), s));
+            switch (job.Mode)
             {
-                case ActionMode.DmsStu: return c.Pages(urls, job.A9);
-                case ActionMode.BrdStu: return c.Sites(urls, job.A9);
-                case ActionMode.TypeStu: return c.Files(urls, job.A9);
-                case ActionMode.GenLinks: return c.UrlList(urls[0], job.A9);
-                case ActionMode.DealLinks: return c.DeadLinks(urls[0], job.A9);
-                case ActionMode.Si: return c.Images(urls[0], job.A9);
-                default: return c.Site(urls[0], job.A9);
+                case ActionMode.DmsStu: return c.Pages(urls, job.SaveDir);
+                case ActionMode.BrdStu: return c.Sites(urls, job.SaveDir);
+                case ActionMode.TypeStu: return c.Files(urls, job.SaveDir);
+                case ActionMode.GenLinks: return c.UrlList(urls[0], job.SaveDir);
+                case ActionMode.DealLinks: return c.DeadLinks(urls[0], job.SaveDir);
+                case ActionMode.Si: return c.Images(urls[0], job.SaveDir);
+                default: return c.Site(urls[0], job.SaveDir);
             }
         }
 
         /// <summary>After the job: starts the program of 运行程序 and announces the end while the window is minimised.</summary>
-        internal static void Pl(DownloadJob job)
+        internal static void Finish(DownloadJob job)
         {
             ReceiveGate.Receiving = false;
             var run = SharedSettingsHolder.Current;
@@ -63,7 +63,7 @@ namespace Tool.Handler
             if (ntf != null)
             {
                 var text = ConfigTexts.Wp.Split('|');
-                StartupContext.Ui?.Post(_ => ntf(3000, text[0], text[1] + job.A9), null);
+                StartupContext.Ui?.Post(_ => ntf(3000, text[0], text[1] + job.SaveDir), null);
             }
         }
     }

@@ -14,7 +14,7 @@ namespace Tool.Handler
     internal class SearchOptions
     {
         /// <summary>Case-sensitive matching of the words.</summary>
-        public bool Ai { get; set; }
+        public bool CaseSensitive { get; set; }
 
         public List<string> List { get; set; }
     }
@@ -35,13 +35,13 @@ namespace Tool.Handler
             RegexOptions.IgnoreCase);
 
         /// <summary>The links in the text that contain any of the words, each once.</summary>
-        internal static List<string> A(string doc, SearchOptions opt, SearchMode mode)
+        internal static List<string> FindLinks(string doc, SearchOptions opt, SearchMode mode)
         {
             var found = new List<string>();
             foreach (Match m in Links.Matches(doc ?? ""))
             {
                 var link = new[] { 1, 2, 3, 4 }.Select(i => m.Groups[i].Value).First(v => v.Length > 0);
-                if (opt.List.Any(w => opt.Ai ? link.Contains(w) : link.IsContains(w)) && !found.Contains(link))
+                if (opt.List.Any(w => opt.CaseSensitive ? link.Contains(w) : link.IsContains(w)) && !found.Contains(link))
                 {
                     found.Add(link);
                 }

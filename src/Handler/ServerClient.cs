@@ -44,7 +44,7 @@ namespace Tool.Handler
     internal class SiteCrawler
     {
         /// <summary>Asks the server for the latest version; true when it is newer than this one.</summary>
-        internal bool A1(out UpgradeInfo info)
+        internal bool CheckUpdate(out UpgradeInfo info)
         {
             info = null;
             try
@@ -59,7 +59,7 @@ namespace Tool.Handler
         }
 
         /// <summary>Reports a started job (its first URL and mode) to the server, without waiting.</summary>
-        internal void A3(string url, int mode)
+        internal void ReportUsage(string url, int mode)
         {
             Task.Run(() =>
             {
@@ -77,7 +77,7 @@ namespace Tool.Handler
     /// <summary>Reports a registered start to the server.</summary>
     internal class UsageReporter
     {
-        internal void A() => new SiteCrawler().A3("", -1);
+        internal void Report() => new SiteCrawler().ReportUsage("", -1);
     }
 
     internal class RegisterHandler

@@ -15,10 +15,10 @@ namespace Tool.Handler
         /// <summary>Turns the form's values into the job the engine runs.</summary>
         internal static DownloadJob GetSetting(PageRecord su, ActionMode mode) => new DownloadJob
         {
-            A1 = su.Url,
-            A2 = su,
-            A9 = su.DirPath,
-            A11 = mode
+            Urls = su.Url,
+            Record = su,
+            SaveDir = su.DirPath,
+            Mode = mode
         };
     }
 
@@ -29,14 +29,14 @@ namespace Tool.Handler
 
         private static string FilePath(string key) => Dir + key.ToMd5() + ".json";
 
-        internal static void A1(object value, string key)
+        internal static void Save(object value, string key)
         {
             var fp = FilePath(key);
             fp.CreateDirByFilePath();
             File.WriteAllText(fp, JsonHelper.ToSerialize(value), Encoding.UTF8);
         }
 
-        internal static T A2<T>(string key) where T : class
+        internal static T Get<T>(string key) where T : class
         {
             try
             {
@@ -49,7 +49,7 @@ namespace Tool.Handler
             }
         }
 
-        internal static void A3(string key) => FileHelper.DeleteFile(FilePath(key), false);
+        internal static void Delete(string key) => FileHelper.DeleteFile(FilePath(key), false);
     }
 
     /// <summary>The defaults of a job form, before cached values are applied.</summary>

@@ -15,7 +15,7 @@ namespace Tool.Handler
     /// <summary>Runs on the UI thread before the background loading.</summary>
     internal static class AppBootstrap
     {
-        internal static void Rc()
+        internal static void ConfigureNetwork()
         {
             ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
             ServicePointManager.DefaultConnectionLimit = 16;
@@ -25,7 +25,7 @@ namespace Tool.Handler
     /// <summary>Loads the stored options so jobs use them without the dialog being opened.</summary>
     internal static class IndexLoader
     {
-        internal static void A() => SharedSettingsHolder.Current = new SettingsDataAccess<AppSettings>().Get();
+        internal static void Load() => SharedSettingsHolder.Current = new SettingsDataAccess<AppSettings>().Get();
     }
 
     /// <summary>Loads the licence store, when this machine has one.</summary>
@@ -61,7 +61,7 @@ namespace Tool.Handler
     /// <summary>Loads the menu images once, off the UI thread.</summary>
     internal static class IconCache
     {
-        internal static void A() => MainForm.Properties.Resources.ResourceManager.GetResourceSet(System.Globalization.CultureInfo.CurrentUICulture, true, true);
+        internal static void Load() => MainForm.Properties.Resources.ResourceManager.GetResourceSet(System.Globalization.CultureInfo.CurrentUICulture, true, true);
     }
 
     internal static class SessionStarter
@@ -76,7 +76,7 @@ namespace Tool.Handler
     /// <summary>Creates the work folders once the window shows.</summary>
     internal static class BackgroundInitializer
     {
-        internal static void A() => (AppPaths.WorkDir + BatTexts.Ft).CreateDir();
+        internal static void CreateWorkFolders() => (AppPaths.WorkDir + BatTexts.Ft).CreateDir();
     }
 
     /// <summary>Keeps the UI thread's context, so a job's end can be announced from the worker.</summary>

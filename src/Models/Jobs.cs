@@ -51,16 +51,16 @@ namespace Tool.Models
     public class DownloadJob
     {
         /// <summary>The start URLs.</summary>
-        public List<string> A1 { get; set; } = new List<string>();
+        public List<string> Urls { get; set; } = new List<string>();
 
         /// <summary>The form's values.</summary>
-        public PageRecord A2 { get; set; }
+        public PageRecord Record { get; set; }
 
         /// <summary>The save folder.</summary>
-        public string A9 { get; set; }
+        public string SaveDir { get; set; }
 
         /// <summary>The mode.</summary>
-        public ActionMode A11 { get; set; }
+        public ActionMode Mode { get; set; }
     }
 
     /// <summary>A message the engine reports with its step.</summary>

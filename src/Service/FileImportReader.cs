@@ -8,7 +8,7 @@ namespace Tool.Service
     internal static class FileImportReader
     {
         /// <summary>The file's lines, trimmed, blank ones left out.</summary>
-        internal static IEnumerable<string> Rtl(string path) =>
+        internal static IEnumerable<string> ReadLines(string path) =>
             File.ReadAllLines(path, Encoding.UTF8).Select(p => p.Trim()).Where(p => p.Length > 0);
     }
 }
