@@ -53,7 +53,7 @@ namespace Tool.MainForm
             Size = new Size(776, 520);
             groupBox1.Text = title;
             Controls.Add(groupBox1);
-            bool list = mode == ActionMode.DmsStu || mode == ActionMode.BrdStu || mode == ActionMode.TypeStu;
+            bool list = mode == ActionMode.PageListDownload || mode == ActionMode.SiteListDownload || mode == ActionMode.FileListDownload;
             tbUrl = list ? (TextBoxBase)new RichTextBox { Height = 80, ReadOnly = true, WordWrap = false, DetectUrls = false } : new TextBox { ReadOnly = true };
             Row("下载网址", tbUrl, 660);
             if (fields.HasFlag(Fields.Limits))

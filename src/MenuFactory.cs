@@ -23,7 +23,7 @@ namespace Tool.MainForm
             // lambdas defer creating panels until they are needed.
             var ucs = new List<MenuTabItem>()
             {
-                new MenuTabItem(self.menuSiteAll, ActionMode.SearchEngines,()=>new SiteManagerPanel()),
+                new MenuTabItem(self.menuSiteAll, ActionMode.SiteAll,()=>new SiteManagerPanel()),
 
                 new MenuTabItem(self.menuPageBatch, ActionMode.PageBats,()=>new PageBatchPanel()),
                 new MenuTabItem(self.menuSiteBatch, ActionMode.SiteAllBat,()=>new SiteBatchPanel()),

@@ -19,7 +19,7 @@ namespace Tool.MainForm
     [ToolboxItem(false)]
     internal class SiteDownloadControl : UserControl
     {
-        private const ActionMode Dt = ActionMode.SiteDownload;
+        private const ActionMode Mode = ActionMode.SiteDownload;
 
         private IContainer components;
         private GroupBox groupBox1;
@@ -108,7 +108,7 @@ namespace Tool.MainForm
 
             // Button clicks reach BtnClick through DownloadAction; InitializeComponent attaches no
             // click handlers.
-            FormBinder.BindForm(Dt, new CrawlerSettings(this, tbUrl)
+            FormBinder.BindForm(Mode, new CrawlerSettings(this, tbUrl)
             {
                 BtnBack = bntBack, CreateDetailPanel = () => new SiteManagerPanel(), Domain = tbDomain, Include = tbInclude,
                 ExpUrl = tbExpUrl, Depth = tbDepth, PageNumber = tbPn, CrawlScope = cbCds, StartType = cbSt, Cookie = tbCookie,
@@ -226,7 +226,7 @@ namespace Tool.MainForm
                 // Safe to create after RunWorkerAsync: RunWorkerCompleted is raised on the UI
                 // thread, so it cannot run before this handler returns.
                 ElapsedClock = new ElapsedTimer(lbTime);
-                new SiteCrawler().ReportUsage(rs.Urls.FirstOrDefault(), 1);
+                new SiteCrawler().ReportUsage(rs.Urls.FirstOrDefault(), (int)Mode);
             }
             else
             {
@@ -257,7 +257,7 @@ namespace Tool.MainForm
 
                 // Runs whether or not the crawl threw.
                 CrawlRunner.Finish(rst);
-            }, e, Dt);
+            }, e, Mode);
         }
 
         private void Bgw_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -313,7 +313,7 @@ namespace Tool.MainForm
 
         private DownloadJob CollectJob()
         {
-            return FormBinder.CollectSettings(Dt, new CrawlerSettings(this, tbUrl)
+            return FormBinder.CollectSettings(Mode, new CrawlerSettings(this, tbUrl)
             {
                 Domain = tbDomain, Include = tbInclude, ExpUrl = tbExpUrl, Depth = tbDepth, PageNumber = tbPn,
                 CrawlScope = cbCds, StartType = cbSt, Cookie = tbCookie, Simulation = cbSimulation, UserAgent = tbUserAgent,

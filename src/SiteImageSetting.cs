@@ -14,7 +14,7 @@ namespace Tool.MainForm
     [System.ComponentModel.ToolboxItem(false)]
     internal partial class SiteImageSetting : UserControl
     {
-        private const ActionMode Dt = ActionMode.Si;
+        private const ActionMode Mode = ActionMode.SiteImageDownload;
         private static ElapsedTimer Tm { get; set; }
         private static bool Flag { get; set; }
         internal SiteImageSetting(string url)
@@ -51,7 +51,7 @@ namespace Tool.MainForm
             tbUrl.Text = url;
 
             Flag = false;
-            FormBinder.BindForm(Dt, new CrawlerSettings(this, tbUrl)
+            FormBinder.BindForm(Mode, new CrawlerSettings(this, tbUrl)
             {
                 BtnBack = bntBack,
                 CreateDetailPanel = () => new SiteImagePanel(),
@@ -164,7 +164,7 @@ namespace Tool.MainForm
                 bntBack.Enabled = false;
                 // Completion calls Tm.Stop, so the timer must be created on every start.
                 Tm = new ElapsedTimer(lbTime);
-                new Handler.SiteCrawler().ReportUsage(job.Urls.FirstOrDefault(), (int)Dt);
+                new Handler.SiteCrawler().ReportUsage(job.Urls.FirstOrDefault(), (int)Mode);
             }
             else
             {
@@ -191,7 +191,7 @@ namespace Tool.MainForm
                     Logger.Log(LogTags.Wb, ex);
                 }
                 Handler.CrawlRunner.Finish(job);
-            }, e, Dt);
+            }, e, Mode);
         }
         private void Bgw_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
         {
@@ -234,7 +234,7 @@ namespace Tool.MainForm
         }
         private DownloadJob GetJob()
         {
-            return FormBinder.CollectSettings(Dt, new CrawlerSettings(this, tbUrl)
+            return FormBinder.CollectSettings(Mode, new CrawlerSettings(this, tbUrl)
             {
                 Domain = tbDomain,
                 Include = tbInclude,

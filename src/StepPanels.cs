@@ -88,18 +88,18 @@ namespace Tool.MainForm
     internal class PageBatchPanel : UrlStepPanel
     {
         internal PageBatchPanel() : base("网页批量下载", "PageBatch", ActionMode.PageBats, true,
-            urls => new JobControl(ActionMode.DmsStu, "网页批量下载", urls, () => new PageBatchPanel(), JobControl.Batch)) { }
+            urls => new JobControl(ActionMode.PageListDownload, "网页批量下载", urls, () => new PageBatchPanel(), JobControl.Batch)) { }
     }
 
     internal class SiteBatchPanel : UrlStepPanel
     {
         internal SiteBatchPanel() : base("整站批量下载", "SiteBatch", ActionMode.SiteAllBat, true,
-            urls => new JobControl(ActionMode.BrdStu, "整站批量下载", urls, () => new SiteBatchPanel(), JobControl.Crawl)) { }
+            urls => new JobControl(ActionMode.SiteListDownload, "整站批量下载", urls, () => new SiteBatchPanel(), JobControl.Crawl)) { }
     }
 
     internal class DownloadFilePanel : UrlStepPanel
     {
         internal DownloadFilePanel() : base("批量文件下载", "DownloadFile", ActionMode.DownFile, true,
-            urls => new JobControl(ActionMode.TypeStu, "批量文件下载", urls, () => new DownloadFilePanel(), JobControl.Files)) { }
+            urls => new JobControl(ActionMode.FileListDownload, "批量文件下载", urls, () => new DownloadFilePanel(), JobControl.Files)) { }
     }
 }

@@ -37,13 +37,13 @@ namespace Tool.MainForm
                 {
                     switch (dte)
                     {
-                        case ActionMode.DmsStu:
+                        case ActionMode.PageListDownload:
                             rtb.Tip(MessageTexts2.Zt + ArgTexts.He);
                             break;
-                        case ActionMode.TypeStu:
+                        case ActionMode.FileListDownload:
                             rtb.Tip(BatTexts.Pp);
                             break;
-                        case ActionMode.BrdStu:
+                        case ActionMode.SiteListDownload:
                             rtb.Tip(MessageTexts2.Zt + ArgTexts.Ar);
                             break;
                     }

@@ -33,12 +33,12 @@ namespace Tool.Handler
             var c = new Crawler(job.Record, SharedSettingsHolder.Current, (m, s) => report(new CrawlMessage(m), s));
             switch (job.Mode)
             {
-                case ActionMode.DmsStu: return c.Pages(urls, job.SaveDir);
-                case ActionMode.BrdStu: return c.Sites(urls, job.SaveDir);
-                case ActionMode.TypeStu: return c.Files(urls, job.SaveDir);
+                case ActionMode.PageListDownload: return c.Pages(urls, job.SaveDir);
+                case ActionMode.SiteListDownload: return c.Sites(urls, job.SaveDir);
+                case ActionMode.FileListDownload: return c.Files(urls, job.SaveDir);
                 case ActionMode.GenLinks: return c.UrlList(urls[0], job.SaveDir);
                 case ActionMode.DealLinks: return c.DeadLinks(urls[0], job.SaveDir);
-                case ActionMode.Si: return c.Images(urls[0], job.SaveDir);
+                case ActionMode.SiteImageDownload: return c.Images(urls[0], job.SaveDir);
                 default: return c.Site(urls[0], job.SaveDir);
             }
         }

@@ -5,8 +5,8 @@ namespace Tool.Models
     {
         Main = 0,
         SiteDownload = 1,
-        Si = 2,
-        SearchEngines = 3,
+        SiteImageDownload = 2,
+        SiteAll = 3,
         PageBats = 4,
         SiteAllBat = 5,
         SiteImages = 6,
@@ -14,9 +14,9 @@ namespace Tool.Models
         DealLinks = 8,
         ExtractLinks = 9,
         DownFile = 10,
-        DmsStu = 11,
-        TypeStu = 12,
-        BrdStu = 13,
+        PageListDownload = 11,
+        FileListDownload = 12,
+        SiteListDownload = 13,
     }
 
     /// <summary>The state file's content: the number of the last chosen mode.</summary>
