@@ -135,7 +135,7 @@ namespace Tool.MainForm
             // showing a message.
             var charVal = GetCharValue(self, out string c3, out string c1, out string c4);
             self.tbxCrRes.Text = charVal?.Code;
-            self.lblCharDesc.Text = $"{MessageTexts2.Di}{c1}";
+            self.lblCharDesc.Text = $"{MessageTexts2.CharsLabel}{c1}";
         }
 
         internal static Echar GetCharValue(RuleEditForm self, out string msg, out string desc, out string sim)
@@ -157,7 +157,7 @@ namespace Tool.MainForm
                 if (rbn.Checked)
                 {
                     // A checked radio whose name has no entry in Choices is skipped, which ends in
-                    // the Xy message.
+                    // the ChooseCharKind message.
                     var cnv1 = self.Choices.Find(p => p.Name == rbn.Name);
                     if (cnv1 != null)
                     {
@@ -169,13 +169,13 @@ namespace Tool.MainForm
 
             if (cnv == null)
             {
-                msg = MessageTexts2.Xy;
+                msg = MessageTexts2.ChooseCharKind;
                 desc = sim = null;
                 return null;
             }
             msg = null;
-            desc = $"{MessageTexts2.Tk}{cnv.Text}";
-            sim = cnv.Text.Replace($"{MessageTexts2.Nt}", "");
+            desc = $"{MessageTexts2.MatchPrefix}{cnv.Text}";
+            sim = cnv.Text.Replace($"{MessageTexts2.MatchWord}", "");
 
             return new Echar()
             {
@@ -206,7 +206,7 @@ namespace Tool.MainForm
             // message is returned.
             if (items.Count == 0 && string.IsNullOrEmpty(cs))
             {
-                msg = MessageTexts2.Bp;
+                msg = MessageTexts2.ChooseOrEnterChars;
                 desc = sim = null;
                 return null;
             }
@@ -220,25 +220,25 @@ namespace Tool.MainForm
                 }
                 else
                 {
-                    d = $"{d}{MessageTexts2.Fj}{cs}";
+                    d = $"{d}{MessageTexts2.And}{cs}";
                 }
             }
-            desc = cr ? string.Format(MessageTexts2.Qd, d) : string.Format(MessageTexts2.Tr, d);
-            sim = cr ? string.Format(MessageTexts2.Sp, d) : d;
+            desc = cr ? string.Format(MessageTexts2.AnyCharExcept, d) : string.Format(MessageTexts2.AnyCharOf, d);
+            sim = cr ? string.Format(MessageTexts2.NotFormat, d) : d;
 
             var c4 = string.Join("", items.Select(p => p.Code));
             if (!string.IsNullOrEmpty(cs))
             {
-                // The extra characters are passed through Re with the Gc pattern and rejoined
+                // The extra characters are passed through EscapeEach with the ClassSpecialChars pattern and rejoined
                 // before being added to the class.
-                var c5 = TextTools.Re(cs, RegexPatterns.Gc, false);
+                var c5 = TextTools.EscapeEach(cs, RegexPatterns.ClassSpecialChars, false);
                 var c6 = string.Join("", c5);
                 c4 += c6;
             }
 
-            // The Cr check box picks between the Hj and Vj formats for wrapping the combined
+            // The Cr check box picks between the NegatedClassFormat and CharClassFormat formats for wrapping the combined
             // character code.
-            c4 = cr ? string.Format(MessageTexts2.Hj, c4) : string.Format(MessageTexts2.Vj, c4);
+            c4 = cr ? string.Format(MessageTexts2.NegatedClassFormat, c4) : string.Format(MessageTexts2.CharClassFormat, c4);
 
             return new Echar()
             {

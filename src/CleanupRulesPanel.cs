@@ -66,7 +66,7 @@ namespace Tool.MainForm
                 catch (Exception)
                 {
                     // Returning here leaves all five settings in m untouched, not just G1.
-                    return new ValidationResult($"【{reg}】{ResourceMessages.Ts}") { Tbx = c.tbxReg };
+                    return new ValidationResult($"【{reg}】{ResourceMessages.NotARegex}") { Tbx = c.tbxReg };
                 }
             }
             // Rules are stored one per line with CRLF.
@@ -86,11 +86,11 @@ namespace Tool.MainForm
             InitializeComponent();
             FormHelper.AddTip(Controls);
             FormHelper.SelectAllText(tbxReg);
-            FormHelper.Tip(cbxComment, MessageTexts2.Ut);
-            lblJs.LinkClicked += (s, e) => Set(ResourceMessages.Ea);
-            lblLink.LinkClicked += (s, e) => Set(ResourceMessages.Qu);
-            lblStyle.LinkClicked += (s, e) => Set(ResourceMessages.Qz);
-            lblAllCode.LinkClicked += (s, e) => tbxReg.Text = MessageTexts2.Km;
+            FormHelper.Tip(cbxComment, MessageTexts2.RemoveCommentsTip);
+            lblJs.LinkClicked += (s, e) => Set(ResourceMessages.ScriptPattern);
+            lblLink.LinkClicked += (s, e) => Set(ResourceMessages.LinkTagPattern);
+            lblStyle.LinkClicked += (s, e) => Set(ResourceMessages.StylePattern);
+            lblAllCode.LinkClicked += (s, e) => tbxReg.Text = MessageTexts2.TagPattern;
             // Gives the generator dialog a way to replace the whole text of tbxReg.
             Md = new CleanupModel { D = (str) => tbxReg.Text = str };
             //生成正则表达式
@@ -109,7 +109,7 @@ namespace Tool.MainForm
                     }
                     catch (Exception)
                     {
-                        FormHelper.Message(ParentForm, $"【{reg}】{ResourceMessages.Jn}", 1000);
+                        FormHelper.Message(ParentForm, $"【{reg}】{ResourceMessages.NotARegexMessage}", 1000);
                         return;
                     }
                 }
@@ -127,7 +127,7 @@ namespace Tool.MainForm
         {
             // When the box holds exactly the delete-all-code preset, another preset replaces it
             // instead of being appended.
-            if (tbxReg.Text == MessageTexts2.Km) tbxReg.Text = s;
+            if (tbxReg.Text == MessageTexts2.TagPattern) tbxReg.Text = s;
             else
             {
                 //判断是否已存在

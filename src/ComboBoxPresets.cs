@@ -304,8 +304,8 @@ namespace Tool.MainForm
                 { "300","300"},
                 { "600","600"},
             };
-            // AppConfig.Xr is the default timeout, selected by its value among these ten entries.
-            Set(cb, dict, AppConfig.Xr);
+            // AppConfig.DefaultTimeout is the default timeout, selected by its value among these ten entries.
+            Set(cb, dict, AppConfig.DefaultTimeout);
         }
     }
 }

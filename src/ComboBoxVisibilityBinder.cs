@@ -26,7 +26,7 @@ namespace Tool.MainForm
 
             // Applies the rule once at bind time so the first view matches the current selection.
             UpdateVisibility(tbx, lbl, cbx.SelectedValue.ToString().ToInt(), tip);
-            FormHelper.Tip(tbx, MessageTexts2.Vo);
+            FormHelper.Tip(tbx, MessageTexts2.LinkRegexTip);
         }
 
         private static void UpdateVisibility(TextBox tbx, Label lbl, int v, Label tip)

@@ -65,7 +65,7 @@ namespace Tool.MainForm
         /// </summary>
         static internal void SelTxt(TextBox tbx)
         {
-            ChooseFileIntoTextBox(tbx, FileDialogTexts.Nb, FileDialogTexts.Xn);
+            ChooseFileIntoTextBox(tbx, FileDialogTexts.ChooseFile, FileDialogTexts.TextFilter);
         }
         /// <summary>
         /// Starts in the folder typed in the box, or the folder of the file in it, else the default
@@ -99,9 +99,9 @@ namespace Tool.MainForm
         {
             using (OpenFileDialog dig = new OpenFileDialog())
             {
-                dig.Title = FileDialogTexts.Nb;
+                dig.Title = FileDialogTexts.ChooseFile;
                 dig.InitialDirectory = AppPaths.WorkDir;
-                dig.Filter = FileDialogTexts.Xn;
+                dig.Filter = FileDialogTexts.TextFilter;
                 dig.FilterIndex = 1;
                 dig.RestoreDirectory = true;
                 if (dig.ShowDialog() == DialogResult.OK)
@@ -148,19 +148,19 @@ namespace Tool.MainForm
             var rust = fchs.Where(p => p.ToUri() == null).ToList();
             if (rust.Count > 0)
             {
-                string fp = AppPaths.WorkDir + ResourceMessages.Ui;
+                string fp = AppPaths.WorkDir + ResourceMessages.ImportFailedFile;
                 // Creates the parent folder first so WriteAllText does not fail on a missing
                 // directory.
                 fp.CreateDirByFilePath();
                 File.WriteAllText(fp, string.Join("\r\n", rust));
                 if (File.Exists(fp))
                 {
-                    FormHelper.Message<Form>(form, ResourceMessages.Fv, 2000);
+                    FormHelper.Message<Form>(form, ResourceMessages.InvalidUrlsListed, 2000);
                     Process.Start(fp);
                 }
                 else
                 {
-                    FormHelper.Message<Form>(form, ResourceMessages.Fl, 2000);
+                    FormHelper.Message<Form>(form, ResourceMessages.InvalidUrlsInFile, 2000);
                 }
                 // Stops here so a partly valid list never reaches the box.
                 return;

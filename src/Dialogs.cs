@@ -68,8 +68,8 @@ namespace Tool.MainForm
         internal JoinUsDialog() : base("加入我们", 400, 160)
         {
             Add(new Label { Text = "欢迎加入我们，一起把网站下载做得更好。\r\n合作、建议和问题请到官网留言。" }, 12, 12, 376, 60);
-            var link = Add(new LinkLabel { Text = ArgTexts.Tn }, 12, 90, 376);
-            link.LinkClicked += (s, e) => Process.Start(ArgTexts.Tn.AsAgu());
+            var link = Add(new LinkLabel { Text = ArgTexts.HomePage }, 12, 90, 376);
+            link.LinkClicked += (s, e) => Process.Start(ArgTexts.HomePage.AsAgu());
         }
     }
 

@@ -25,7 +25,7 @@ namespace Tool.MainForm
             //不获取焦点 无法滚动
             model.Panel.MouseEnter += (a, b) => { model.InputBox.Focus(); };
             model.Btn.Enabled = false;
-            model.Btn.Text = MessageTexts2.Sv;
+            model.Btn.Text = MessageTexts2.Loading;
             BackgroundWorker bgw = new BackgroundWorker() { WorkerReportsProgress = true };
             bgw.DoWork += (a, b) =>
             {
@@ -95,7 +95,7 @@ namespace Tool.MainForm
 
         private static void BindNextButton(WizardStep m)
         {
-            m.Btn.Text = SaveMessages.Wl;
+            m.Btn.Text = SaveMessages.Next;
             m.Btn.Enabled = true;
             m.Btn.Click += (a, b) =>
             {
@@ -132,13 +132,13 @@ namespace Tool.MainForm
             string clipText = m.InputBox.Text.Trim();
             if (string.IsNullOrWhiteSpace(clipText))
             {
-                FormHelper.Message(m.Panel.ParentForm, SaveMessages.Qv, 1500);
+                FormHelper.Message(m.Panel.ParentForm, SaveMessages.EnterUrl, 1500);
                 m.InputBox.Focus();
                 return false;
             }
             else if (!JsonHelper.IsHttpUrl(clipText))
             {
-                FormHelper.Message(m.Panel.ParentForm, SaveMessages.Mh, 1500);
+                FormHelper.Message(m.Panel.ParentForm, SaveMessages.UrlNeedsScheme, 1500);
                 m.InputBox.Focus();
                 return false;
             }
@@ -156,7 +156,7 @@ namespace Tool.MainForm
                 }
                 catch (Exception)
                 {
-                    FormHelper.Message(m.Panel.ParentForm, SaveMessages.Tu, 1500);
+                    FormHelper.Message(m.Panel.ParentForm, SaveMessages.UrlMalformed, 1500);
                     m.InputBox.Focus();
                     return false;
                 }
@@ -172,7 +172,7 @@ namespace Tool.MainForm
         {
             if (string.IsNullOrWhiteSpace(m.InputBox.Text.Trim()))
             {
-                FormHelper.Message(m.Panel.ParentForm, SaveMessages.Qv, 1500);
+                FormHelper.Message(m.Panel.ParentForm, SaveMessages.EnterUrl, 1500);
                 m.InputBox.Focus();
                 return false;
             }
@@ -182,7 +182,7 @@ namespace Tool.MainForm
                 List<string> bg = hls.Where(p => !JsonHelper.IsHttpUrl(p)).ToList();
                 if (bg.Count > 0)
                 {
-                    FormHelper.Message(m.Panel.ParentForm, SaveMessages.Mh, 1500);
+                    FormHelper.Message(m.Panel.ParentForm, SaveMessages.UrlNeedsScheme, 1500);
                     // Rejected lines are shown in a file because a message alone cannot list them.
                     OpenInvalidLines(string.Join("\r\n", bg));
                     return false;
@@ -190,7 +190,7 @@ namespace Tool.MainForm
                 List<string> invalid = hls.Where(p => p.ToUri() == null).ToList();
                 if (invalid.Count > 0)
                 {
-                    FormHelper.Message(m.Panel.ParentForm, MessageTexts2.Qg, 1500);
+                    FormHelper.Message(m.Panel.ParentForm, MessageTexts2.InvalidUrl, 1500);
                     OpenInvalidLines(string.Join("\r\n", invalid));
                     return false;
                 }
@@ -205,7 +205,7 @@ namespace Tool.MainForm
         /// </summary>
         static void OpenInvalidLines(string txt)
         {
-            string tmp_file = AppPaths.WorkDir + BatTexts.Ft + "/" + MessageTexts2.Qg + MessageTexts2.Uk;
+            string tmp_file = AppPaths.WorkDir + BatTexts.TempDir + "/" + MessageTexts2.InvalidUrl + MessageTexts2.TxtExt;
             tmp_file.CreateDirByFilePath();
             File.WriteAllText(tmp_file, txt, Encoding.UTF8);
             if (File.Exists(tmp_file))
@@ -239,7 +239,7 @@ namespace Tool.MainForm
         /// </summary>
         static string GetSavePath(WizardStep m)
         {
-            string dsv_file = AppPaths.DataDir + DirectoryConfig.Dr + MessageTexts2.Ow + m.Panel.Name.ToMd5() + MessageTexts2.Io;
+            string dsv_file = AppPaths.DataDir + DirectoryConfig.DataFolder + MessageTexts2.InputFilePrefix + m.Panel.Name.ToMd5() + MessageTexts2.DatExt;
             dsv_file.CreateDirByFilePath();
             return dsv_file;
         }
@@ -288,14 +288,14 @@ namespace Tool.MainForm
         {
             if (m.Panel is SiteManagerPanel || m.Panel is SiteImagePanel || m.Panel is GenerateLinkPanel || m.Panel is DealLinkPanel)
             {
-                FormHelper.Tip(m.InputBox, AppConfig.Db);
+                FormHelper.Tip(m.InputBox, AppConfig.UrlExample);
             }
             else if (m.Panel is PageBatchPanel || m.Panel is SiteBatchPanel || m.Panel is DownloadFilePanel)
             {
-                // The AppConfig.Il part appears only when AppFlags.A19 is false.
+                // The AppConfig.FreeVersionLimit part appears only when AppFlags.A19 is false.
                 string tip = AppFlags.A19
-                    ? AppConfig.Nw + "\r\n" + AppConfig.Ea
-                    : AppConfig.Nw + AppConfig.Il + "\r\n" + AppConfig.Ea;
+                    ? AppConfig.OneUrlPerLine + "\r\n" + AppConfig.ImportFromFile
+                    : AppConfig.OneUrlPerLine + AppConfig.FreeVersionLimit + "\r\n" + AppConfig.ImportFromFile;
                 FormHelper.SelectAllText(m.InputBox, tip);
             }
         }

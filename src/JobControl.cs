@@ -72,7 +72,7 @@ namespace Tool.MainForm
             Row("保存地址", txtPath = new TextBox(), 614);
             groupBox1.Controls.Add(btnFoeld = new Button { Location = new Point(704, y - 31), Size = new Size(40, 25), Text = "选择" });
             groupBox1.Controls.Add(btnCu = new Button { Location = new Point(84, y), Size = new Size(260, 28), Text = "从浏览器中获取Cookie和UserAgent" });
-            groupBox1.Controls.Add(btnDownload = new Button { Location = new Point(464, y), Size = new Size(140, 28), Text = ConfigTexts.Hv });
+            groupBox1.Controls.Add(btnDownload = new Button { Location = new Point(464, y), Size = new Size(140, 28), Text = ConfigTexts.StartDownload });
             groupBox1.Controls.Add(bntBack = new Button { Location = new Point(614, y), Size = new Size(130, 28), Text = "返回上一步" });
             y += 36;
             groupBox1.Controls.Add(progressBar1 = new ProgressBar { Location = new Point(25, y), Size = new Size(640, 18) });
@@ -123,7 +123,7 @@ namespace Tool.MainForm
             var spa = txtPath.Text.Trim();
             if (spa.IsWhiteSpace())
             {
-                FormHelper.Message(ParentForm, SaveMessages.Is, 1000);
+                FormHelper.Message(ParentForm, SaveMessages.ChooseSaveDir, 1000);
                 txtPath.Focus();
                 return;
             }
@@ -133,11 +133,11 @@ namespace Tool.MainForm
             }
             catch (Exception)
             {
-                FormHelper.Message(ParentForm, SaveMessages.Ph, 1000);
+                FormHelper.Message(ParentForm, SaveMessages.SaveDirNotCreated, 1000);
                 txtPath.Focus();
                 return;
             }
-            if (btnDownload.Text != ConfigTexts.Hv)
+            if (btnDownload.Text != ConfigTexts.StartDownload)
             {
                 AppPaths.StopRequested = true;
                 btnDownload.Enabled = false;
@@ -153,7 +153,7 @@ namespace Tool.MainForm
             }
             if (!int.TryParse(cbTo.Text, out _))
             {
-                cbTo.Text = AppConfig.Xr;
+                cbTo.Text = AppConfig.DefaultTimeout;
                 cbTo.Focus();
                 return;
             }
@@ -161,7 +161,7 @@ namespace Tool.MainForm
             AppFlags.SaveDir = job.SaveDir;
             AppFlags.RunningMode = job.Mode;
             Bgw.RunWorkerAsync(job);
-            btnDownload.Text = ConfigTexts.Qv;
+            btnDownload.Text = ConfigTexts.StopDownload;
             bntBack.Enabled = false;
             clock = new ElapsedTimer(lbTime);
             new SiteCrawler().ReportUsage(job.Urls.FirstOrDefault(), (int)mode);
@@ -179,7 +179,7 @@ namespace Tool.MainForm
                 }
                 catch (Exception ex)
                 {
-                    LogTags.Wb.Log(ex);
+                    LogTags.DownloadError.Log(ex);
                 }
                 CrawlRunner.Finish(job);
             }, e, mode);
@@ -201,7 +201,7 @@ namespace Tool.MainForm
             Cleanup.Reset();
             if (flag)
             {
-                var st = ConfigTexts.Wp.Split('|');
+                var st = ConfigTexts.DownloadDone.Split('|');
                 var dir = MessageTexts.GetSaveDirPath();
                 // The engine's last report (counts, failed URLs) stays under the completion text.
                 txtMsg.Text = st[0] + Environment.NewLine + st[1] + dir + Environment.NewLine + txtMsg.Text;
@@ -209,7 +209,7 @@ namespace Tool.MainForm
             }
             else
             {
-                txtMsg.Text = SaveMessages.Ep;
+                txtMsg.Text = SaveMessages.DownloadUnfinished;
             }
         }
     }

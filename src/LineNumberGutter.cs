@@ -180,7 +180,7 @@ namespace Tool.MainForm
 
                
 
-                self.ResultLabel.Text = string.Format(LabelTexts.Sb,self.ContentBox.Lines.Length);
+                self.ResultLabel.Text = string.Format(LabelTexts.LineCount,self.ContentBox.Lines.Length);
         }
 
         /// <summary>

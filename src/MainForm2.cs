@@ -31,8 +31,8 @@ namespace Tool.MainForm
         /// The file holding the last chosen download mode. It is read at startup and rewritten on
         /// every successful tab switch.
         /// </summary>
-        private static readonly string Path = AppPaths.DataDir + DirectoryConfig.Dr + AppConfig.To;
-        private static readonly string Key = AppConfig.Ru;
+        private static readonly string Path = AppPaths.DataDir + DirectoryConfig.DataFolder + AppConfig.StateFile;
+        private static readonly string Key = AppConfig.StateFileKey;
 
         /// <summary>
         /// Restores the last chosen mode. If the file is missing or cannot be decrypted or parsed,
@@ -80,7 +80,7 @@ namespace Tool.MainForm
         {
             if (AppState.IsRunning)
             {
-                FormHelper.Message<MainForm2>(this, ResourceMessages.Vq, 1000);
+                FormHelper.Message<MainForm2>(this, ResourceMessages.BusySwitching, 1000);
                 return;
             }
             panel1.Controls.Clear();
@@ -123,11 +123,11 @@ namespace Tool.MainForm
             };
             miBuyPage.Click += (s, e) =>
             {
-                Process.Start((ArgTexts.Tn + AppConfig.Fc).AsAgu());
+                Process.Start((ArgTexts.HomePage + AppConfig.BuyPage).AsAgu());
             };
             miHomePage.Click += (s, e) =>
             {
-                Process.Start(ArgTexts.Tn.AsAgu());
+                Process.Start(ArgTexts.HomePage.AsAgu());
             };
 
             foreach (var item in mf.FormMenus)
@@ -188,7 +188,7 @@ namespace Tool.MainForm
             {
                 if (AppState.IsRunning)
                 {
-                    if (MessageBox.Show(ResourceMessages.Vy, ResourceMessages.Cn, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+                    if (MessageBox.Show(ResourceMessages.BusyExit, ResourceMessages.Notice, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                     {
                         e.Cancel = true;
                     }
@@ -208,7 +208,7 @@ namespace Tool.MainForm
                 // While a job runs, the window closes only after the user confirms with OK.
                 if (AppState.IsRunning)
                 {
-                    if (MessageBox.Show(ResourceMessages.Vy, ResourceMessages.Cn, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                    if (MessageBox.Show(ResourceMessages.BusyExit, ResourceMessages.Notice, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     {
                         this.Close();
                         // FormClosing may have cancelled the close; the window then stays.
@@ -226,7 +226,7 @@ namespace Tool.MainForm
                     //隐藏任务栏区图标 
                     this.ShowInTaskbar = false;
                     //图标显示在托盘区 
-                    notifyIcon1.ShowBalloonTip(2000, ResourceMessages.Bj, ResourceMessages.Lz, ToolTipIcon.Info);
+                    notifyIcon1.ShowBalloonTip(2000, ResourceMessages.Minimised, ResourceMessages.TrayHint, ToolTipIcon.Info);
                     // While minimized, notifications are shown as tray balloons with no icon. The
                     // handler is cleared on restore so no balloons appear while the window is
                     // visible.
@@ -245,8 +245,8 @@ namespace Tool.MainForm
 
         private void Tip()
         {
-            FormHelper.Tip(menuClean, MessageTexts2.Rx);
-            FormHelper.Tip(menuOpt, MessageTexts2.Cb);
+            FormHelper.Tip(menuClean, MessageTexts2.CleanMenuTip);
+            FormHelper.Tip(menuOpt, MessageTexts2.OptionsMenuTip);
         }
 
         protected override void Dispose(bool disposing)

@@ -13,7 +13,7 @@ namespace Tool.MainForm
 {
     internal class MainWindowStartup
     {
-        private static string LtText => MessageTexts2.Lt + " V" + AppPaths.Version;
+        private static string LtText => MessageTexts2.AppTitle + " V" + AppPaths.Version;
 
         private static string FullLtText => LtText + " " + StatusFormatter.A2();
 
@@ -72,7 +72,7 @@ namespace Tool.MainForm
                 // by those codes.
                 if (e.ProgressPercentage == 80)
                 {
-                    self.lblUpgrade.Text = ResourceMessages.Hz;
+                    self.lblUpgrade.Text = ResourceMessages.NewVersion;
                     self.lblUpgrade.Visible = true;
                     FormHelper.Of(self, new UpgradeDialog(true));
                 }
@@ -90,7 +90,7 @@ namespace Tool.MainForm
             bgw.DoWork += (s, e) =>
             {
                 DwrUtility.Nets.NetSpeed ns = new DwrUtility.Nets.NetSpeed();
-                StatusBarModel model = new StatusBarModel() { StatusText = ResourceMessages.Go };
+                StatusBarModel model = new StatusBarModel() { StatusText = ResourceMessages.ZeroBytes };
                 // The loop never exits, so RunWorkerCompleted only runs if DoWork throws. Each
                 // report carries its own copy of the model, as the UI reads it later.
                 while (true)
@@ -113,12 +113,12 @@ namespace Tool.MainForm
             bgw.ProgressChanged += (s, e) =>
             {
                 StatusBarModel model = ((StatusBarModel)e.UserState);
-                self.tsslCount.Text = string.Format(ResourceMessages.Um, model.StatusText);
-                self.tsslSpeed.Text = string.Format(ResourceMessages.Mt, model.Progress);
+                self.tsslCount.Text = string.Format(ResourceMessages.TotalFormat, model.StatusText);
+                self.tsslSpeed.Text = string.Format(ResourceMessages.SpeedFormat, model.Progress);
             };
             bgw.RunWorkerCompleted += (s, e) =>
             {
-                self.tsslSpeed.Text = ResourceMessages.Bv;
+                self.tsslSpeed.Text = ResourceMessages.NoSpeed;
             };
             bgw.RunWorkerAsync();
         }

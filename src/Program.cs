@@ -31,7 +31,7 @@ namespace Tool.MainForm
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(LogTags.Vg, ex);
+                    Logger.Log(LogTags.LoadFailed, ex);
                 }
             });
             Application.EnableVisualStyles();

@@ -27,12 +27,12 @@ namespace Tool.MainForm
             var y = 114;
             // Each template holds the character and length choices the part editor opens on: a built-in class or a custom set, once or more.
             var once = new Elong { Select = 2, Code = "+" };
-            Echar CustomSet(string code, params CharItem[] items) => new Echar { Select = 2, Pn = new CheckSelection { Cns = items.ToList(), Cs = "" }, Code = string.Format(MessageTexts2.Vj, code) };
+            Echar CustomSet(string code, params CharItem[] items) => new Echar { Select = 2, Pn = new CheckSelection { Cns = items.ToList(), Cs = "" }, Code = string.Format(MessageTexts2.CharClassFormat, code) };
             foreach (var (text, echar, desc) in new[]
             {
-                ("数字", new Echar { Select = 1, Pn = new RadioSelection { Name = "DigitRadio" }, Code = LabelTexts.Bt }, "数字1次或多次"),
-                ("字母", CustomSet(LabelTexts.Hv + LabelTexts.Dd, new CharItem("LowercaseCheck", "小写字母", LabelTexts.Hv), new CharItem("UppercaseCheck", "大写字母", LabelTexts.Dd)), "字母1次或多次"),
-                ("汉字", CustomSet(LabelTexts.Te, new CharItem("ChineseCheck", "中文", LabelTexts.Te)), "汉字1次或多次")
+                ("数字", new Echar { Select = 1, Pn = new RadioSelection { Name = "DigitRadio" }, Code = LabelTexts.DigitChar }, "数字1次或多次"),
+                ("字母", CustomSet(LabelTexts.LowerRange + LabelTexts.UpperRange, new CharItem("LowercaseCheck", "小写字母", LabelTexts.LowerRange), new CharItem("UppercaseCheck", "大写字母", LabelTexts.UpperRange)), "字母1次或多次"),
+                ("汉字", CustomSet(LabelTexts.ChineseRange, new CharItem("ChineseCheck", "中文", LabelTexts.ChineseRange)), "汉字1次或多次")
             })
             {
                 var tab = new TemplateTab

@@ -25,7 +25,7 @@ namespace Tool.MainForm
         /// <param name="t"></param>
         static private void BindRegister(RegisterFormControls t)
         {
-            string a = MessageTexts.Dei;
+            string a = MessageTexts.MachineCode;
             t.ResultBox.Text = a;
             t.StatusLabel.Text = "";
 
@@ -51,7 +51,7 @@ namespace Tool.MainForm
                 if (e.ProgressPercentage == 10)
                 {
                     t.InputBox.Text = "";
-                    t.StatusLabel.Text = AppConfig.Jo;
+                    t.StatusLabel.Text = AppConfig.Submitting;
                     t.RegisterButton.Enabled = false;
                     return;
                 }
@@ -101,7 +101,7 @@ namespace Tool.MainForm
             // Shows a status message with the current time when the check fails.
             if (!LicenseChecker.G())
             {
-                t.StatusLabel.Text = string.Format(ResourceMessages.Fa, DateTime.Now);
+                t.StatusLabel.Text = string.Format(ResourceMessages.Unregistered, DateTime.Now);
             }
         }
         #endregion
@@ -113,13 +113,13 @@ namespace Tool.MainForm
         /// <param name="t"></param>
         static private void BindUsage(RegisterFormControls t)
         {
-            t.LabelStepOne.Text = LabelTexts.Az;
-            t.LabelStepTwo.Text = LabelTexts.Nv;
-            t.HelpButton.Text = LabelTexts.Cy;
-            t.LabelStepThree.Text = LabelTexts.Jb;
-            t.LoginButton.Text = LabelTexts.Ca;
-            t.LabelStepFour.Text = LabelTexts.Tx;
-            t.RegisterDialog.Text = LabelTexts.Kt;
+            t.LabelStepOne.Text = LabelTexts.StepCopyCode;
+            t.LabelStepTwo.Text = LabelTexts.StepSendCode;
+            t.HelpButton.Text = LabelTexts.ContactService;
+            t.LabelStepThree.Text = LabelTexts.StepGetCode;
+            t.LoginButton.Text = LabelTexts.MemberCentre;
+            t.LabelStepFour.Text = LabelTexts.StepRegister;
+            t.RegisterDialog.Text = LabelTexts.EnterCode;
 
         }
         #endregion

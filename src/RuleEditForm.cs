@@ -93,18 +93,18 @@ namespace Tool.MainForm
             Choices.Clear();
             Choices.AddRange(new[]
             {
-                new CharItem(AnyExceptNewlineRadio.Name, AnyExceptNewlineRadio.Text, LabelTexts.Nl),
-                new CharItem(WordCharRadio.Name, WordCharRadio.Text, LabelTexts.Rl),
-                new CharItem(NotWordCharRadio.Name, NotWordCharRadio.Text, LabelTexts.Rr),
-                new CharItem(WhitespaceRadio.Name, WhitespaceRadio.Text, LabelTexts.Tt),
-                new CharItem(NotWhitespaceRadio.Name, NotWhitespaceRadio.Text, LabelTexts.Qc),
-                new CharItem(DigitRadio.Name, DigitRadio.Text, LabelTexts.Bt),
-                new CharItem(NotDigitRadio.Name, NotDigitRadio.Text, LabelTexts.Rs),
+                new CharItem(AnyExceptNewlineRadio.Name, AnyExceptNewlineRadio.Text, LabelTexts.AnyChar),
+                new CharItem(WordCharRadio.Name, WordCharRadio.Text, LabelTexts.WordChar),
+                new CharItem(NotWordCharRadio.Name, NotWordCharRadio.Text, LabelTexts.NonWordChar),
+                new CharItem(WhitespaceRadio.Name, WhitespaceRadio.Text, LabelTexts.SpaceChar),
+                new CharItem(NotWhitespaceRadio.Name, NotWhitespaceRadio.Text, LabelTexts.NonSpaceChar),
+                new CharItem(DigitRadio.Name, DigitRadio.Text, LabelTexts.DigitChar),
+                new CharItem(NotDigitRadio.Name, NotDigitRadio.Text, LabelTexts.NonDigitChar),
 
-                new CharItem(LowercaseCheck.Name, LowercaseCheck.Text, LabelTexts.Hv),
-                new CharItem(UppercaseCheck.Name, UppercaseCheck.Text, LabelTexts.Dd),
-                new CharItem(DigitsCheck.Name, DigitsCheck.Text, LabelTexts.Ct),
-                new CharItem(ChineseCheck.Name, ChineseCheck.Text, LabelTexts.Te)
+                new CharItem(LowercaseCheck.Name, LowercaseCheck.Text, LabelTexts.LowerRange),
+                new CharItem(UppercaseCheck.Name, UppercaseCheck.Text, LabelTexts.UpperRange),
+                new CharItem(DigitsCheck.Name, DigitsCheck.Text, LabelTexts.DigitRange),
+                new CharItem(ChineseCheck.Name, ChineseCheck.Text, LabelTexts.ChineseRange)
             });
 
             // Attach runs last so that it sees the created controls, the model and the filled

@@ -39,7 +39,7 @@ namespace Tool.MainForm
 
                 // Progress value 80 carries a status text and 50 carries a list of new matches;
                 // ProgressChanged tells them apart by this number alone.
-                bgw.ReportProgress(80, MessageTexts2.Gz);
+                bgw.ReportProgress(80, MessageTexts2.ReadingFileList);
 
                 // Keeps only files whose lower-cased extension equals one of the chosen
                 // extensions; an empty entry matches files with no extension.
@@ -47,7 +47,7 @@ namespace Tool.MainForm
                             .Join(det.Exts, p => Path.GetExtension(p)?.ToLower(), p => p, (p, q) => p)
                             .ToList();
 
-                bgw.ReportProgress(80, string.Format(MessageTexts2.Mr, fs.Count));
+                bgw.ReportProgress(80, string.Format(MessageTexts2.FilesFound, fs.Count));
 
                 if (fs.Count == 0)
                 {
@@ -69,7 +69,7 @@ namespace Tool.MainForm
                 for (int i = 0; i < fs.Count; i++)
                 {
                     var f = fs[i];
-                    bgw.ReportProgress(80, string.Format(MessageTexts2.Rt, i + 1, fs.Count, f));
+                    bgw.ReportProgress(80, string.Format(MessageTexts2.SearchingFile, i + 1, fs.Count, f));
 
                     var doc = FileHelper.ReadText(f);
                     var opt = new SearchOptions()
@@ -96,7 +96,7 @@ namespace Tool.MainForm
                 #endregion
 
                 #region 写入文件
-                string dir = AppPaths.WorkDir + MessageTexts2.Js + LabelTexts.Mf,
+                string dir = AppPaths.WorkDir + MessageTexts2.ExtractLinks + LabelTexts.Result,
                         fd = dir;
 
                 int r = 0;
@@ -116,17 +116,17 @@ namespace Tool.MainForm
                 // 3.
                 oked.ForBatch(5000, items =>
                 {
-                    File.WriteAllText(string.Format(MessageTexts2.Fr, fd, ++n),
+                    File.WriteAllText(string.Format(MessageTexts2.ResultFileFormat, fd, ++n),
                         string.Join("\r\n", items));
                 });
 
-                bgw.ReportProgress(80, string.Format(MessageTexts2.Xv, oked.Count, fd));
+                bgw.ReportProgress(80, string.Format(MessageTexts2.LinksFoundAndSaved, oked.Count, fd));
                 #endregion
 
                 #region 打开目录和文件
                 Process.Start(fd);
 
-                string fp = fd + MessageTexts2.Qw;
+                string fp = fd + MessageTexts2.FirstResultFile;
                 if (File.Exists(fp))
                 {
                     Process.Start(fp);
@@ -158,7 +158,7 @@ namespace Tool.MainForm
             bgw.RunWorkerCompleted += (a, b) =>
             {
                 m.BtnSearch.Enabled = true;
-                m.BtnSearch.Text = MessageTexts2.Kt;
+                m.BtnSearch.Text = MessageTexts2.StartSearch;
                 // A worker failure is shown under the last status.
                 if (b.Error != null) m.MessageBox.Text += "\r\n" + b.Error.Message;
             };
@@ -169,15 +169,15 @@ namespace Tool.MainForm
                 var exts = new List<string>();
                 if (m.HtmlCheckBox.Checked)
                 {
-                    exts.Add(FileKind.Uk);
+                    exts.Add(FileKind.Html);
                 }
                 if (m.JsCheckBox.Checked)
                 {
-                    exts.Add(FileExtensions.Nq);
+                    exts.Add(FileExtensions.Js);
                 }
                 if (m.CssCheckBox.Checked)
                 {
-                    exts.Add(FileExtensions.Uy);
+                    exts.Add(FileExtensions.Css);
                 }
                 if (m.NoExtensionCheckBox.Checked)
                 {
@@ -186,7 +186,7 @@ namespace Tool.MainForm
                 // At least one file type must be ticked before searching.
                 if (exts.Count == 0)
                 {
-                    FormHelper.Message<Form>(self.ParentForm, MessageTexts2.Gn, 1000);
+                    FormHelper.Message<Form>(self.ParentForm, MessageTexts2.ChooseFileType, 1000);
                     return;
                 }
 
@@ -198,7 +198,7 @@ namespace Tool.MainForm
                 }
                 if (!Directory.Exists(dir))
                 {
-                    FormHelper.Message<Form>(self.ParentForm, MessageTexts2.Vb, 1000);
+                    FormHelper.Message<Form>(self.ParentForm, MessageTexts2.FolderMissing, 1000);
                     m.DirectoryBox.Select();
                     return;
                 }
@@ -206,7 +206,7 @@ namespace Tool.MainForm
                 string word = m.WordBox.Text.Trim();
                 if (word.IsWhiteSpace())
                 {
-                    FormHelper.Message<Form>(self.ParentForm, MessageTexts2.Zr, 1000);
+                    FormHelper.Message<Form>(self.ParentForm, MessageTexts2.EnterLinkWords, 1000);
                     m.WordBox.Select();
                     return;
                 }
@@ -223,7 +223,7 @@ namespace Tool.MainForm
                 // throw.
                 bgw.RunWorkerAsync(det);
                 m.BtnSearch.Enabled = false;
-                m.BtnSearch.Text = MessageTexts2.Ce;
+                m.BtnSearch.Text = MessageTexts2.Searching;
 
                 return;
             };

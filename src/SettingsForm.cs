@@ -231,10 +231,10 @@ namespace Tool.MainForm
             // A failed save shows a message and keeps the pages as they are.
             if (!SettingsData.Save(sv))
             {
-                this.Message(SaveMessages.Sf, 2500);
+                this.Message(SaveMessages.SaveFailed, 2500);
                 return;
             }
-            this.Success(SaveMessages.Tx, 500);
+            this.Success(SaveMessages.Saved, 500);
             // Pages are reloaded from storage so they show exactly what was saved, and the shared
             // copy is refreshed.
             Reload(false);
@@ -268,7 +268,7 @@ namespace Tool.MainForm
             var res = SettingsData.Save(new());
             if (res)
             {
-                this.Success(FileDialogTexts.Jc, 500);
+                this.Success(FileDialogTexts.DefaultsRestored, 500);
                 Reload(false);
             }
         }

@@ -124,7 +124,7 @@ namespace Tool.MainForm
 
             if (spa.IsWhiteSpace())
             {
-                FormHelper.Message(ParentForm, SaveMessages.Is, 1000);
+                FormHelper.Message(ParentForm, SaveMessages.ChooseSaveDir, 1000);
                 txtPath.Focus();
                 return;
             }
@@ -137,19 +137,19 @@ namespace Tool.MainForm
                 }
                 catch (Exception)
                 {
-                    FormHelper.Message(ParentForm, SaveMessages.Ph, 1000);
+                    FormHelper.Message(ParentForm, SaveMessages.SaveDirNotCreated, 1000);
                     txtPath.Focus();
                     return;
                 }
             }
 
-            // The button text doubles as run state: text Hv starts a run; any other text asks the
+            // The button text doubles as run state: text StartDownload starts a run; any other text asks the
             // running job to stop through AppPaths.StopRequested.
-            if (btnDownload.Text == ConfigTexts.Hv)
+            if (btnDownload.Text == ConfigTexts.StartDownload)
             {
-                // Unless the Si choice is selected, the text must name an encoding the runtime
+                // Unless the SameAsSite choice is selected, the text must name an encoding the runtime
                 // knows; GetEncoding throws otherwise.
-                if (cbEncoding.Text != ConfigTexts.Si)
+                if (cbEncoding.Text != ConfigTexts.SameAsSite)
                 {
                     try
                     {
@@ -210,7 +210,7 @@ namespace Tool.MainForm
                 }
                 catch (Exception)
                 {
-                    cbTo.Text = AppConfig.Xr;
+                    cbTo.Text = AppConfig.DefaultTimeout;
                     cbTo.Focus();
                     return;
                 }
@@ -220,7 +220,7 @@ namespace Tool.MainForm
                 AppFlags.SaveDir = rs.SaveDir;
                 AppFlags.RunningMode = rs.Mode;
                 Bgw.RunWorkerAsync(rs);
-                btnDownload.Text = ConfigTexts.Qv;
+                btnDownload.Text = ConfigTexts.StopDownload;
                 btnDownload.Font = new Font(FontFamily.GenericSansSerif, 10.5f);
                 bntBack.Enabled = false;
                 // Safe to create after RunWorkerAsync: RunWorkerCompleted is raised on the UI
@@ -252,7 +252,7 @@ namespace Tool.MainForm
                 }
                 catch (Exception ex)
                 {
-                    (LogTags.Wb).Log(ex);
+                    (LogTags.DownloadError).Log(ex);
                 }
 
                 // Runs whether or not the crawl threw.
@@ -288,8 +288,8 @@ namespace Tool.MainForm
 
             if (Flag)
             {
-                // Wp must contain at least one '|', or st[1] is out of range.
-                var st = ConfigTexts.Wp.Split('|');
+                // DownloadDone must contain at least one '|', or st[1] is out of range.
+                var st = ConfigTexts.DownloadDone.Split('|');
                 var directoryPath = MessageTexts.GetSaveDirPath();
 
                 txtMsg.Text = st[0] + Environment.NewLine + st[1] + directoryPath;
@@ -298,15 +298,15 @@ namespace Tool.MainForm
                 {
                     Process.Start(directoryPath);
                     // The folder opens first, then the So file inside it if that file exists.
-                    if (File.Exists(directoryPath + "/" + ArgTexts.So))
+                    if (File.Exists(directoryPath + "/" + ArgTexts.IndexPage))
                     {
-                        Process.Start(directoryPath + "/" + ArgTexts.So);
+                        Process.Start(directoryPath + "/" + ArgTexts.IndexPage);
                     }
                 }
             }
             else
             {
-                txtMsg.Text = SaveMessages.Ep;
+                txtMsg.Text = SaveMessages.DownloadUnfinished;
             }
 
         }

@@ -83,7 +83,7 @@ namespace Tool.MainForm
             var path = txtPath.Text.Trim();
             if (path.IsWhiteSpace())
             {
-                FormHelper.Message<Form>(ParentForm, SaveMessages.Is, 1000);
+                FormHelper.Message<Form>(ParentForm, SaveMessages.ChooseSaveDir, 1000);
                 txtPath.Focus();
                 return;
             }
@@ -95,14 +95,14 @@ namespace Tool.MainForm
                 }
                 catch (Exception)
                 {
-                    FormHelper.Message<Form>(ParentForm, SaveMessages.Ph, 1000);
+                    FormHelper.Message<Form>(ParentForm, SaveMessages.SaveDirNotCreated, 1000);
                     txtPath.Focus();
                     return;
                 }
             }
-            // The button text doubles as the run state. While it reads Hv a click starts a crawl,
+            // The button text doubles as the run state. While it reads StartDownload a click starts a crawl,
             // otherwise the click asks the running crawl to stop.
-            if (btnDownload.Text == ConfigTexts.Hv)
+            if (btnDownload.Text == ConfigTexts.StartDownload)
             {
                 if (string.IsNullOrWhiteSpace(tbDomain.Text))
                 {
@@ -142,12 +142,12 @@ namespace Tool.MainForm
                 try
                 {
                     // The timeout must parse as an integer, otherwise the box is reset to
-                    // AppConfig.Xr.
+                    // AppConfig.DefaultTimeout.
                     int.Parse(cbTo.Text);
                 }
                 catch (Exception)
                 {
-                    cbTo.Text = AppConfig.Xr;
+                    cbTo.Text = AppConfig.DefaultTimeout;
                     cbTo.Focus(); 
                     return;
                 }
@@ -159,7 +159,7 @@ namespace Tool.MainForm
 
                 Bgw.RunWorkerAsync(job);
 
-                btnDownload.Text = ConfigTexts.Qv;
+                btnDownload.Text = ConfigTexts.StopDownload;
                 btnDownload.Font = new Font(FontFamily.GenericSansSerif, 10.5f);
                 bntBack.Enabled = false;
                 // Completion calls Tm.Stop, so the timer must be created on every start.
@@ -188,7 +188,7 @@ namespace Tool.MainForm
                 catch (Exception ex)
                 {
                     //写入日志
-                    Logger.Log(LogTags.Wb, ex);
+                    Logger.Log(LogTags.DownloadError, ex);
                 }
                 Handler.CrawlRunner.Finish(job);
             }, e, Mode);
@@ -218,8 +218,8 @@ namespace Tool.MainForm
             Cleanup.Reset();
             if (Flag)
             {
-                // Wp must hold at least two '|'-separated parts, or parts[1] throws.
-                var parts = ConfigTexts.Wp.Split('|');
+                // DownloadDone must hold at least two '|'-separated parts, or parts[1] throws.
+                var parts = ConfigTexts.DownloadDone.Split('|');
                 var dir = MessageTexts.GetSaveDirPath();
                 txtMsg.Text = parts[0] + Environment.NewLine + parts[1] + dir;
                 if (Directory.Exists(dir))
@@ -229,7 +229,7 @@ namespace Tool.MainForm
             }
             else
             {
-                txtMsg.Text = SaveMessages.Ep;
+                txtMsg.Text = SaveMessages.DownloadUnfinished;
             }
         }
         private DownloadJob GetJob()

@@ -38,13 +38,13 @@ namespace Tool.MainForm
                     switch (dte)
                     {
                         case ActionMode.PageListDownload:
-                            rtb.Tip(MessageTexts2.Zt + ArgTexts.He);
+                            rtb.Tip(MessageTexts2.OneUrlPerLine + ArgTexts.PageByPage);
                             break;
                         case ActionMode.FileListDownload:
-                            rtb.Tip(BatTexts.Pp);
+                            rtb.Tip(BatTexts.OneFileUrlPerLine);
                             break;
                         case ActionMode.SiteListDownload:
-                            rtb.Tip(MessageTexts2.Zt + ArgTexts.Ar);
+                            rtb.Tip(MessageTexts2.OneUrlPerLine + ArgTexts.SiteBySite);
                             break;
                     }
                 }
@@ -101,7 +101,7 @@ namespace Tool.MainForm
             PageRecord data = CacheStore.Get<PageRecord>(Key(m.Urls, dte));
             if (m.Domain != null)
             {
-                m.Domain.Tip(MessageTexts2.Zy);
+                m.Domain.Tip(MessageTexts2.SeparateWithBar);
                 if (data != null) m.Domain.Text = data.Domain;
                 // When neither the cache nor the form gave a domain, derive it from the first
                 // non-blank URL line; an all-blank URL box leaves the domain empty.
@@ -116,27 +116,27 @@ namespace Tool.MainForm
             }
             if (m.Include != null)
             {
-                m.Include.Tip(MessageTexts2.Zy);
+                m.Include.Tip(MessageTexts2.SeparateWithBar);
                 if (data != null) m.Include.Text = data.IncludeUrl;
             }
             if (m.ExpUrl != null)
             {
-                m.ExpUrl.Tip(MessageTexts2.Zy);
+                m.ExpUrl.Tip(MessageTexts2.SeparateWithBar);
                 if (data != null) m.ExpUrl.Text = data.ExpUrl;
             }
             if (m.Depth != null)
             {
-                m.Depth.Tip(AppFlags.A19 ? AppConfig.Ir : AppConfig.Vc);
+                m.Depth.Tip(AppFlags.A19 ? AppConfig.DepthTip : AppConfig.FreeDepthTip);
                 if (data != null) m.Depth.Text = data.Depth.ToString();
             }
             if (m.PageNumber != null)
             {
-                m.PageNumber.Tip(AppFlags.A19 ? AppConfig.Ms : AppConfig.Nm);
+                m.PageNumber.Tip(AppFlags.A19 ? AppConfig.PageNumberTip : AppConfig.FreePageNumberTip);
                 if (data != null) m.PageNumber.Text = data.Pn.ToString();
             }
             if (m.CrawlScope != null)
             {
-                m.CrawlScope.Tip(FieldTexts.Lw);
+                m.CrawlScope.Tip(FieldTexts.CrawlScopeTip);
                 // Index 1 stands for true and index 0 for false, so the combo must list its two
                 // items in that order.
                 if (data != null) m.CrawlScope.SelectedIndex = data.Cds ? 1 : 0;
@@ -144,17 +144,17 @@ namespace Tool.MainForm
             if (m.StartType != null)
             {
                 // The tip text is stored with ';' separators and shown one entry per line.
-                m.StartType.Tip(string.Join("\r\n", FieldTexts.Or.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)));
+                m.StartType.Tip(string.Join("\r\n", FieldTexts.StartTypeTip.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)));
                 if (data != null) m.StartType.SelectedIndex = data.St ? 1 : 0;
             }
             if (m.Cookie != null)
             {
-                m.Cookie.Tip(AppConfig.Gl);
+                m.Cookie.Tip(AppConfig.CookieTip);
                 if (data != null) m.Cookie.Text = data.Cookie;
             }
             if (m.Simulation != null)
             {
-                m.Simulation.Tip(AppConfig.Jm);
+                m.Simulation.Tip(AppConfig.UserAgentTip);
                 if (data != null) m.Simulation.Text = data.UserAgentSelected;
                 if (m.UserAgent != null)
                 {
@@ -170,12 +170,12 @@ namespace Tool.MainForm
             }
             if (m.UserAgent != null)
             {
-                m.UserAgent.Tip(AppConfig.Jm);
+                m.UserAgent.Tip(AppConfig.UserAgentTip);
                 if (data != null) m.UserAgent.Text = data.UserAgent;
             }
             if (m.Encoding != null)
             {
-                m.Encoding.Tip(AppConfig.Ik);
+                m.Encoding.Tip(AppConfig.EncodingTip);
                 if (data != null)
                 {
                     // Both SelectedValue and Text are set so that a value absent from the list
@@ -186,17 +186,17 @@ namespace Tool.MainForm
             }
             if (m.ToOutSite != null)
             {
-                m.ToOutSite.Tip(FieldTexts.Up + "\r\n" + FieldTexts.Lx);
+                m.ToOutSite.Tip(FieldTexts.OutSiteCheckedTip + "\r\n" + FieldTexts.OutSiteUncheckedTip);
                 if (data != null) m.ToOutSite.Checked = data.ToOutSite;
             }
             if (m.IsDownFile != null)
             {
-                m.IsDownFile.Tip(FieldTexts.Ha);
+                m.IsDownFile.Tip(FieldTexts.DownFileTip);
                 if (data != null) m.IsDownFile.Checked = data.IsDf;
             }
             if (m.OutputTarget != null)
             {
-                m.OutputTarget.Tip(FieldTexts.Bm);
+                m.OutputTarget.Tip(FieldTexts.TimeoutTip);
                 if (data != null)
                 {
                     m.OutputTarget.SelectedValue = data.To.ToString();
@@ -209,7 +209,7 @@ namespace Tool.MainForm
             }
             if (m.BatchMode != null)
             {
-                m.BatchMode.Tip(string.Join("\r\n", BatTexts.Eh.Split('|')));
+                m.BatchMode.Tip(string.Join("\r\n", BatTexts.BatchModeTip.Split('|')));
                 if (data != null) m.BatchMode.Text = data.Bat;
             }
             if (m.WidthFrom != null)
@@ -218,9 +218,9 @@ namespace Tool.MainForm
             }
             if (m.WidthTo != null)
             {
-                // A stored upper bound of zero or less is shown as the Aw text instead of the
+                // A stored upper bound of zero or less is shown as the NoLimit text instead of the
                 // number.
-                if (data != null) m.WidthTo.Text = data.WidthTo <= 0 ? SaveMessages.Aw : data.WidthTo.ToString();
+                if (data != null) m.WidthTo.Text = data.WidthTo <= 0 ? SaveMessages.NoLimit : data.WidthTo.ToString();
             }
             if (m.HeightFrom != null)
             {
@@ -228,7 +228,7 @@ namespace Tool.MainForm
             }
             if (m.HeightTo != null)
             {
-                if (data != null) m.HeightTo.Text = data.HeightTo <= 0 ? SaveMessages.Aw : data.HeightTo.ToString();
+                if (data != null) m.HeightTo.Text = data.HeightTo <= 0 ? SaveMessages.NoLimit : data.HeightTo.ToString();
             }
             if (m.SizeFrom != null)
             {
@@ -236,7 +236,7 @@ namespace Tool.MainForm
             }
             if (m.SizeTo != null)
             {
-                if (data != null) m.SizeTo.Text = data.SizeTo <= 0 ? SaveMessages.Jc : data.SizeTo.ToString();
+                if (data != null) m.SizeTo.Text = data.SizeTo <= 0 ? SaveMessages.NoSizeLimit : data.SizeTo.ToString();
             }
             if (m.DebugCheck != null)
             {
@@ -251,8 +251,8 @@ namespace Tool.MainForm
                     var frm = new CookieFetchForm(m.Urls.Multiline ? m.Urls.Lines.FirstOrDefault() ?? "" : m.Urls.Text.Trim(), (cookie, ua) =>
                     {
                         // The fetched cookie and user agent come as a pair, so the preset selector
-                        // is switched to the Ao entry to match the manual user agent.
-                        if (m.Simulation != null) m.Simulation.Text = SaveMessages.Ao;
+                        // is switched to the CustomUserAgent entry to match the manual user agent.
+                        if (m.Simulation != null) m.Simulation.Text = SaveMessages.CustomUserAgent;
                         if (m.Cookie != null) m.Cookie.Text = cookie;
                         if (m.UserAgent != null) m.UserAgent.Text = ua;
                     });
@@ -305,39 +305,39 @@ namespace Tool.MainForm
             {
                 if (m.WidthFrom != null)
                 {
-                    m.WidthFrom.Tip(SaveMessages.Tg);
+                    m.WidthFrom.Tip(SaveMessages.ChangeAfterRegistering);
                     m.WidthFrom.ReadOnly = true;
-                    m.WidthFrom.Text = SaveMessages.Ql;
+                    m.WidthFrom.Text = SaveMessages.NoMinimum;
                 }
                 if (m.WidthTo != null)
                 {
-                    m.WidthTo.Tip(SaveMessages.Tg);
+                    m.WidthTo.Tip(SaveMessages.ChangeAfterRegistering);
                     m.WidthTo.ReadOnly = true;
-                    m.WidthTo.Text = SaveMessages.Aw;
+                    m.WidthTo.Text = SaveMessages.NoLimit;
                 }
                 if (m.HeightFrom != null)
                 {
-                    m.HeightFrom.Tip(SaveMessages.Tg);
+                    m.HeightFrom.Tip(SaveMessages.ChangeAfterRegistering);
                     m.HeightFrom.ReadOnly = true;
-                    m.HeightFrom.Text = SaveMessages.Ql;
+                    m.HeightFrom.Text = SaveMessages.NoMinimum;
                 }
                 if (m.HeightTo != null)
                 {
-                    m.HeightTo.Tip(SaveMessages.Tg);
+                    m.HeightTo.Tip(SaveMessages.ChangeAfterRegistering);
                     m.HeightTo.ReadOnly = true;
-                    m.HeightTo.Text = SaveMessages.Aw;
+                    m.HeightTo.Text = SaveMessages.NoLimit;
                 }
                 if (m.SizeFrom != null)
                 {
-                    m.SizeFrom.Tip(SaveMessages.Tg);
+                    m.SizeFrom.Tip(SaveMessages.ChangeAfterRegistering);
                     m.SizeFrom.ReadOnly = true;
-                    m.SizeFrom.Text = SaveMessages.Ql;
+                    m.SizeFrom.Text = SaveMessages.NoMinimum;
                 }
                 if (m.SizeTo != null)
                 {
-                    m.SizeTo.Tip(SaveMessages.Tg);
+                    m.SizeTo.Tip(SaveMessages.ChangeAfterRegistering);
                     m.SizeTo.ReadOnly = true;
-                    m.SizeTo.Text = SaveMessages.Jc;
+                    m.SizeTo.Text = SaveMessages.NoSizeLimit;
                 }
             }
             if (m.BtnDl != null)
@@ -416,7 +416,7 @@ namespace Tool.MainForm
             }
             if (m.Encoding != null)
             {
-                su.Encoding = string.IsNullOrWhiteSpace(m.Encoding.Text) ? DefaultTexts.Xy : m.Encoding.Text.Trim();
+                su.Encoding = string.IsNullOrWhiteSpace(m.Encoding.Text) ? DefaultTexts.SameAsSite : m.Encoding.Text.Trim();
             }
             if (m.ToOutSite != null)
             {
@@ -470,7 +470,7 @@ namespace Tool.MainForm
             // blank encoding.
             if (su.Encoding.IsWhiteSpace())
             {
-                su.Encoding = DefaultTexts.Xy;
+                su.Encoding = DefaultTexts.SameAsSite;
             }
 
             // Caching happens before GetSetting, so entries are remembered even if the conversion
@@ -511,9 +511,9 @@ namespace Tool.MainForm
             {
                 var se = DateTime.Now - (DateTime)((Timer)a).Tag;
                 // A TimeSpan's milliseconds times 10000 equals its ticks, so the elapsed time
-                // becomes a DateTime counted from year 1 and is formatted with Ut; for example 1.5
+                // becomes a DateTime counted from year 1 and is formatted with TimeFormat; for example 1.5
                 // s gives 15,000,000 ticks.
-                lbl.Text = new DateTime((long)(se.TotalMilliseconds * 10000)).ToString(DefaultTexts.Ut);
+                lbl.Text = new DateTime((long)(se.TotalMilliseconds * 10000)).ToString(DefaultTexts.TimeFormat);
             };
             // The start time lives in Tag and is read back by the tick handler, so Tag must be set
             // before the timer is enabled.

@@ -75,7 +75,7 @@ namespace Tool.MainForm
                     return new CrawlOptions()
                     {
                         IsValid = false,
-                        Rcm = new ValidationResult(MessageTexts2.Lb)
+                        Rcm = new ValidationResult(MessageTexts2.EnterMatchRule)
                         {
                             Tbx = tbx,
                         }

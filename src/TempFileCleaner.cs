@@ -11,10 +11,10 @@ namespace Tool.MainForm
         internal static void DeleteTempFiles()
         {
             var list = new System.Collections.Generic.List<string>();
-            list.Add(MessageTexts2.Bm);
-            list.Add(MessageTexts2.Na);
-            list.Add(MessageTexts2.Yz);
-            list.Add(MessageTexts2.Vv);
+            list.Add(MessageTexts2.InvalidUrlFile);
+            list.Add(MessageTexts2.ImportFailedFile);
+            list.Add(MessageTexts2.LogFile);
+            list.Add(MessageTexts2.CookieFile);
             foreach (var t in list)
             {
                 DwrUtility.FileHelper.DeleteFile(AppPaths.WorkDir + t, false);

@@ -103,7 +103,7 @@ namespace Tool.Tests
         {
             Ui.Run(dir =>
             {
-                foreach (var f in new[] { MessageTexts2.Bm, MessageTexts2.Na, MessageTexts2.Vv })
+                foreach (var f in new[] { MessageTexts2.InvalidUrlFile, MessageTexts2.ImportFailedFile, MessageTexts2.CookieFile })
                 {
                     DwrUtility.ObjectExt.CreateDirByFilePath(dir + f);
                     File.WriteAllText(dir + f, "x");
@@ -113,7 +113,7 @@ namespace Tool.Tests
                 d.Show();
                 d.cbxCache.Checked = false;
                 d.btnClean.PerformClick();
-                Assert.False(File.Exists(dir + MessageTexts2.Bm) || File.Exists(dir + MessageTexts2.Vv));
+                Assert.False(File.Exists(dir + MessageTexts2.InvalidUrlFile) || File.Exists(dir + MessageTexts2.CookieFile));
                 Assert.NotNull(CacheStore.Get<PageRecord>("1_http://a/"));
                 d.cbxCache.Checked = true;
                 d.btnClean.PerformClick();

@@ -47,7 +47,7 @@ namespace Tool.Tests
                 var unwritable = new SettingsForm();
                 unwritable.Show();
                 Ui.Get<Button>(unwritable, "btnOk").PerformClick();
-                Assert.Equal(new[] { SaveMessages.Sf }, Application.OpenForms.OfType<DwrUi.Forms.Toast>().Where(t => t.Owner == unwritable).Select(t => t.Controls[0].Text));
+                Assert.Equal(new[] { SaveMessages.SaveFailed }, Application.OpenForms.OfType<DwrUi.Forms.Toast>().Where(t => t.Owner == unwritable).Select(t => t.Controls[0].Text));
                 unwritable.Close();
                 Directory.Delete(dir + "data/AppSettings.json");
                 File.Move(dir + "data/saved.json", dir + "data/AppSettings.json");

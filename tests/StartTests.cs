@@ -61,7 +61,7 @@ namespace Tool.Tests
                 panel.InputBox.Text = "abc";
                 typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel.InputBox, new object[] { new KeyEventArgs(Keys.Enter) });
                 Assert.Same(panel.groupBox1, panel.Controls[0]);
-                Assert.Contains(Application.OpenForms.OfType<DwrUi.Forms.Toast>(), t => t.Controls[0].Text == Tool.Common.SaveMessages.Mh);
+                Assert.Contains(Application.OpenForms.OfType<DwrUi.Forms.Toast>(), t => t.Controls[0].Text == Tool.Common.SaveMessages.UrlNeedsScheme);
                 form.Close();
             });
         }

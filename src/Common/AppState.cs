@@ -171,7 +171,7 @@ namespace Tool.Common
             {
                 lock (Sync)
                 {
-                    File.AppendAllText(AppPaths.WorkDir + MessageTexts2.Yz, $"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {tag} {ex}{Environment.NewLine}");
+                    File.AppendAllText(AppPaths.WorkDir + MessageTexts2.LogFile, $"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {tag} {ex}{Environment.NewLine}");
                 }
             }
             catch (Exception)

@@ -33,13 +33,13 @@ namespace Tool.Common
     internal static class RegexPatterns
     {
         /// <summary>The characters that need escaping inside a character class.</summary>
-        internal const string Gc = @"[\\\]\[\^\-]";
+        internal const string ClassSpecialChars = @"[\\\]\[\^\-]";
     }
 
     internal static class TextTools
     {
         /// <summary>The text's characters, each once, those matching the pattern escaped.</summary>
-        internal static List<string> Re(string text, string pattern, bool ignoreCase)
+        internal static List<string> EscapeEach(string text, string pattern, bool ignoreCase)
         {
             var reg = new Regex(pattern, ignoreCase ? RegexOptions.IgnoreCase : RegexOptions.None);
             return text.Distinct().Select(c => reg.IsMatch(c.ToString()) ? "\\" + c : c.ToString()).ToList();

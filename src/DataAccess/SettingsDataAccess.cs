@@ -9,7 +9,7 @@ namespace Tool.DataAccess
     /// <summary>Stores one settings object as JSON in a file of the data folder.</summary>
     internal class SettingsDataAccess<T> where T : new()
     {
-        private static string FilePath => AppPaths.DataDir + DirectoryConfig.Dr + typeof(T).Name + ".json";
+        private static string FilePath => AppPaths.DataDir + DirectoryConfig.DataFolder + typeof(T).Name + ".json";
 
         /// <summary>The stored settings, or the defaults a new T carries.</summary>
         internal T Get()
@@ -20,7 +20,7 @@ namespace Tool.DataAccess
             }
             catch (Exception ex)
             {
-                LogTags.Vg.Log(ex);
+                LogTags.LoadFailed.Log(ex);
             }
             return new T();
         }
@@ -36,7 +36,7 @@ namespace Tool.DataAccess
             }
             catch (Exception ex)
             {
-                LogTags.Vg.Log(ex);
+                LogTags.LoadFailed.Log(ex);
                 return false;
             }
         }

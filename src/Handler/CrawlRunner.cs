@@ -56,13 +56,13 @@ namespace Tool.Handler
                 }
                 catch (Exception ex)
                 {
-                    LogTags.Wb.Log(ex);
+                    LogTags.DownloadError.Log(ex);
                 }
             }
             var ntf = Notifications.NtfNone;
             if (ntf != null)
             {
-                var text = ConfigTexts.Wp.Split('|');
+                var text = ConfigTexts.DownloadDone.Split('|');
                 StartupContext.Ui?.Post(_ => ntf(3000, text[0], text[1] + job.SaveDir), null);
             }
         }

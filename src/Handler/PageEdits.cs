@@ -52,7 +52,7 @@ namespace Tool.Handler
             }
             catch (Exception ex)
             {
-                LogTags.Wb.Log(ex);
+                LogTags.DownloadError.Log(ex);
             }
             return html;
         }

@@ -10,7 +10,7 @@ namespace Tool.Handler
     internal static class SettingHandler
     {
         /// <summary>The choice that keeps what the site has.</summary>
-        internal const string Same = ConfigTexts.Si;
+        internal const string Same = ConfigTexts.SameAsSite;
 
         /// <summary>Turns the form's values into the job the engine runs.</summary>
         internal static DownloadJob GetSetting(PageRecord su, ActionMode mode) => new DownloadJob
@@ -25,7 +25,7 @@ namespace Tool.Handler
     /// <summary>The form values cached per URL and mode, one JSON file a key.</summary>
     internal static class CacheStore
     {
-        internal static string Dir => AppPaths.DataDir + DirectoryConfig.Dr + "cache/";
+        internal static string Dir => AppPaths.DataDir + DirectoryConfig.DataFolder + "cache/";
 
         private static string FilePath(string key) => Dir + key.ToMd5() + ".json";
 

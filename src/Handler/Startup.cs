@@ -31,7 +31,7 @@ namespace Tool.Handler
     /// <summary>Loads the licence store, when this machine has one.</summary>
     internal static class ResourceLoader
     {
-        internal static string StorePath => AppPaths.DataDir + DirectoryConfig.Dr + "license.json";
+        internal static string StorePath => AppPaths.DataDir + DirectoryConfig.DataFolder + "license.json";
 
         internal static void A()
         {
@@ -76,7 +76,7 @@ namespace Tool.Handler
     /// <summary>Creates the work folders once the window shows.</summary>
     internal static class BackgroundInitializer
     {
-        internal static void CreateWorkFolders() => (AppPaths.WorkDir + BatTexts.Ft).CreateDir();
+        internal static void CreateWorkFolders() => (AppPaths.WorkDir + BatTexts.TempDir).CreateDir();
     }
 
     /// <summary>Keeps the UI thread's context, so a job's end can be announced from the worker.</summary>

@@ -59,7 +59,7 @@ namespace Tool.Models
         public int M1 { get; set; }
 
         /// <summary>The encoding saved pages are written in where the job form keeps the site's.</summary>
-        public string K1 { get; set; } = Tool.Common.ConfigTexts.Si;
+        public string K1 { get; set; } = Tool.Common.ConfigTexts.SameAsSite;
 
         // Find and insert: the text to find, the text inserted, after (true) or before it.
         public string F1 { get; set; } = "";
