@@ -13,9 +13,9 @@ namespace Tool.MainForm
 {
     internal class MainWindowStartup
     {
-        private static string LtText => MessageTexts2.AppTitle + " V" + AppPaths.Version;
+        private static string TitleText => MessageTexts2.AppTitle + " V" + AppPaths.Version;
 
-        private static string FullLtText => LtText + " " + StatusFormatter.A2();
+        private static string RegisteredTitleText => TitleText + " " + StatusFormatter.A2();
 
         /// <summary>
         /// Starts two background workers and returns at once, without waiting for either.
@@ -43,9 +43,9 @@ namespace Tool.MainForm
                     bgw.ReportProgress(90);
                 }
 
-                if (new SiteCrawler().CheckUpdate(out UpgradeInfo dup))
+                if (new SiteCrawler().CheckUpdate(out UpgradeInfo info))
                 {
-                    bgw.ReportProgress(80, dup);
+                    bgw.ReportProgress(80, info);
                 }
 
                 if (AppFlags.A19)
@@ -58,7 +58,7 @@ namespace Tool.MainForm
             {
                 if (e.ProgressPercentage == 10)
                 {
-                    self.Text = LtText;
+                    self.Text = TitleText;
                     Task.Run(() =>
                     {
                         BackgroundInitializer.CreateWorkFolders();
@@ -66,7 +66,7 @@ namespace Tool.MainForm
                 }
                 if (e.ProgressPercentage == 90)
                 {
-                    self.Text = FullLtText;
+                    self.Text = RegisteredTitleText;
                 }
                 // Code 80 is reported after 10 and 90, so the label it shows is not hidden again
                 // by those codes.
@@ -97,15 +97,15 @@ namespace Tool.MainForm
                 {
                     if (AppState.IsRunning && ReceiveGate.Receiving)
                     {
-                        model.Progress = ns.GetReceivedSpeed();
+                        model.Speed = ns.GetReceivedSpeed();
                         model.StatusText = CountTracker.Total();
-                        bgw.ReportProgress(10, new StatusBarModel { StatusText = model.StatusText, Progress = model.Progress });//更新网速                        
+                        bgw.ReportProgress(10, new StatusBarModel { StatusText = model.StatusText, Speed = model.Speed });//更新网速                        
                     }
                     else
                     {
                         // While idle only the speed is zeroed. StatusText keeps its last value.
-                        model.Progress = 0;
-                        bgw.ReportProgress(10, new StatusBarModel { StatusText = model.StatusText, Progress = model.Progress });//恢复默认显示
+                        model.Speed = 0;
+                        bgw.ReportProgress(10, new StatusBarModel { StatusText = model.StatusText, Speed = model.Speed });//恢复默认显示
                     }
                     Thread.Sleep(1000);//1秒更新1次
                 }
@@ -114,7 +114,7 @@ namespace Tool.MainForm
             {
                 StatusBarModel model = ((StatusBarModel)e.UserState);
                 self.tsslCount.Text = string.Format(ResourceMessages.TotalFormat, model.StatusText);
-                self.tsslSpeed.Text = string.Format(ResourceMessages.SpeedFormat, model.Progress);
+                self.tsslSpeed.Text = string.Format(ResourceMessages.SpeedFormat, model.Speed);
             };
             bgw.RunWorkerCompleted += (s, e) =>
             {

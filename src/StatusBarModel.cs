@@ -1,12 +1,12 @@
 namespace Tool.MainForm
 {
     /// <summary>
-    /// Progress is a double with no range enforced here.
+    /// Speed is the received speed in K/s, a double with no range enforced here.
     /// </summary>
     class StatusBarModel
     {
         public string StatusText { get; set; }
 
-        public double Progress { get; set; }
+        public double Speed { get; set; }
     }
 }
