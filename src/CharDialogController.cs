@@ -10,7 +10,7 @@ namespace Tool.MainForm
     {
         internal static void Attach(RuleEditForm self)
         {
-            self.SetTitle(new TitleDescriptor() { Btn = self.btnSave, Md = self.Pattern });
+            self.SetTitle(new TitleDescriptor() { Btn = self.btnSave, Pattern = self.Pattern });
             CharPanelController.Init(self);
             LongPanelController.Init(self);
 
@@ -73,8 +73,8 @@ namespace Tool.MainForm
             var data = new CombinedValue()
             {
                 Guid = Guid.NewGuid(),
-                Type = Tool.Models.ValueType.Religion,
-                Code = self.Pattern.Akh ? $"({echar.Code}{elong.Code})" : $"{echar.Code}{elong.Code}",
+                Type = Tool.Models.ValueType.Custom,
+                Code = self.Pattern.Grouped ? $"({echar.Code}{elong.Code})" : $"{echar.Code}{elong.Code}",
                 CharDesc = desc1,
                 LongDesc = desc2,
                 SimDesc = $"{sim1}({sim2})",

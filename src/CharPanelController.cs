@@ -100,7 +100,7 @@ namespace Tool.MainForm
             if (m.Select == 1)
             {
                 self.rbnCharSel1.Checked = true;
-                var pn1 = m.Pn as RadioSelection;
+                var pn1 = m.Selection as RadioSelection;
                 foreach (var item in self.MatchTypePanel.Controls)
                 {
                     // Radios are matched by control name, so renaming a control breaks loading
@@ -118,14 +118,14 @@ namespace Tool.MainForm
             if (m.Select == 2)
             {
                 self.rbnCharSel2.Checked = true;
-                var pn2 = m.Pn as CheckSelection;
-                var cns = pn2.Cns.Select(p => p.Name).ToList();
+                var pn2 = m.Selection as CheckSelection;
+                var cns = pn2.Chars.Select(p => p.Name).ToList();
                 self.LowercaseCheck.Checked = cns.Contains(self.LowercaseCheck.Name);
                 self.UppercaseCheck.Checked = cns.Contains(self.UppercaseCheck.Name);
                 self.DigitsCheck.Checked = cns.Contains(self.DigitsCheck.Name);
                 self.ChineseCheck.Checked = cns.Contains(self.ChineseCheck.Name);
-                self.OtherCharsBox.Text = pn2.Cs;
-                self.cbxCrBool.Checked = pn2.Cr;
+                self.OtherCharsBox.Text = pn2.OtherChars;
+                self.cbxCrBool.Checked = pn2.Negated;
             }
         }
 
@@ -180,7 +180,7 @@ namespace Tool.MainForm
             return new Echar()
             {
                 Select = 1,
-                Pn = new RadioSelection()
+                Selection = new RadioSelection()
                 {
                     Name = cnv.Name
                 },
@@ -236,18 +236,18 @@ namespace Tool.MainForm
                 c4 += c6;
             }
 
-            // The Cr check box picks between the NegatedClassFormat and CharClassFormat formats for wrapping the combined
+            // The negation check box picks between the NegatedClassFormat and CharClassFormat formats for wrapping the combined
             // character code.
             c4 = cr ? string.Format(MessageTexts2.NegatedClassFormat, c4) : string.Format(MessageTexts2.CharClassFormat, c4);
 
             return new Echar()
             {
                 Select = 2,
-                Pn = new CheckSelection()
+                Selection = new CheckSelection()
                 {
-                    Cns = items,
-                    Cs = cs,
-                    Cr = cr
+                    Chars = items,
+                    OtherChars = cs,
+                    Negated = cr
                 },
                 Code = c4
             };

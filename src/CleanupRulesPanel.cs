@@ -32,7 +32,7 @@ namespace Tool.MainForm
         private Button btnGene;
 
         /// <summary>模型</summary>
-        private CleanupModel Md { get; set; }
+        private CleanupModel Model { get; set; }
 
         /// <summary>初始化数据</summary>
         public Action<ISettingsPanel, AppSettings, bool> InitData { get; set; } = (ISettingsPanel t, AppSettings m, bool b) =>
@@ -92,9 +92,9 @@ namespace Tool.MainForm
             lblStyle.LinkClicked += (s, e) => Set(ResourceMessages.StylePattern);
             lblAllCode.LinkClicked += (s, e) => tbxReg.Text = MessageTexts2.TagPattern;
             // Gives the generator dialog a way to replace the whole text of tbxReg.
-            Md = new CleanupModel { D = (str) => tbxReg.Text = str };
+            Model = new CleanupModel { Apply = (str) => tbxReg.Text = str };
             //生成正则表达式
-            btnGene.Click += (s, e) => FormHelper.Of(this, new RegexGeneratorDialog(Md));
+            btnGene.Click += (s, e) => FormHelper.Of(this, new RegexGeneratorDialog(Model));
             //测试正则表达式
             btnTest.Click += (s, e) =>
             {
@@ -113,10 +113,10 @@ namespace Tool.MainForm
                         return;
                     }
                 }
-                // Md.A is set only after every line compiles, so the test form never receives a
+                // Model.Patterns is set only after every line compiles, so the test form never receives a
                 // pattern that fails to build.
-                Md.A = a;
-                var f = new RegexTestForm(Md);
+                Model.Patterns = a;
+                var f = new RegexTestForm(Model);
                 FormHelper.Of((BaseForm)ParentForm, f);
             };
         }

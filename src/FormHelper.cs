@@ -51,8 +51,8 @@ namespace Tool.MainForm
         /// <summary>Titles the part editor and its save button for a new or an existing part.</summary>
         internal static void SetTitle(this BaseForm form, TitleDescriptor t)
         {
-            form.Text = t.Md.Model == null ? "添加规则" : "修改规则";
-            t.Btn.Text = t.Md.Model == null ? "添加" : "保存";
+            form.Text = t.Pattern.Model == null ? "添加规则" : "修改规则";
+            t.Btn.Text = t.Pattern.Model == null ? "添加" : "保存";
         }
     }
 }

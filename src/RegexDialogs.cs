@@ -27,10 +27,10 @@ namespace Tool.MainForm
             var y = 114;
             // Each template holds the character and length choices the part editor opens on: a built-in class or a custom set, once or more.
             var once = new Elong { Select = 2, Code = "+" };
-            Echar CustomSet(string code, params CharItem[] items) => new Echar { Select = 2, Pn = new CheckSelection { Cns = items.ToList(), Cs = "" }, Code = string.Format(MessageTexts2.CharClassFormat, code) };
+            Echar CustomSet(string code, params CharItem[] items) => new Echar { Select = 2, Selection = new CheckSelection { Chars = items.ToList(), OtherChars = "" }, Code = string.Format(MessageTexts2.CharClassFormat, code) };
             foreach (var (text, echar, desc) in new[]
             {
-                ("数字", new Echar { Select = 1, Pn = new RadioSelection { Name = "DigitRadio" }, Code = LabelTexts.DigitChar }, "数字1次或多次"),
+                ("数字", new Echar { Select = 1, Selection = new RadioSelection { Name = "DigitRadio" }, Code = LabelTexts.DigitChar }, "数字1次或多次"),
                 ("字母", CustomSet(LabelTexts.LowerRange + LabelTexts.UpperRange, new CharItem("LowercaseCheck", "小写字母", LabelTexts.LowerRange), new CharItem("UppercaseCheck", "大写字母", LabelTexts.UpperRange)), "字母1次或多次"),
                 ("汉字", CustomSet(LabelTexts.ChineseRange, new CharItem("ChineseCheck", "中文", LabelTexts.ChineseRange)), "汉字1次或多次")
             })
@@ -71,7 +71,7 @@ namespace Tool.MainForm
                     Coms.CopyTextClipboard(txtPattern.Text);
                     return;
                 }
-                md.D(txtPattern.Text);
+                md.Apply(txtPattern.Text);
                 Close();
             };
         }
@@ -110,7 +110,7 @@ namespace Tool.MainForm
             txtInput = Add(new TextBox { Multiline = true, ScrollBars = ScrollBars.Both }, 12, 34, 596, 160);
             btnRun = Add(new Button { Text = "测试" }, 12, 200, 100, 28);
             txtResult = Add(new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both }, 12, 236, 596, 212);
-            btnRun.Click += (s, e) => txtResult.Text = Run(md.A, txtInput.Text);
+            btnRun.Click += (s, e) => txtResult.Text = Run(md.Patterns, txtInput.Text);
         }
 
         internal static string Run(List<string> patterns, string text)

@@ -39,7 +39,7 @@ namespace Tool.Tests
                 var edit = new RuleEditForm(new PatternModel { Model = dlg.Parts[1], Action = v => { } });
                 Assert.True(edit.DigitRadio.Checked && edit.rbnLong2.Checked);
                 string tested = null;
-                var model = new CleanupModel { D = s => tested = s };
+                var model = new CleanupModel { Apply = s => tested = s };
                 var fromOptions = new RegexGeneratorDialog(model);
                 fromOptions.Show();
                 fromOptions.AddPart(dlg.Parts[1]);

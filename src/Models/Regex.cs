@@ -6,7 +6,7 @@ namespace Tool.Models
 {
     public enum ValueType
     {
-        Religion = 0,
+        Custom = 0,
         Template = 1,
     }
 
@@ -34,11 +34,11 @@ namespace Tool.Models
 
     public class CheckSelection
     {
-        public List<CharItem> Cns { get; set; }
+        public List<CharItem> Chars { get; set; }
 
-        public string Cs { get; set; }
+        public string OtherChars { get; set; }
 
-        public bool Cr { get; set; }
+        public bool Negated { get; set; }
     }
 
     /// <summary>The character part of a rule: 1 a built-in class (RadioSelection), 2 a custom set (CheckSelection).</summary>
@@ -46,7 +46,7 @@ namespace Tool.Models
     {
         public int Select { get; set; }
 
-        public object Pn { get; set; }
+        public object Selection { get; set; }
 
         public string Code { get; set; }
     }
@@ -93,15 +93,15 @@ namespace Tool.Models
         public Action<CombinedValue> Action { get; set; }
 
         /// <summary>Whether the part's code is wrapped in a group.</summary>
-        public bool Akh { get; set; }
+        public bool Grouped { get; set; }
     }
 
-    /// <summary>The 删除代码 page's link to the regex tools: patterns to test (A) and where a built one goes (D).</summary>
+    /// <summary>The 删除代码 page's link to the regex tools: patterns to test and where a built one goes.</summary>
     public class CleanupModel
     {
-        public List<string> A { get; set; }
+        public List<string> Patterns { get; set; }
 
-        public Action<string> D { get; set; }
+        public Action<string> Apply { get; set; }
     }
 
     /// <summary>What SetTitle needs: the save button and the model being edited.</summary>
@@ -109,6 +109,6 @@ namespace Tool.Models
     {
         public Button Btn { get; set; }
 
-        public PatternModel Md { get; set; }
+        public PatternModel Pattern { get; set; }
     }
 }
