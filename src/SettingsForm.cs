@@ -43,7 +43,7 @@ namespace Tool.MainForm
             var uc9 = new InsertLinkPage();
             var uc10 = new CleanupRulesPanel();
 
-            var uc11 = new Str();
+            var uc11 = new ChineseConversionPage();
             var uc12 = new EnglishChineseTranslatePage();
 
             var uc15 = new RunProgramPage();

@@ -209,11 +209,11 @@ namespace Tool.MainForm
     }
 
     /// <summary>简繁互译</summary>
-    internal class Str : SettingsPage
+    internal class ChineseConversionPage : SettingsPage
     {
         internal readonly ComboBox cbxFc;
 
-        public Str() : base("SysStr", "简繁互译")
+        public ChineseConversionPage() : base("SysStr", "简繁互译")
         {
             cbxFc = ComboRow("简繁转换", c => c.SetFc(), 200);
             InitData = (t, m, b) => cbxFc.SelectedValue = m.T1.ToString();
