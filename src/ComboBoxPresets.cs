@@ -48,7 +48,7 @@ namespace Tool.MainForm
             cb.ValueMember = "RealValue";
             cb.DataSource = list;
         }
-        internal static void SetCb(this ComboBox cb, TextBox tb)
+        internal static void SetUserAgents(this ComboBox cb, TextBox tb)
         {
             var ua0 = "Mozilla/5.0 (Windows NT 6.1; Win64; x64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/81.0.4044.113 Safari/537.36";
 
@@ -71,7 +71,7 @@ namespace Tool.MainForm
             Set(cb, dict, 0);
         }
 
-        internal static void SetCds(this ComboBox cb)
+        internal static void SetCrawlScopes(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {
@@ -84,7 +84,7 @@ namespace Tool.MainForm
             Set(cb, dict, 1);
         }
 
-        internal static void SetP(this ComboBox cb)
+        internal static void SetLinkPaths(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {
@@ -95,7 +95,7 @@ namespace Tool.MainForm
             Set(cb, dict, 0);
         }
 
-        internal static void SetNum(this ComboBox cb)
+        internal static void SetInsertCounts(this ComboBox cb)
         {
             // The values are option codes, not counts: the range entry maps to 5.
             var dict = new Dictionary<string, string>
@@ -110,7 +110,7 @@ namespace Tool.MainForm
 
             Set(cb, dict, 0);
         }
-        internal static void SetLink(this ComboBox cb)
+        internal static void SetLinkRecognition(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {
@@ -121,7 +121,7 @@ namespace Tool.MainForm
 
             Set(cb, dict, 0);
         }
-        internal static void SetReg(this ComboBox cb)
+        internal static void SetAnchors(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {
@@ -133,7 +133,7 @@ namespace Tool.MainForm
 
             Set(cb, dict, 0);
         }
-        internal static void SetFy(this ComboBox cb)
+        internal static void SetTranslationTiers(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {
@@ -147,7 +147,7 @@ namespace Tool.MainForm
             Set(cb, dict, 0);
         }
 
-        internal static void SetU(this ComboBox cb)
+        internal static void SetUrlCases(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {
@@ -157,7 +157,7 @@ namespace Tool.MainForm
 
             Set(cb, dict, 0);
         }
-        internal static void SetFc(this ComboBox cb)
+        internal static void SetChineseConversions(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {
@@ -170,7 +170,7 @@ namespace Tool.MainForm
 
             Set(cb, dict, 0);
         }
-        internal static void SetImg(this ComboBox cb)
+        internal static void SetImageOptions(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {
@@ -246,7 +246,7 @@ namespace Tool.MainForm
             Set(cb, dict, 0);
         }
 
-        internal static void SetNl(this ComboBox cb)
+        internal static void SetUnsavedLinks(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {
@@ -257,18 +257,18 @@ namespace Tool.MainForm
             Set(cb, dict, 0);
         }
 
-        internal static void SetBat(this ComboBox cb)
+        internal static void SetBatchModes(this ComboBox cb)
         {
             // The BatchTexts strings serve as both label and value, so the three must differ.
             var dict = new Dictionary<string, string>
             {
-                { BatchTexts.Bat0,BatchTexts.Bat0},
-                { BatchTexts.Bat1,BatchTexts.Bat1},
-                { BatchTexts.Bat2,BatchTexts.Bat2},
+                { BatchTexts.ByUrlPath,BatchTexts.ByUrlPath},
+                { BatchTexts.AllInRoot,BatchTexts.AllInRoot},
+                { BatchTexts.DirPerUrl,BatchTexts.DirPerUrl},
             };
             Set(cb, dict, 0);
         }
-        internal static void SetSt(this ComboBox cb)
+        internal static void SetStartTypes(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {
@@ -289,7 +289,7 @@ namespace Tool.MainForm
             };
             Set(cb, dict, 0);
         }
-        internal static void SetTo(this ComboBox cb)
+        internal static void SetTimeouts(this ComboBox cb)
         {
             var dict = new Dictionary<string, string>
             {

@@ -15,7 +15,7 @@ namespace Tool.MainForm
         #region 页数
         internal static void Bind(ComboBox cbx, TextBox tbx, Label lbl, Label tip)
         {
-            ComboBoxPresets.SetLink(cbx);
+            ComboBoxPresets.SetLinkRecognition(cbx);
 
             cbx.SelectedIndexChanged += (a, b) =>
             {

@@ -49,7 +49,7 @@ namespace Tool.MainForm
 
         public CheckBox IsDownFile { get; set; }
 
-        public ComboBox OutputTarget { get; set; }
+        public ComboBox Timeout { get; set; }
 
         public TextBox DirPath { get; set; }
 
@@ -69,11 +69,11 @@ namespace Tool.MainForm
 
         public CheckBox DebugCheck { get; set; }
 
-        public Button BtnCu { get; set; }
+        public Button BtnCookie { get; set; }
 
-        public Button BtnFoled { get; set; }
+        public Button BtnFolder { get; set; }
 
-        public Button BtnDl{ get; set; }
+        public Button BtnDownload{ get; set; }
 
         public Action DownloadAction { get; set; }
 

@@ -157,7 +157,7 @@ namespace Tool.MainForm
             Add(new Label { Text = "UserAgent" }, 12, 45, 70);
             tbxUa = Add(new TextBox(), 84, 42, 424);
             var cb = Add(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, 84, 80, 150);
-            cb.SetCb(tbxUa);
+            cb.SetUserAgents(tbxUa);
             cb.SelectedIndexChanged += (s, e) => tbxUa.Text = ((ComboItem)cb.SelectedItem).RealValue;
             var btn = Add(new Button { Text = "获取" }, 244, 78, 100, 28);
             lblStatus = Add(new Label { ForeColor = Color.Blue }, 12, 115, 496);

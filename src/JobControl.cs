@@ -95,9 +95,9 @@ namespace Tool.MainForm
             var m = Settings();
             m.BtnBack = bntBack;
             m.CreateDetailPanel = back;
-            m.BtnCu = btnCu;
-            m.BtnFoled = btnFoeld;
-            m.BtnDl = btnDownload;
+            m.BtnCookie = btnCu;
+            m.BtnFolder = btnFoeld;
+            m.BtnDownload = btnDownload;
             m.DownloadAction = BtnClick;
             FormBinder.BindForm(mode, m);
         }
@@ -114,7 +114,7 @@ namespace Tool.MainForm
         private CrawlerSettings Settings() => new CrawlerSettings(this, tbUrl)
         {
             Domain = tbDomain, Include = tbInclude, ExpUrl = tbExpUrl, Depth = tbDepth, PageNumber = tbPn,
-            Cookie = tbCookie, Simulation = cbSimulation, UserAgent = tbUserAgent, OutputTarget = cbTo,
+            Cookie = tbCookie, Simulation = cbSimulation, UserAgent = tbUserAgent, Timeout = cbTo,
             DirPath = txtPath, BatchMode = cbBat
         };
 

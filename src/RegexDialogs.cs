@@ -46,7 +46,7 @@ namespace Tool.MainForm
             }
             Add(new Label { Text = "匹配位置" }, 12, 225, 70);
             cbxReg = Add(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, 84, 222, 348);
-            cbxReg.SetReg();
+            cbxReg.SetAnchors();
             Add(new Label { Text = "正则表达式" }, 12, 260, 70);
             txtPattern = Add(new TextBox { ReadOnly = true }, 84, 257, 464);
             btnUse = Add(new Button { Text = md == null ? "复制" : "使用" }, 84, 295, 120, 30);

@@ -60,8 +60,8 @@ namespace Tool.MainForm
 
         public GeneralSettingsPage() : base("SysGeneral", "系统设置")
         {
-            cbxPath = ComboRow("保存的链接", c => c.SetP(), 200);
-            cbxCase = ComboRow("网址大小写", c => c.SetU(), 200);
+            cbxPath = ComboRow("保存的链接", c => c.SetLinkPaths(), 200);
+            cbxCase = ComboRow("网址大小写", c => c.SetUrlCases(), 200);
             InitData = (t, m, b) =>
             {
                 cbxPath.SelectedValue = m.P1.ToString();
@@ -83,7 +83,7 @@ namespace Tool.MainForm
 
         public LinkSettingsPage() : base("SysTagLink", "标签链接")
         {
-            cbxNl = ComboRow("未下载页面的链接", c => c.SetNl(), 200);
+            cbxNl = ComboRow("未下载页面的链接", c => c.SetUnsavedLinks(), 200);
             InitData = (t, m, b) => cbxNl.SelectedValue = m.L1.ToString();
             SetValue = (t, m) =>
             {
@@ -103,7 +103,7 @@ namespace Tool.MainForm
         {
             tbxExts = Row("不下载的扩展名", new TextBox(), 400);
             tbxExts.Tip("多个用|分隔，例如 .exe|.apk");
-            cbxImg = ComboRow("图片", c => c.SetImg(), 200);
+            cbxImg = ComboRow("图片", c => c.SetImageOptions(), 200);
             InitData = (t, m, b) =>
             {
                 tbxExts.Text = m.E1;
@@ -193,7 +193,7 @@ namespace Tool.MainForm
         public InsertLinkPage() : base("SysInsertLink", "插入链接")
         {
             tbxLinks = Row("链接（文字|网址）", new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical }, 400, 160);
-            cbxNum = ComboRow("每页插入", c => c.SetNum(), 200);
+            cbxNum = ComboRow("每页插入", c => c.SetInsertCounts(), 200);
             InitData = (t, m, b) =>
             {
                 tbxLinks.Text = m.I1;
@@ -215,7 +215,7 @@ namespace Tool.MainForm
 
         public ChineseConversionPage() : base("SysStr", "简繁互译")
         {
-            cbxFc = ComboRow("简繁转换", c => c.SetFc(), 200);
+            cbxFc = ComboRow("简繁转换", c => c.SetChineseConversions(), 200);
             InitData = (t, m, b) => cbxFc.SelectedValue = m.T1.ToString();
             SetValue = (t, m) =>
             {
@@ -232,7 +232,7 @@ namespace Tool.MainForm
 
         public EnglishChineseTranslatePage() : base("SysTranslate", "英中翻译")
         {
-            cbxFy = ComboRow("翻译服务", c => c.SetFy(), 300);
+            cbxFy = ComboRow("翻译服务", c => c.SetTranslationTiers(), 300);
             InitData = (t, m, b) => cbxFy.SelectedValue = m.Y1.ToString();
             SetValue = (t, m) =>
             {

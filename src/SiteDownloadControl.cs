@@ -113,8 +113,8 @@ namespace Tool.MainForm
                 BtnBack = bntBack, CreateDetailPanel = () => new SiteManagerPanel(), Domain = tbDomain, Include = tbInclude,
                 ExpUrl = tbExpUrl, Depth = tbDepth, PageNumber = tbPn, CrawlScope = cbCds, StartType = cbSt, Cookie = tbCookie,
                 Simulation = cbSimulation, UserAgent = tbUserAgent, Encoding = cbEncoding,
-                ToOutSite = cbToOutSite, IsDownFile = cbIsDownFile, OutputTarget = cbTo, DirPath = txtPath,
-                BtnCu = btnCu, BtnFoled = btnFoeld, BtnDl = btnDownload, DownloadAction = BtnClick
+                ToOutSite = cbToOutSite, IsDownFile = cbIsDownFile, Timeout = cbTo, DirPath = txtPath,
+                BtnCookie = btnCu, BtnFolder = btnFoeld, BtnDownload = btnDownload, DownloadAction = BtnClick
             });
         }
 
@@ -317,7 +317,7 @@ namespace Tool.MainForm
             {
                 Domain = tbDomain, Include = tbInclude, ExpUrl = tbExpUrl, Depth = tbDepth, PageNumber = tbPn,
                 CrawlScope = cbCds, StartType = cbSt, Cookie = tbCookie, Simulation = cbSimulation, UserAgent = tbUserAgent,
-                Encoding = cbEncoding, ToOutSite = cbToOutSite, IsDownFile = cbIsDownFile, OutputTarget = cbTo, DirPath = txtPath
+                Encoding = cbEncoding, ToOutSite = cbToOutSite, IsDownFile = cbIsDownFile, Timeout = cbTo, DirPath = txtPath
             });
         }
 

@@ -63,7 +63,7 @@ namespace Tool.MainForm
                 Cookie = tbCookie,
                 Simulation = cbSimulation,
                 UserAgent = tbUserAgent,
-                OutputTarget = cbTo,
+                Timeout = cbTo,
                 DirPath = txtPath,
                 WidthFrom = tbxWf,
                 WidthTo = tbxWt,
@@ -72,9 +72,9 @@ namespace Tool.MainForm
                 SizeFrom = tbxSf,
                 SizeTo = tbxSt,
                 DebugCheck = cbxDownBg,
-                BtnCu = btnCu,
-                BtnFoled = btnFoeld,
-                BtnDl = btnDownload,
+                BtnCookie = btnCu,
+                BtnFolder = btnFoeld,
+                BtnDownload = btnDownload,
                 DownloadAction = new Action(BtnClick)
             });
         }
@@ -244,7 +244,7 @@ namespace Tool.MainForm
                 Cookie = tbCookie,
                 Simulation = cbSimulation,
                 UserAgent = tbUserAgent,
-                OutputTarget = cbTo,
+                Timeout = cbTo,
                 DirPath = txtPath,
                 WidthFrom = tbxWf,
                 WidthTo = tbxWt,

@@ -55,29 +55,29 @@ namespace Tool.MainForm
             if (m.PageNumber != null) m.PageNumber.ReadOnly = true;
             if (m.CrawlScope != null)
             {
-                ComboBoxPresets.SetCds(m.CrawlScope);
+                ComboBoxPresets.SetCrawlScopes(m.CrawlScope);
             }
             if (m.StartType != null)
             {
-                ComboBoxPresets.SetSt(m.StartType);
+                ComboBoxPresets.SetStartTypes(m.StartType);
             }
 
 
             if (m.Simulation != null)
             {
-                ComboBoxPresets.SetCb(m.Simulation, m.UserAgent);
+                ComboBoxPresets.SetUserAgents(m.Simulation, m.UserAgent);
             }
             if (m.Encoding != null)
             {
                 ComboBoxPresets.SetEncoding(m.Encoding);
             }
-            if (m.OutputTarget != null)
+            if (m.Timeout != null)
             {
-                ComboBoxPresets.SetTo(m.OutputTarget);
+                ComboBoxPresets.SetTimeouts(m.Timeout);
             }
             if (m.BatchMode != null)
             {
-                ComboBoxPresets.SetBat(m.BatchMode);
+                ComboBoxPresets.SetBatchModes(m.BatchMode);
             }
 
             // Default values are registered before the cached record is applied, so cached values
@@ -91,7 +91,7 @@ namespace Tool.MainForm
                 St = m.StartType,
 
                 Encoding = m.Encoding,
-                To = m.OutputTarget,
+                To = m.Timeout,
                 ToOutSite = m.ToOutSite,
                 IsDownFile = m.IsDownFile,
                 DirPath = m.DirPath,
@@ -194,13 +194,13 @@ namespace Tool.MainForm
                 m.IsDownFile.Tip(FieldTexts.DownFileTip);
                 if (data != null) m.IsDownFile.Checked = data.IsDf;
             }
-            if (m.OutputTarget != null)
+            if (m.Timeout != null)
             {
-                m.OutputTarget.Tip(FieldTexts.TimeoutTip);
+                m.Timeout.Tip(FieldTexts.TimeoutTip);
                 if (data != null)
                 {
-                    m.OutputTarget.SelectedValue = data.To.ToString();
-                    m.OutputTarget.Text = data.To.ToString();
+                    m.Timeout.SelectedValue = data.To.ToString();
+                    m.Timeout.Text = data.To.ToString();
                 }
             }
             if (m.DirPath != null)
@@ -243,9 +243,9 @@ namespace Tool.MainForm
                 if (data != null) m.DebugCheck.Checked = data.Dbg;
             }
 
-            if (m.BtnCu != null)
+            if (m.BtnCookie != null)
             {
-                m.BtnCu.Click += (a, b) =>
+                m.BtnCookie.Click += (a, b) =>
                 {
                     // Only the first URL line is used; an empty multiline box gives an empty URL.
                     var frm = new CookieFetchForm(m.Urls.Multiline ? m.Urls.Lines.FirstOrDefault() ?? "" : m.Urls.Text.Trim(), (cookie, ua) =>
@@ -259,9 +259,9 @@ namespace Tool.MainForm
                     FormHelper.Of(m.Self, frm);
                 };
             }
-            if (m.BtnFoled != null)
+            if (m.BtnFolder != null)
             {
-                m.BtnFoled.Click += (a, b) =>
+                m.BtnFolder.Click += (a, b) =>
                 {
                     var user = m.DirPath;
                     if (user == null) return;
@@ -340,9 +340,9 @@ namespace Tool.MainForm
                     m.SizeTo.Text = SaveMessages.NoSizeLimit;
                 }
             }
-            if (m.BtnDl != null)
+            if (m.BtnDownload != null)
             {
-                m.BtnDl.Click += (a, b) =>
+                m.BtnDownload.Click += (a, b) =>
                 {
                     m.DownloadAction?.Invoke();
                 };
@@ -426,9 +426,9 @@ namespace Tool.MainForm
             {
                 su.IsDf = m.IsDownFile.Checked;
             }
-            if (m.OutputTarget != null)
+            if (m.Timeout != null)
             {
-                su.To = m.OutputTarget.Text.Trim().ToInt();
+                su.To = m.Timeout.Text.Trim().ToInt();
             }
             if (m.DirPath != null)
             {

@@ -165,9 +165,9 @@ namespace Tool.Common
 
     internal static class BatchTexts
     {
-        internal const string Bat0 = "按网址路径保存";
-        internal const string Bat1 = "全部保存到根目录";
-        internal const string Bat2 = "每个网址一个目录";
+        internal const string ByUrlPath = "按网址路径保存";
+        internal const string AllInRoot = "全部保存到根目录";
+        internal const string DirPerUrl = "每个网址一个目录";
     }
 
     internal static class BatTexts

@@ -28,8 +28,8 @@ namespace Tool.Handler
                 pages.Add(new Page { Uri = u, Html = enc.GetString(a.Data), Enc = enc, Depth = 1, Index = i });
             }
             var keepSt = rec.St;
-            rec.St = rec.Bat == BatchTexts.Bat1;
-            if (rec.Bat == BatchTexts.Bat2)
+            rec.St = rec.Bat == BatchTexts.AllInRoot;
+            if (rec.Bat == BatchTexts.DirPerUrl)
             {
                 var ok = true;
                 foreach (var p in pages)
@@ -40,7 +40,7 @@ namespace Tool.Handler
                 rec.St = keepSt;
                 return ok;
             }
-            var result = SavePages(pages, dir, p => rec.Bat == BatchTexts.Bat1 ? LocalPathFlat(p.Uri) : LocalPath(p.Uri, true));
+            var result = SavePages(pages, dir, p => rec.Bat == BatchTexts.AllInRoot ? LocalPathFlat(p.Uri) : LocalPath(p.Uri, true));
             rec.St = keepSt;
             return result;
         }

@@ -69,14 +69,14 @@ namespace Tool.Models
         /// <summary>Find-and-replace pairs, one "find|replace" a line.</summary>
         public string R1 { get; set; } = "";
 
-        /// <summary>Links inserted into saved pages, one "text|url" a line, and how many (SetNum code).</summary>
+        /// <summary>Links inserted into saved pages, one "text|url" a line, and how many (SetInsertCounts code).</summary>
         public string I1 { get; set; } = "";
         public int I2 { get; set; }
 
-        /// <summary>Simplified/traditional conversion (SetFc code).</summary>
+        /// <summary>Simplified/traditional conversion (SetChineseConversions code).</summary>
         public int T1 { get; set; }
 
-        /// <summary>English-Chinese translation tier (SetFy code, 0 off).</summary>
+        /// <summary>English-Chinese translation tier (SetTranslationTiers code, 0 off).</summary>
         public int Y1 { get; set; }
 
         /// <summary>The program (and its arguments) started when a job finishes.</summary>
