@@ -67,7 +67,7 @@ namespace Tool.MainForm
 
         public TextBox SizeTo { get; set; }
 
-        public CheckBox DebugCheck { get; set; }
+        public CheckBox DownBackgroundCheck { get; set; }
 
         public Button BtnCookie { get; set; }
 

@@ -71,7 +71,7 @@ namespace Tool.MainForm
                 HeightTo = tbxHt,
                 SizeFrom = tbxSf,
                 SizeTo = tbxSt,
-                DebugCheck = cbxDownBg,
+                DownBackgroundCheck = cbxDownBg,
                 BtnCookie = btnCu,
                 BtnFolder = btnFoeld,
                 BtnDownload = btnDownload,
@@ -252,7 +252,7 @@ namespace Tool.MainForm
                 HeightTo = tbxHt,
                 SizeFrom = tbxSf,
                 SizeTo = tbxSt,
-                DebugCheck = cbxDownBg
+                DownBackgroundCheck = cbxDownBg
             });
         }
     }

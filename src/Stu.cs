@@ -238,9 +238,9 @@ namespace Tool.MainForm
             {
                 if (data != null) m.SizeTo.Text = data.SizeTo <= 0 ? SaveMessages.NoSizeLimit : data.SizeTo.ToString();
             }
-            if (m.DebugCheck != null)
+            if (m.DownBackgroundCheck != null)
             {
-                if (data != null) m.DebugCheck.Checked = data.Dbg;
+                if (data != null) m.DownBackgroundCheck.Checked = data.Dbg;
             }
 
             if (m.BtnCookie != null)
@@ -462,9 +462,9 @@ namespace Tool.MainForm
             {
                 su.SizeTo = m.SizeTo.Text.Trim().ToInt();
             }
-            if (m.DebugCheck != null)
+            if (m.DownBackgroundCheck != null)
             {
-                su.Dbg = m.DebugCheck.Checked;
+                su.Dbg = m.DownBackgroundCheck.Checked;
             }
             // This also covers a form without an encoding control, so the record never carries a
             // blank encoding.
