@@ -70,7 +70,7 @@ namespace Tool.MainForm
         /// Static, so shared by every instance. Written by the worker and read on completion; reset
         /// only in the constructor.
         /// </summary>
-        private static bool Flag { get; set; }
+        private static bool Completed { get; set; }
 
         internal SiteDownloadControl(string url)
         {
@@ -104,7 +104,7 @@ namespace Tool.MainForm
             }
 
             tbUrl.Text = url;
-            Flag = false;
+            Completed = false;
 
             // Button clicks reach BtnClick through DownloadAction; InitializeComponent attaches no
             // click handlers.
@@ -243,9 +243,9 @@ namespace Tool.MainForm
                 JobPreparer.Prepare(rst);
                 try
                 {
-                    // An exception is logged and swallowed, leaving Flag as it was, so completion
+                    // An exception is logged and swallowed, leaving Completed as it was, so completion
                     // reports failure rather than crashing.
-                    Flag = CrawlRunner.Run(rst.Urls, (msg, step) =>
+                    Completed = CrawlRunner.Run(rst.Urls, (msg, step) =>
                     {
                         Bgw.ReportProgress(step, msg.Message);
                     });
@@ -286,7 +286,7 @@ namespace Tool.MainForm
             // The run state is reset before the folder is opened, since a host that cannot open it throws.
             Cleanup.Reset();
 
-            if (Flag)
+            if (Completed)
             {
                 // DownloadDone must contain at least one '|', or st[1] is out of range.
                 var st = ConfigTexts.DownloadDone.Split('|');

@@ -15,8 +15,8 @@ namespace Tool.MainForm
     internal partial class SiteImageSetting : UserControl
     {
         private const ActionMode Mode = ActionMode.SiteImageDownload;
-        private static ElapsedTimer Tm { get; set; }
-        private static bool Flag { get; set; }
+        private static ElapsedTimer ElapsedClock { get; set; }
+        private static bool Completed { get; set; }
         internal SiteImageSetting(string url)
         {
             InitializeComponent();
@@ -50,7 +50,7 @@ namespace Tool.MainForm
 
             tbUrl.Text = url;
 
-            Flag = false;
+            Completed = false;
             FormBinder.BindForm(Mode, new CrawlerSettings(this, tbUrl)
             {
                 BtnBack = bntBack,
@@ -162,8 +162,8 @@ namespace Tool.MainForm
                 btnDownload.Text = ConfigTexts.StopDownload;
                 btnDownload.Font = new Font(FontFamily.GenericSansSerif, 10.5f);
                 bntBack.Enabled = false;
-                // Completion calls Tm.Stop, so the timer must be created on every start.
-                Tm = new ElapsedTimer(lbTime);
+                // Completion calls ElapsedClock.Stop, so the timer must be created on every start.
+                ElapsedClock = new ElapsedTimer(lbTime);
                 new Handler.SiteCrawler().ReportUsage(job.Urls.FirstOrDefault(), (int)Mode);
             }
             else
@@ -179,10 +179,10 @@ namespace Tool.MainForm
                 var job = (DownloadJob)p.Argument;
 
                 Handler.JobPreparer.Prepare(job);
-                // If B throws, the error is logged, Flag is left unassigned and Pl still runs.
+                // If Run throws, the error is logged, Completed is left unassigned and Finish still runs.
                 try
                 {
-                    Flag = Handler.CrawlRunner.Run(job.Urls,
+                    Completed = Handler.CrawlRunner.Run(job.Urls,
                     (msg, step) => { Bgw.ReportProgress(step, msg.Message); });
                 }
                 catch (Exception ex)
@@ -213,10 +213,10 @@ namespace Tool.MainForm
             btnDownload.Enabled = false;
             bntBack.Enabled = true;
             progressBar1.Value = 100;
-            Tm.Stop();
+            ElapsedClock.Stop();
             // The run state is reset before the folder is opened, since a host that cannot open it throws.
             Cleanup.Reset();
-            if (Flag)
+            if (Completed)
             {
                 // DownloadDone must hold at least two '|'-separated parts, or parts[1] throws.
                 var parts = ConfigTexts.DownloadDone.Split('|');

@@ -502,12 +502,12 @@ namespace Tool.MainForm
     /// </summary>
     internal class ElapsedTimer
     {
-        private Timer Tm { get; }
+        private Timer Clock { get; }
 
         internal ElapsedTimer(Label lbl)
         {
-            Tm = new Timer();
-            Tm.Tick += (a, b) =>
+            Clock = new Timer();
+            Clock.Tick += (a, b) =>
             {
                 var se = DateTime.Now - (DateTime)((Timer)a).Tag;
                 // A TimeSpan's milliseconds times 10000 equals its ticks, so the elapsed time
@@ -517,16 +517,16 @@ namespace Tool.MainForm
             };
             // The start time lives in Tag and is read back by the tick handler, so Tag must be set
             // before the timer is enabled.
-            Tm.Tag = DateTime.Now;
-            Tm.Interval = 200;
-            Tm.Enabled = true;
+            Clock.Tag = DateTime.Now;
+            Clock.Interval = 200;
+            Clock.Enabled = true;
         }
 
         internal void Stop()
         {
-            Tm.Enabled = false;
+            Clock.Enabled = false;
             // The timer is disposed, so an instance cannot be restarted after Stop.
-            Tm.Dispose();
+            Clock.Dispose();
         }
     }
 }

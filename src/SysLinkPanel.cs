@@ -59,11 +59,11 @@ namespace Tool.MainForm
         };
 
         /// <summary>
-        /// Reads one row into Depth (combo value) and Message (pattern). At VisibleValue the
+        /// Reads one row into Mode (combo value) and Pattern. At VisibleValue the
         /// trimmed pattern must not be blank, so "  a.js " is stored as "a.js". At any other value
         /// the pattern becomes null.
         /// </summary>
-        private static CrawlOptions Ck(ComboBox cbx, TextBox tbx)
+        private static CrawlOptions ReadRow(ComboBox cbx, TextBox tbx)
         {
             var v = cbx.SelectedValue.ToString().ToInt();
             var l = tbx.Text.Trim();
@@ -75,7 +75,7 @@ namespace Tool.MainForm
                     return new CrawlOptions()
                     {
                         IsValid = false,
-                        Rcm = new ValidationResult(MessageTexts2.EnterMatchRule)
+                        Result = new ValidationResult(MessageTexts2.EnterMatchRule)
                         {
                             Tbx = tbx,
                         }
@@ -91,8 +91,8 @@ namespace Tool.MainForm
             return new CrawlOptions()
             {
                 IsValid = true,
-                Depth = v,
-                Message = l
+                Mode = v,
+                Pattern = l
             };
         }
 
@@ -105,46 +105,46 @@ namespace Tool.MainForm
         {
             var s = (SysLinkPanel)t;
 
-            var lk = Ck(s.cbxLink, s.tbxLink);
+            var lk = ReadRow(s.cbxLink, s.tbxLink);
             if (!lk.IsValid)
             {
-                return lk.Rcm;
+                return lk.Result;
             }
-            var js = Ck(s.cbxJs, s.tbxJs);
+            var js = ReadRow(s.cbxJs, s.tbxJs);
             if (!js.IsValid)
             {
-                return js.Rcm;
+                return js.Result;
             }
-            var css = Ck(s.cbxCss, s.tbxCss);
+            var css = ReadRow(s.cbxCss, s.tbxCss);
             if (!css.IsValid)
             {
-                return css.Rcm;
+                return css.Result;
             }
-            var img = Ck(s.cbxImg, s.tbxImg);
+            var img = ReadRow(s.cbxImg, s.tbxImg);
             if (!img.IsValid)
             {
-                return img.Rcm;
+                return img.Result;
             }
-            var file = Ck(s.cbxFile, s.tbxFile);
+            var file = ReadRow(s.cbxFile, s.tbxFile);
             if (!file.IsValid)
             {
-                return file.Rcm;
+                return file.Result;
             }
 
-            m.C2 = lk.Depth;
-            m.C3 = lk.Message;
+            m.C2 = lk.Mode;
+            m.C3 = lk.Pattern;
 
-            m.C4 = js.Depth;
-            m.C5 = js.Message;
+            m.C4 = js.Mode;
+            m.C5 = js.Pattern;
 
-            m.C6 = css.Depth;
-            m.C7 = css.Message;
+            m.C6 = css.Mode;
+            m.C7 = css.Pattern;
 
-            m.C8 = img.Depth;
-            m.C9 = img.Message;
+            m.C8 = img.Mode;
+            m.C9 = img.Pattern;
 
-            m.C10 = file.Depth;
-            m.C11 = file.Message;
+            m.C10 = file.Mode;
+            m.C11 = file.Pattern;
 
             // Reached only when every row passed.
             return new ValidationResult();

@@ -113,11 +113,11 @@ namespace Tool.Models
     {
         public bool IsValid { get; set; }
 
-        public ValidationResult Rcm { get; set; }
+        public ValidationResult Result { get; set; }
 
-        public int Depth { get; set; }
+        public int Mode { get; set; }
 
-        public string Message { get; set; }
+        public string Pattern { get; set; }
     }
 
     /// <summary>A node of the Options tree and the page it shows.</summary>
