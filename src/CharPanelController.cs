@@ -100,14 +100,14 @@ namespace Tool.MainForm
             if (m.Select == 1)
             {
                 self.rbnCharSel1.Checked = true;
-                var pn1 = m.Selection as RadioSelection;
+                var radio = m.Selection as RadioSelection;
                 foreach (var item in self.MatchTypePanel.Controls)
                 {
                     // Radios are matched by control name, so renaming a control breaks loading
                     // saved rules.
                     if (!(item is RadioButton rbn)) continue;
 
-                    if (rbn.Name.IsEquals(pn1.Name))
+                    if (rbn.Name.IsEquals(radio.Name))
                     {
                         rbn.Checked = true;
                         break;
@@ -118,14 +118,14 @@ namespace Tool.MainForm
             if (m.Select == 2)
             {
                 self.rbnCharSel2.Checked = true;
-                var pn2 = m.Selection as CheckSelection;
-                var cns = pn2.Chars.Select(p => p.Name).ToList();
+                var check = m.Selection as CheckSelection;
+                var cns = check.Chars.Select(p => p.Name).ToList();
                 self.LowercaseCheck.Checked = cns.Contains(self.LowercaseCheck.Name);
                 self.UppercaseCheck.Checked = cns.Contains(self.UppercaseCheck.Name);
                 self.DigitsCheck.Checked = cns.Contains(self.DigitsCheck.Name);
                 self.ChineseCheck.Checked = cns.Contains(self.ChineseCheck.Name);
-                self.OtherCharsBox.Text = pn2.OtherChars;
-                self.cbxCrBool.Checked = pn2.Negated;
+                self.OtherCharsBox.Text = check.OtherChars;
+                self.cbxCrBool.Checked = check.Negated;
             }
         }
 
@@ -133,21 +133,21 @@ namespace Tool.MainForm
         {
             // Only the description is shown; a failed validation leaves the code box empty without
             // showing a message.
-            var charVal = GetCharValue(self, out string c3, out string c1, out string c4);
+            var charVal = GetCharValue(self, out string msg, out string desc, out string sim);
             self.tbxCrRes.Text = charVal?.Code;
-            self.lblCharDesc.Text = $"{MessageTexts2.CharsLabel}{c1}";
+            self.lblCharDesc.Text = $"{MessageTexts2.CharsLabel}{desc}";
         }
 
         internal static Echar GetCharValue(RuleEditForm self, out string msg, out string desc, out string sim)
         {
-            if (self.rbnCharSel1.Checked) return GetCharValuePn1(self, out msg, out desc, out sim);
-            if (self.rbnCharSel2.Checked) return GetCharValuePn2(self, out msg, out desc, out sim);
+            if (self.rbnCharSel1.Checked) return GetRadioCharValue(self, out msg, out desc, out sim);
+            if (self.rbnCharSel2.Checked) return GetCheckCharValue(self, out msg, out desc, out sim);
             msg = null;
             desc = sim = null;
             return null;
         }
 
-        private static Echar GetCharValuePn1(RuleEditForm self, out string msg, out string desc, out string sim)
+        private static Echar GetRadioCharValue(RuleEditForm self, out string msg, out string desc, out string sim)
         {
             CharItem cnv = null;
             foreach (Control item in self.MatchTypePanel.Controls)
@@ -158,10 +158,10 @@ namespace Tool.MainForm
                 {
                     // A checked radio whose name has no entry in Choices is skipped, which ends in
                     // the ChooseCharKind message.
-                    var cnv1 = self.Choices.Find(p => p.Name == rbn.Name);
-                    if (cnv1 != null)
+                    var found = self.Choices.Find(p => p.Name == rbn.Name);
+                    if (found != null)
                     {
-                        cnv = cnv1;
+                        cnv = found;
                         break;
                     }
                 }
@@ -188,7 +188,7 @@ namespace Tool.MainForm
             };
         }
 
-        private static Echar GetCharValuePn2(RuleEditForm self, out string msg, out string desc, out string sim)
+        private static Echar GetCheckCharValue(RuleEditForm self, out string msg, out string desc, out string sim)
         {
             var names = new List<string>();
             if (self.LowercaseCheck.Checked) names.Add(self.LowercaseCheck.Name);
@@ -202,7 +202,7 @@ namespace Tool.MainForm
             string cs = self.OtherCharsBox.Text;
             var cr = self.cbxCrBool.Checked;
 
-            // At least one checked class or some extra characters are required; otherwise the Bp
+            // At least one checked class or some extra characters are required; otherwise the ChooseOrEnterChars
             // message is returned.
             if (items.Count == 0 && string.IsNullOrEmpty(cs))
             {
@@ -226,19 +226,17 @@ namespace Tool.MainForm
             desc = cr ? string.Format(MessageTexts2.AnyCharExcept, d) : string.Format(MessageTexts2.AnyCharOf, d);
             sim = cr ? string.Format(MessageTexts2.NotFormat, d) : d;
 
-            var c4 = string.Join("", items.Select(p => p.Code));
+            var code = string.Join("", items.Select(p => p.Code));
             if (!string.IsNullOrEmpty(cs))
             {
-                // The extra characters are passed through EscapeEach with the ClassSpecialChars pattern and rejoined
-                // before being added to the class.
-                var c5 = TextTools.EscapeEach(cs, RegexPatterns.ClassSpecialChars, false);
-                var c6 = string.Join("", c5);
-                c4 += c6;
+                // The extra characters are passed through EscapeEach with the ClassSpecialChars
+                // pattern and rejoined before being added to the class.
+                code += string.Join("", TextTools.EscapeEach(cs, RegexPatterns.ClassSpecialChars, false));
             }
 
-            // The negation check box picks between the NegatedClassFormat and CharClassFormat formats for wrapping the combined
-            // character code.
-            c4 = cr ? string.Format(MessageTexts2.NegatedClassFormat, c4) : string.Format(MessageTexts2.CharClassFormat, c4);
+            // The negation check box picks between the NegatedClassFormat and CharClassFormat
+            // formats for wrapping the combined character code.
+            code = cr ? string.Format(MessageTexts2.NegatedClassFormat, code) : string.Format(MessageTexts2.CharClassFormat, code);
 
             return new Echar()
             {
@@ -249,7 +247,7 @@ namespace Tool.MainForm
                     OtherChars = cs,
                     Negated = cr
                 },
-                Code = c4
+                Code = code
             };
         }
     }
