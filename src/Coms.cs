@@ -143,16 +143,16 @@ namespace Tool.MainForm
                 return;
             }
 
-            var fchs = FileImportReader.ReadLines(path)
+            var lines = FileImportReader.ReadLines(path)
                     .ToList();
-            var rust = fchs.Where(p => p.ToUri() == null).ToList();
-            if (rust.Count > 0)
+            var invalid = lines.Where(p => p.ToUri() == null).ToList();
+            if (invalid.Count > 0)
             {
                 string fp = AppPaths.WorkDir + ResourceMessages.ImportFailedFile;
                 // Creates the parent folder first so WriteAllText does not fail on a missing
                 // directory.
                 fp.CreateDirByFilePath();
-                File.WriteAllText(fp, string.Join("\r\n", rust));
+                File.WriteAllText(fp, string.Join("\r\n", invalid));
                 if (File.Exists(fp))
                 {
                     FormHelper.Message<Form>(form, ResourceMessages.InvalidUrlsListed, 2000);
@@ -168,8 +168,8 @@ namespace Tool.MainForm
 
             // Every entry is known to be valid here, so this keeps the whole list in its original
             // order.
-            var oked = fchs.Where(p => p.ToUri() != null).ToList();
-            tbx.Text = string.Join("\r\n", oked);
+            var valid = lines.Where(p => p.ToUri() != null).ToList();
+            tbx.Text = string.Join("\r\n", valid);
         }
         #endregion
     }

@@ -47,15 +47,15 @@ namespace Tool.MainForm
                 WizardStep step = (WizardStep)b.Result;
                 // Tip and RestoreInput always run. Input is enabled unless UpgradeRequired is set and A10
                 // differs from IndexConstants.I, in which case only the upgrade path is offered.
-                bool isgd = AppFlags.UpgradeRequired;
-                bool isgld = AppFlags.A10 == IndexConstants.I;
+                bool upgradeRequired = AppFlags.UpgradeRequired;
+                bool sameBuild = AppFlags.A10 == IndexConstants.I;
                 Tip(step);
                 RestoreInput(step);
-                if (!isgd)
+                if (!upgradeRequired)
                 {
                     EnableInput(step);
                 }
-                else if (!isgld)
+                else if (!sameBuild)
                 {
                     RequireUpgrade(step);
                 }
@@ -178,23 +178,23 @@ namespace Tool.MainForm
             }
             else
             {
-                List<string> hls = m.InputBox.Lines.Where(p => !string.IsNullOrWhiteSpace(p.Trim())).ToList();
-                List<string> bg = hls.Where(p => !JsonHelper.IsHttpUrl(p)).ToList();
-                if (bg.Count > 0)
+                List<string> lines = m.InputBox.Lines.Where(p => !string.IsNullOrWhiteSpace(p.Trim())).ToList();
+                List<string> notHttp = lines.Where(p => !JsonHelper.IsHttpUrl(p)).ToList();
+                if (notHttp.Count > 0)
                 {
                     FormHelper.Message(m.Panel.ParentForm, SaveMessages.UrlNeedsScheme, 1500);
                     // Rejected lines are shown in a file because a message alone cannot list them.
-                    OpenInvalidLines(string.Join("\r\n", bg));
+                    OpenInvalidLines(string.Join("\r\n", notHttp));
                     return false;
                 }
-                List<string> invalid = hls.Where(p => p.ToUri() == null).ToList();
+                List<string> invalid = lines.Where(p => p.ToUri() == null).ToList();
                 if (invalid.Count > 0)
                 {
                     FormHelper.Message(m.Panel.ParentForm, MessageTexts2.InvalidUrl, 1500);
                     OpenInvalidLines(string.Join("\r\n", invalid));
                     return false;
                 }
-                m.InputBox.Text = string.Join("\r\n", hls);
+                m.InputBox.Text = string.Join("\r\n", lines);
             }
             return true;
         }
@@ -246,7 +246,7 @@ namespace Tool.MainForm
 
         static void RestoreInput(WizardStep m)
         {
-            string ksf = GetSavePath(m);
+            string path = GetSavePath(m);
             // Clear stays hidden until saved text is restored. Clicking it removes both the cache
             // entry and the saved file.
             if (m.Clear != null)
@@ -255,23 +255,23 @@ namespace Tool.MainForm
                 m.Clear.Click += (a, b) =>
                 {
                     CacheStore.Delete(FormBinder.Key(m.InputBox, m.Task));
-                    DwrUtility.FileHelper.DeleteFile(ksf, false);
+                    DwrUtility.FileHelper.DeleteFile(path, false);
                     m.InputBox.Text = "";
                     m.Clear.Visible = false;
                     m.InputBox.Focus();
                 };
             }
-            if (!File.Exists(ksf))
+            if (!File.Exists(path))
             {
                 return;
             }
-            string ccz = File.ReadAllText(ksf, Encoding.UTF8);
+            string text = File.ReadAllText(path, Encoding.UTF8);
             // A missing, empty or whitespace-only file leaves the box as it is.
-            if (string.IsNullOrWhiteSpace(ccz))
+            if (string.IsNullOrWhiteSpace(text))
             {
                 return;
             }
-            m.InputBox.Text = ccz.Trim();
+            m.InputBox.Text = text.Trim();
             if (m.Clear != null)
             {
                 m.Clear.Visible = true;

@@ -120,8 +120,8 @@ namespace Tool.MainForm
 
         private void BtnClick()
         {
-            var spa = txtPath.Text.Trim();
-            if (spa.IsWhiteSpace())
+            var dir = txtPath.Text.Trim();
+            if (dir.IsWhiteSpace())
             {
                 FormHelper.Message(ParentForm, SaveMessages.ChooseSaveDir, 1000);
                 txtPath.Focus();
@@ -129,7 +129,7 @@ namespace Tool.MainForm
             }
             try
             {
-                Directory.CreateDirectory(spa);
+                Directory.CreateDirectory(dir);
             }
             catch (Exception)
             {

@@ -193,55 +193,55 @@ namespace Tool.MainForm
         {
             // Maps each screen row, from 1, to the number of the text line it starts, so wrapped
             // lines are numbered once.
-            bool b = true;
+            bool more = true;
 
-            int r = 1;
-            var dct = new System.Collections.Generic.Dictionary<int, int>();
+            int row = 1;
+            var numbers = new System.Collections.Generic.Dictionary<int, int>();
 
-            bool f = true;
-            int g = 1;
+            bool startsLine = true;
+            int number = 1;
 
-            var lsrt = self.ContentBox.Text.Split('\n');
-            var ls = new System.Collections.Generic.List<string>(lsrt);
+            var parts = self.ContentBox.Text.Split('\n');
+            var lines = new System.Collections.Generic.List<string>(parts);
 
-            int sm = 0;
-            var rns = new System.Collections.Generic.List<int>();
+            int offset = 0;
+            var lineStarts = new System.Collections.Generic.List<int>();
 
-            foreach (var item in ls)
+            foreach (var item in lines)
             {
                 // Collects the char index at which each text line after the first begins; "ab\ncd"
                 // gives 3.
-                if (rns.Count < ls.Count - 1)
+                if (lineStarts.Count < lines.Count - 1)
                 {
-                    sm += item.Length + 1;
-                    rns.Add(sm);
+                    offset += item.Length + 1;
+                    lineStarts.Add(offset);
                 }
             }
 
-            while (b)
+            while (more)
             {
-                if (f)
+                if (startsLine)
                 {
-                    dct.Add(r, g);
-                    g++;
+                    numbers.Add(row, number);
+                    number++;
                 }
 
                 // Returns -1 past the last row, which ends the loop.
-                int inx = self.ContentBox.GetFirstCharIndexFromLine(r);
-                if (inx != -1)
+                int start = self.ContentBox.GetFirstCharIndexFromLine(row);
+                if (start != -1)
                 {
                     // A row starting at one of those indexes begins a new text line and gets the
                     // next number.
-                    f = rns.Contains(inx);
-                    r++;
+                    startsLine = lineStarts.Contains(start);
+                    row++;
                 }
                 else
                 {
-                    b = false;
+                    more = false;
                 }
             }
 
-            return dct;
+            return numbers;
         }
 
         /// <summary>

@@ -22,14 +22,14 @@ namespace Tool.MainForm
                     return;
                 }
 
-                var funs = Current.MouseHandlers;
-                var tms = funs.Count;
+                var handlers = Current.MouseHandlers;
+                var count = handlers.Count;
                 // Handlers run from the last added to the first, and the first one to return true
                 // stops the rest.
-                for (int i = tms - 1; i >= 0; i--)
+                for (int i = count - 1; i >= 0; i--)
                 {
-                    var r = funs[i](b.X, b.Y);
-                    if (r)
+                    var handled = handlers[i](b.X, b.Y);
+                    if (handled)
                     {
                         break;
                     }

@@ -33,7 +33,7 @@ namespace Tool.MainForm
 
             bgw.DoWork += (a, b) =>
             {
-                var det = (SearchRequest)b.Argument;
+                var request = (SearchRequest)b.Argument;
 
                 #region 准备
 
@@ -43,8 +43,8 @@ namespace Tool.MainForm
 
                 // Keeps only files whose lower-cased extension equals one of the chosen
                 // extensions; an empty entry matches files with no extension.
-                var fs = DirectoryHelper.GetFiles(det.Dir)
-                            .Join(det.Exts, p => Path.GetExtension(p)?.ToLower(), p => p, (p, q) => p)
+                var fs = DirectoryHelper.GetFiles(request.Dir)
+                            .Join(request.Exts, p => Path.GetExtension(p)?.ToLower(), p => p, (p, q) => p)
                             .ToList();
 
                 bgw.ReportProgress(80, string.Format(MessageTexts2.FilesFound, fs.Count));
@@ -58,11 +58,11 @@ namespace Tool.MainForm
                 #endregion
 
                 #region 查找
-                var oks = new List<string>();
+                var found = new List<string>();
 
                 // The search text holds several keywords separated by '|'; empty pieces are
                 // dropped, so "a||b" gives two words.
-                var ws = det.Word.Split(new char[] { '|' },
+                var words = request.Word.Split(new char[] { '|' },
                             StringSplitOptions.RemoveEmptyEntries)
                             .ToList();
 
@@ -75,7 +75,7 @@ namespace Tool.MainForm
                     var opt = new SearchOptions()
                     {
                         CaseSensitive = false,
-                        List = ws
+                        List = words
                     };
                     var us = FileContentSearcher.FindLinks(doc, opt, SearchMode.OnlyKey);
                     if (us == null || us.Count == 0)
@@ -84,12 +84,12 @@ namespace Tool.MainForm
                     }
 
                     //去除已有的词
-                    var tmp = us.Except(oks, StringComparers.IgnoreCase).ToList();
+                    var tmp = us.Except(found, StringComparers.IgnoreCase).ToList();
                     // Only matches not seen before are added and reported, so each word appears
                     // once in the result.
                     if (tmp.Count != 0)
                     {
-                        oks.AddRange(tmp);
+                        found.AddRange(tmp);
                         bgw.ReportProgress(50, tmp);
                     }
                 }
@@ -109,18 +109,18 @@ namespace Tool.MainForm
                 }
                 fd.CreateDir();
 
-                var oked = oks.Distinct(StringComparers.IgnoreCase).ToList();
+                var links = found.Distinct(StringComparers.IgnoreCase).ToList();
 
                 int n = 0;
                 // Writes at most 5000 words per file; 12000 words give three files numbered 1 to
                 // 3.
-                oked.ForBatch(5000, items =>
+                links.ForBatch(5000, items =>
                 {
                     File.WriteAllText(string.Format(MessageTexts2.ResultFileFormat, fd, ++n),
                         string.Join("\r\n", items));
                 });
 
-                bgw.ReportProgress(80, string.Format(MessageTexts2.LinksFoundAndSaved, oked.Count, fd));
+                bgw.ReportProgress(80, string.Format(MessageTexts2.LinksFoundAndSaved, links.Count, fd));
                 #endregion
 
                 #region 打开目录和文件
@@ -211,7 +211,7 @@ namespace Tool.MainForm
                     return;
                 }
 
-                var det = new SearchRequest()
+                var request = new SearchRequest()
                 {
                     Exts = exts,
                     Dir = dir,
@@ -221,7 +221,7 @@ namespace Tool.MainForm
 
                 // Disabling the button prevents a second RunWorkerAsync while busy, which would
                 // throw.
-                bgw.RunWorkerAsync(det);
+                bgw.RunWorkerAsync(request);
                 m.BtnSearch.Enabled = false;
                 m.BtnSearch.Text = MessageTexts2.Searching;
 

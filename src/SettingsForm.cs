@@ -293,10 +293,10 @@ namespace Tool.MainForm
 
         private static TreeItem CreateItem(ISettingsPanel uc, string text,List<TreeItem>? ns = null)
         {
-            var uucc = (UserControl)uc;
+            var control = (UserControl)uc;
             return new()
             {
-                Name= uucc.Name,
+                Name= control.Name,
                 Uc = uc,
                 Text = text,
                 Childs = ns

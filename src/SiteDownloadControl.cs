@@ -120,20 +120,20 @@ namespace Tool.MainForm
 
         private void BtnClick()
         {
-            var spa = txtPath.Text.Trim();
+            var dir = txtPath.Text.Trim();
 
-            if (spa.IsWhiteSpace())
+            if (dir.IsWhiteSpace())
             {
                 FormHelper.Message(ParentForm, SaveMessages.ChooseSaveDir, 1000);
                 txtPath.Focus();
                 return;
             }
 
-            if (Directory.Exists(spa) == false)
+            if (Directory.Exists(dir) == false)
             {
                 try
                 {
-                    Directory.CreateDirectory(spa);
+                    Directory.CreateDirectory(dir);
                 }
                 catch (Exception)
                 {

@@ -509,11 +509,11 @@ namespace Tool.MainForm
             Clock = new Timer();
             Clock.Tick += (a, b) =>
             {
-                var se = DateTime.Now - (DateTime)((Timer)a).Tag;
+                var elapsed = DateTime.Now - (DateTime)((Timer)a).Tag;
                 // A TimeSpan's milliseconds times 10000 equals its ticks, so the elapsed time
                 // becomes a DateTime counted from year 1 and is formatted with TimeFormat; for example 1.5
                 // s gives 15,000,000 ticks.
-                lbl.Text = new DateTime((long)(se.TotalMilliseconds * 10000)).ToString(DefaultTexts.TimeFormat);
+                lbl.Text = new DateTime((long)(elapsed.TotalMilliseconds * 10000)).ToString(DefaultTexts.TimeFormat);
             };
             // The start time lives in Tag and is read back by the tick handler, so Tag must be set
             // before the timer is enabled.
