@@ -15,7 +15,7 @@ namespace Tool.MainForm
     /// </summary>
     internal class FormBinder
     {
-        internal static void BindForm(ActionMode dte, CrawlerSettings m)
+        internal static void BindForm(ActionMode mode, CrawlerSettings m)
         {
             if (m.BtnBack != null)
             {
@@ -35,7 +35,7 @@ namespace Tool.MainForm
                 RichTextBox rtb = m.Urls as RichTextBox;
                 if (rtb != null)
                 {
-                    switch (dte)
+                    switch (mode)
                     {
                         case ActionMode.PageListDownload:
                             rtb.Tip(MessageTexts2.OneUrlPerLine + ArgTexts.PageByPage);
@@ -98,7 +98,7 @@ namespace Tool.MainForm
             });
             // The cache key comes from the current URL text and mode, so the URL box must already
             // hold its text here or the lookup misses.
-            PageRecord data = CacheStore.Get<PageRecord>(Key(m.Urls, dte));
+            PageRecord data = CacheStore.Get<PageRecord>(Key(m.Urls, mode));
             if (m.Domain != null)
             {
                 m.Domain.Tip(MessageTexts2.SeparateWithBar);
@@ -353,7 +353,7 @@ namespace Tool.MainForm
         /// Reads every present control into a record, caches it under the same key BindForm reads,
         /// and converts it into the crawl setting.
         /// </summary>
-        internal static DownloadJob CollectSettings(ActionMode dte, CrawlerSettings m)
+        internal static DownloadJob CollectSettings(ActionMode mode, CrawlerSettings m)
         {
             var su = new PageRecord();
             if (m.Urls != null)
@@ -475,9 +475,8 @@ namespace Tool.MainForm
 
             // Caching happens before GetSetting, so entries are remembered even if the conversion
             // rejects them.
-            var tem = Key(m.Urls, dte);
-            CacheStore.Save(su, tem);
-            return SettingHandler.GetSetting(su, dte);
+            CacheStore.Save(su, Key(m.Urls, mode));
+            return SettingHandler.GetSetting(su, mode);
         }
 
         /// <summary>
@@ -485,15 +484,15 @@ namespace Tool.MainForm
         /// lines dropped, so the same URL set in any order gives one key; for example lines "b","a"
         /// in mode 2 give 2_ followed by the JSON of ["a","b"].
         /// </summary>
-        internal static string Key(TextBoxBase tbUrl, ActionMode dte)
+        internal static string Key(TextBoxBase tbUrl, ActionMode mode)
         {
             if (tbUrl.Multiline)
             {
                 var txt = JsonHelper.ToSerialize(tbUrl.Lines.Where(p => !p.IsWhiteSpace()).OrderBy(p => p));
-                return $"{(int)dte}_{txt}";
+                return $"{(int)mode}_{txt}";
             }
             var url = tbUrl.Text.Trim();
-            return $"{(int)dte}_{url}";
+            return $"{(int)mode}_{url}";
         }
     }
 

@@ -128,7 +128,7 @@ namespace Tool.MainForm
             {
                 // The window DC covers the non-client area too. A zero handle means there is no
                 // DC, so nothing is drawn.
-                IntPtr hdc = Winh.GetWindowDC(m.HWnd);
+                IntPtr hdc = NativeMethods.GetWindowDC(m.HWnd);
                 if (hdc.ToInt32() == 0)
                 {
                     return;
@@ -156,7 +156,7 @@ namespace Tool.MainForm
                 p.Dispose();
                 m.Result = IntPtr.Zero;
                 // Every GetWindowDC must be paired with ReleaseDC on the same window.
-                Winh.ReleaseDC(m.HWnd, hdc);
+                NativeMethods.ReleaseDC(m.HWnd, hdc);
             }
         }
     }

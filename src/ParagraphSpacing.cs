@@ -23,7 +23,7 @@ namespace Tool.MainForm
             fmt.bLineSpacingRule = 4;
             fmt.dyLineSpacing = dyLineSpacing;
             fmt.dwMask = PFM_LINESPACING;
-            Winh.SendMessage(new System.Runtime.InteropServices.HandleRef(ctl, ctl.Handle), EM_SETPARAFORMAT, 4, ref fmt);
+            NativeMethods.SendMessage(new System.Runtime.InteropServices.HandleRef(ctl, ctl.Handle), EM_SETPARAFORMAT, 4, ref fmt);
         }
 
         internal static void ApplyLineSpacingAll(int lh, params RichTextBox[] param)

@@ -5,7 +5,7 @@ using Tool.Models;
 namespace Tool.Handler
 {
     /// <summary>The Win32 calls the controls make.</summary>
-    internal static class Winh
+    internal static class NativeMethods
     {
         [DllImport("user32.dll")]
         internal static extern IntPtr GetWindowDC(IntPtr hWnd);
