@@ -94,7 +94,7 @@ namespace Tool.MainForm
             // Gives the generator dialog a way to replace the whole text of tbxReg.
             Model = new CleanupModel { Apply = (str) => tbxReg.Text = str };
             //生成正则表达式
-            btnGene.Click += (s, e) => FormHelper.Of(this, new RegexGeneratorDialog(Model));
+            btnGene.Click += (s, e) => FormHelper.ShowDialog(this, new RegexGeneratorDialog(Model));
             //测试正则表达式
             btnTest.Click += (s, e) =>
             {
@@ -117,7 +117,7 @@ namespace Tool.MainForm
                 // pattern that fails to build.
                 Model.Patterns = a;
                 var f = new RegexTestForm(Model);
-                FormHelper.Of((BaseForm)ParentForm, f);
+                FormHelper.ShowDialog((BaseForm)ParentForm, f);
             };
         }
 

@@ -256,7 +256,7 @@ namespace Tool.MainForm
                         if (m.Cookie != null) m.Cookie.Text = cookie;
                         if (m.UserAgent != null) m.UserAgent.Text = ua;
                     });
-                    FormHelper.Of(m.Self, frm);
+                    FormHelper.ShowDialog(m.Self, frm);
                 };
             }
             if (m.BtnFolder != null)

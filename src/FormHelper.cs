@@ -15,7 +15,7 @@ namespace Tool.MainForm
             Toast.Show(owner?.FindForm(), msg, ms, Color.FromArgb(200, 60, 60));
 
         /// <summary>Opens the dialog over the control's form.</summary>
-        internal static void Of(Control owner, Form dialog) => dialog.ShowDialog(owner?.FindForm());
+        internal static void ShowDialog(Control owner, Form dialog) => dialog.ShowDialog(owner?.FindForm());
 
         internal static bool Esc(BaseForm form, Message msg, Keys keyData) => form.Esc(msg, keyData);
 

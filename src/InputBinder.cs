@@ -83,9 +83,9 @@ namespace Tool.MainForm
             m.Btn.Enabled = true;
             m.Btn.Click += (a, b) =>
             {
-                FormHelper.Of(m.Panel, new UpgradeDialog(true));
+                FormHelper.ShowDialog(m.Panel, new UpgradeDialog(true));
             };
-            FormHelper.Of(m.Panel, new UpgradeDialog(true));
+            FormHelper.ShowDialog(m.Panel, new UpgradeDialog(true));
         }
 
         private static void EnableInputUpToDate(WizardStep m)

@@ -119,7 +119,7 @@ namespace Tool.MainForm
         {
             lblUpgrade.LinkClicked += (s, e) =>
             {
-                FormHelper.Of(this, new UpgradeDialog(true));
+                FormHelper.ShowDialog(this, new UpgradeDialog(true));
             };
             miBuyPage.Click += (s, e) =>
             {
@@ -136,7 +136,7 @@ namespace Tool.MainForm
                 // variable a new binding per iteration.
                 item.Item.Click += (s, e) =>
                 {
-                    FormHelper.Of(this, item.Form());
+                    FormHelper.ShowDialog(this, item.Form());
                 };
             }
             foreach (var item in mf.ModuleMenus)

@@ -74,7 +74,7 @@ namespace Tool.MainForm
                 {
                     self.lblUpgrade.Text = ResourceMessages.NewVersion;
                     self.lblUpgrade.Visible = true;
-                    FormHelper.Of(self, new UpgradeDialog(true));
+                    FormHelper.ShowDialog(self, new UpgradeDialog(true));
                 }
                 else
                 {

@@ -51,11 +51,11 @@ namespace Tool.MainForm
             txtPattern = Add(new TextBox { ReadOnly = true }, 84, 257, 464);
             btnUse = Add(new Button { Text = md == null ? "复制" : "使用" }, 84, 295, 120, 30);
 
-            btnAdd.Click += (s, e) => FormHelper.Of(this, new RuleEditForm(new PatternModel { Action = AddPart }));
+            btnAdd.Click += (s, e) => FormHelper.ShowDialog(this, new RuleEditForm(new PatternModel { Action = AddPart }));
             btnEdit.Click += (s, e) =>
             {
                 if (lbxParts.SelectedIndex < 0) return;
-                FormHelper.Of(this, new RuleEditForm(new PatternModel { Model = Parts[lbxParts.SelectedIndex], Action = v => Show() }));
+                FormHelper.ShowDialog(this, new RuleEditForm(new PatternModel { Model = Parts[lbxParts.SelectedIndex], Action = v => Show() }));
             };
             btnDel.Click += (s, e) =>
             {
