@@ -82,7 +82,7 @@ namespace Tool.MainForm
 
             // Default values are registered before the cached record is applied, so cached values
             // below override them.
-            SettingsStore.Def(new Mod()
+            SettingsStore.SetDefaults(new Mod()
             {
                 Depth = m.Depth,
                 Pn = m.PageNumber,

@@ -42,7 +42,7 @@ namespace Tool.MainForm
 
                 new RegisterHandler().AddReg(e.Argument.ToString());
 
-                bgw.ReportProgress(90, RegisterResultFormatter.ToStirng(e));
+                bgw.ReportProgress(90, RegisterResultFormatter.Format(e));
             };
 
             bgw.ProgressChanged += (s, e) =>
@@ -76,7 +76,7 @@ namespace Tool.MainForm
                 if (Coms.CopyTextClipboard(t.ResultBox.Text.Trim()))
                 {
                     // The button caption changes only after a successful copy.
-                    t.CopyButton.Text = ClipboardTextProvider.D();
+                    t.CopyButton.Text = ClipboardTextProvider.Copied();
                 }
             };
 

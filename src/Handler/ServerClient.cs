@@ -109,11 +109,11 @@ namespace Tool.Handler
 
     internal static class RegisterResultFormatter
     {
-        internal static string ToStirng(DoWorkEventArgs e) => RegisterHandler.Last ?? "注册失败：无法连接服务器";
+        internal static string Format(DoWorkEventArgs e) => RegisterHandler.Last ?? "注册失败：无法连接服务器";
     }
 
     internal static class ClipboardTextProvider
     {
-        internal static string D() => "已复制";
+        internal static string Copied() => "已复制";
     }
 }

@@ -55,7 +55,7 @@ namespace Tool.Handler
     /// <summary>The defaults of a job form, before cached values are applied.</summary>
     internal static class SettingsStore
     {
-        internal static void Def(Mod m)
+        internal static void SetDefaults(Mod m)
         {
             if (m.Depth != null && m.Depth.Text.IsWhiteSpace()) m.Depth.Text = "3";
             if (m.Pn != null && m.Pn.Text.IsWhiteSpace()) m.Pn.Text = "500";

@@ -33,7 +33,7 @@ namespace Tool.Models
         public bool Dbg { get; set; }
     }
 
-    /// <summary>The controls whose defaults SettingsStore.Def sets.</summary>
+    /// <summary>The controls whose defaults SettingsStore.SetDefaults sets.</summary>
     public class Mod
     {
         public TextBox Depth { get; set; }
